@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class BringHighlightToFront : MonoBehaviour {
+
+    private Animator animator;
+    private bool wasHighlighted;
+
+	// Use this for initialization
+	void Start () {
+        animator = GetComponent<Animator>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        AnimatorStateInfo st = animator.GetCurrentAnimatorStateInfo(0);
+
+        if (!wasHighlighted)
+        {
+            if (st.IsName("Highlighted") || st.IsName("Pressed"))
+            {
+                wasHighlighted = true;
+                int sibling = transform.GetSiblingIndex();
+                transform.SetSiblingIndex(sibling + 1);
+            }
+        }
+
+        if (wasHighlighted && !st.IsName("Highlighted") && !st.IsName("Pressed"))
+        {
+            wasHighlighted = false;
+        }
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CreditsID : MonoBehaviour
+{
+	private void FixedUpdate()
+	{
+		if (identifier.Length > 0)
+		{
+			return;
+		}
+
+		identifier = NoodleNewsClient.GetSupportIdentifier();
+		Text textField = GetComponent<Text>();
+		textField.text = identifier;
+	}
+
+	private string identifier = string.Empty;
+}

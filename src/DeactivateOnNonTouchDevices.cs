@@ -1,0 +1,7 @@
+/*
+ * Declares an empty component with no behaviour of its own.
+ */
+using UnityEngine;
+
+public class DeactivateOnNonTouchDevices : MonoBehaviour {
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenRecordingToggleController : MonoBehaviour
+{
+	[SerializeField] private Toggle _screenRecordingToggle;
+	
+	void Start()
+	{
+	}
+	
+	public void ScreenRecordingToggleValueHasChanged()
+	{
+		LocalSettings.ScreenRecording = _screenRecordingToggle.isOn;
+	}
+}

@@ -1,0 +1,16 @@
+/*
+ * Options for bezier control-point constraints and spline walker traversal.
+ */
+using UnityEngine;
+
+public enum BezierControlPointMode {
+    Free,
+    Aligned,
+    Mirrored
+}
+
+public enum SplineWalkerMode {
+    Once,
+    Loop,
+    PingPong
+}
