@@ -8,6 +8,7 @@ public class AreaAffector : MonoBehaviour {
 	[System.FlagsAttribute]
 	public enum AreaTypeEnum
 	{
+		Undefined		= 0,
 		NoAcceleration	= (1 << 0),
 		NoFriction		= (1 << 1),
 		NoGravity		= (1 << 2)

@@ -23,7 +23,7 @@ public class BatterySaverToggleController : MonoBehaviour
 	
 	private void ToggleValueHasChanged(bool value)
 	{
-		LocalSettings.GraphicsQuality = value ? LocalSettings.GraphicsQualityEnum.Poor : LocalSettings.GraphicsQualityEnum.High;
+		LocalSettings.GraphicsQuality = value ? LocalSettings.GraphicsQualityEnum.Poor : LocalSettings.GraphicsQualityEnum.Good;
 		
 		RefreshText();
 	}

@@ -20,7 +20,7 @@ public class DitheringPostProcess : MonoBehaviour {
         
         _noiseParamsID = Shader.PropertyToID("_NoiseParams");
         
-        if (LocalSettings.GraphicsQuality == LocalSettings.GraphicsQualityEnum.Low) {
+        if (LocalSettings.GraphicsQuality == LocalSettings.GraphicsQualityEnum.Poor) {
             enabled = false;
         }
     }

@@ -58,6 +58,8 @@ public class GameDataManager : PersistentSingleton<GameDataManager>
 
         if (_gameDynamicData == null)
             _gameDynamicData = new GameDynamicData();
+
+        NorbeDor.ICloudSyncManager.Instance.ICloudSyncManagerDidReceiveNewDataEvent += HandleICloudSyncManagerDidReceiveNewDataEvent;
     }
 
 	public override void OnDestroy()

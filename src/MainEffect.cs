@@ -82,7 +82,7 @@ public class MainEffect : MonoBehaviour {
         _kawaseDOFMaterial.SetTexture("_NoiseTex", _noiseTexture);
         
         // Set effect method
-        if (LocalSettings.GraphicsQuality == LocalSettings.GraphicsQualityEnum.Low) {
+        if (LocalSettings.GraphicsQuality == LocalSettings.GraphicsQualityEnum.Poor) {
             _mainEffectMethod = DOFSimple;
             _useDithering = false;
         }

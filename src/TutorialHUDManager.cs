@@ -31,7 +31,7 @@ public class TutorialHUDManager : Singleton<TutorialHUDManager>
         {
 			// Touch on a non-TV device uses the touch prompts; touch on Android TV, and any other
 			// scheme, uses the gamepad prompts. The unused set is deactivated.
-			if (InputModuleSelector.scheme == ControlScheme.Touch) {
+			if (InputModuleSelector.scheme == InputModuleSelector.ControlScheme.Touch) {
 				if (!IsAndroidTV.isTV()) {
 					_tutorialControlsAnimator = _touchControlsAnimator;
 					_touchControlsAnimator.gameObject.SetActive(true);

@@ -1,0 +1,13 @@
+// Scene Betatest.
+using UnityEngine;
+
+namespace Player
+{
+    public static class BetatestScene
+    {
+        public static void Build()
+        {
+            Kit.Camera();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Scene Demo.
+using UnityEngine;
+
+namespace Player
+{
+    public static class DemoScene
+    {
+        public static void Build()
+        {
+            Kit.Camera();
+        }
+    }
+}

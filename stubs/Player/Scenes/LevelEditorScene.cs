@@ -1,0 +1,13 @@
+// Scene LevelEditor.
+using UnityEngine;
+
+namespace Player
+{
+    public static class LevelEditorScene
+    {
+        public static void Build()
+        {
+            Kit.Camera();
+        }
+    }
+}

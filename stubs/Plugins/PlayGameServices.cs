@@ -1,0 +1,184 @@
+// Stand-in for the Prime31 Google Play Games plug-in: an in-memory sign-in service and
+// leaderboard/achievement server for one fixed local player. Events are raised synchronously,
+// inside the call that causes them.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Prime31
+{
+	public enum GPGLeaderboardTimeScope
+	{
+		AllTime
+	}
+
+	public class GPGScore
+	{
+		public int rank;
+		public string playerId;
+		public string displayName;
+		public long value;
+		// value read as milliseconds, shown as m:ss.fff like the game's own level times.
+		public string formattedScore;
+	}
+
+	public static class GPGManager
+	{
+		public static event Action<string> authenticationSucceededEvent;	// player id
+		// Sign-in always succeeds here, so this one is never raised.
+		public static event Action<string> authenticationFailedEvent { add { } remove { } }
+		public static event Action userSignedOutEvent;
+		public static event Action<List<GPGScore>> loadScoresSucceededEvent;
+		public static event Action<string, string> loadScoresFailedEvent;	// leaderboard id, error
+
+		internal static void RaiseAuthenticationSucceeded(string playerId)
+		{
+			if (authenticationSucceededEvent != null) { authenticationSucceededEvent(playerId); }
+		}
+
+		internal static void RaiseUserSignedOut()
+		{
+			if (userSignedOutEvent != null) { userSignedOutEvent(); }
+		}
+
+		internal static void RaiseLoadScoresSucceeded(List<GPGScore> scores)
+		{
+			if (loadScoresSucceededEvent != null) { loadScoresSucceededEvent(scores); }
+		}
+
+		internal static void RaiseLoadScoresFailed(string leaderboardId, string error)
+		{
+			if (loadScoresFailedEvent != null) { loadScoresFailedEvent(leaderboardId, error); }
+		}
+	}
+
+	public static class PlayGameServices
+	{
+		private const string kLocalPlayerId = "local-player";
+		private const string kLocalPlayerName = "Player";
+
+		private class Entry
+		{
+			public string playerId;
+			public string displayName;
+			public long value;
+		}
+
+		private static bool _signedIn;
+		// leaderboard id -> player id -> that player's best score (scores are times: lower is better)
+		private static Dictionary<string, Dictionary<string, Entry>> _bestScores = new Dictionary<string, Dictionary<string, Entry>>();
+		private static HashSet<string> _achievements = new HashSet<string>();
+
+		// For tests: signed out, no scores, no achievements. Event subscriptions are kept.
+		public static void Reset()
+		{
+			_signedIn = false;
+			_bestScores.Clear();
+			_achievements.Clear();
+		}
+
+		public static bool isSignedIn()
+		{
+			return _signedIn;
+		}
+
+		public static void authenticate()
+		{
+			_signedIn = true;
+			GPGManager.RaiseAuthenticationSucceeded(kLocalPlayerId);
+		}
+
+		public static void signOut()
+		{
+			_signedIn = false;
+			GPGManager.RaiseUserSignedOut();
+		}
+
+		public static void submitScore(string leaderboardId, long score, string scoreTag)
+		{
+			if (!_signedIn)
+			{
+				Debug.Log("[PlayGameServices] submitScore ignored, not signed in: " + leaderboardId);
+				return;
+			}
+			Dictionary<string, Entry> board;
+			if (!_bestScores.TryGetValue(leaderboardId, out board))
+			{
+				board = new Dictionary<string, Entry>();
+				_bestScores[leaderboardId] = board;
+			}
+			Entry entry;
+			if (!board.TryGetValue(kLocalPlayerId, out entry))
+			{
+				board[kLocalPlayerId] = new Entry { playerId = kLocalPlayerId, displayName = kLocalPlayerName, value = score };
+			}
+			else if (score < entry.value)
+			{
+				entry.value = score;
+			}
+		}
+
+		// isSocial: true = friends (only the local player's own score), false = everyone.
+		// timeScope and forceReload change nothing here.
+		public static void loadScoresForLeaderboard(string leaderboardId, GPGLeaderboardTimeScope timeScope, bool isSocial, bool forceReload)
+		{
+			if (!_signedIn)
+			{
+				GPGManager.RaiseLoadScoresFailed(leaderboardId, "not signed in");
+				return;
+			}
+			List<Entry> entries = new List<Entry>();
+			Dictionary<string, Entry> board;
+			if (leaderboardId != null && _bestScores.TryGetValue(leaderboardId, out board))
+			{
+				foreach (Entry entry in board.Values)
+				{
+					if (!isSocial || entry.playerId == kLocalPlayerId) { entries.Add(entry); }
+				}
+			}
+			entries.Sort((a, b) => a.value != b.value ? a.value.CompareTo(b.value) : string.CompareOrdinal(a.playerId, b.playerId));
+
+			List<GPGScore> scores = new List<GPGScore>();
+			for (int i = 0; i < entries.Count; i++)
+			{
+				scores.Add(new GPGScore {
+					rank = i + 1,
+					playerId = entries[i].playerId,
+					displayName = entries[i].displayName,
+					value = entries[i].value,
+					formattedScore = FormatTime(entries[i].value)
+				});
+			}
+			GPGManager.RaiseLoadScoresSucceeded(scores);
+		}
+
+		public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
+		{
+			if (!_signedIn)
+			{
+				Debug.Log("[PlayGameServices] unlockAchievement ignored, not signed in: " + achievementId);
+				return;
+			}
+			_achievements.Add(achievementId);
+		}
+
+		public static void showAchievements()
+		{
+			List<string> ids = new List<string>(_achievements);
+			ids.Sort(string.CompareOrdinal);
+			Debug.Log("[PlayGameServices] showAchievements: " + ids.Count + " unlocked (" + string.Join(", ", ids) + ")");
+		}
+
+		public static void showLeaderboard(string leaderboardId)
+		{
+			Debug.Log("[PlayGameServices] showLeaderboard: " + leaderboardId);
+		}
+
+		private static string FormatTime(long milliseconds)
+		{
+			string sign = milliseconds < 0 ? "-" : string.Empty;
+			long ms = Math.Abs(milliseconds);
+			return string.Format("{0}{1}:{2:00}.{3:000}", sign, ms / 60000, (ms / 1000) % 60, ms % 1000);
+		}
+	}
+}

@@ -1,0 +1,61 @@
+// Stand-in for the game engine: Rigidbody2D, a plain 2D body that Physics2D's step moves.
+namespace UnityEngine
+{
+    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum ForceMode2D { Force, Impulse }
+
+    public sealed class Rigidbody2D : Component
+    {
+        internal Vector2 _velocity;
+        internal float _angularVelocity;
+        internal float _mass = 1f;
+        internal float _drag;
+        internal float _angularDrag = 0.05f;
+        internal float _gravityScale = 1f;
+        internal RigidbodyType2D _bodyType = RigidbodyType2D.Dynamic;
+        internal bool _simulated = true;
+        internal Vector2 _force;
+        internal bool _hasMovePosition, _hasMoveRotation;
+        internal Vector2 _movePosition;
+        internal float _moveRotation;
+
+        public Rigidbody2D() { Physics2D.Register(this); }
+
+        // Position and rotation are the transform's (x, y and the angle about z, in degrees).
+        public Vector2 position
+        {
+            get { return transform.position; }
+            set { transform.position = new Vector3(value.x, value.y, transform.position.z); }
+        }
+
+        public float rotation
+        {
+            get { return transform.eulerAngles.z; }
+            set { transform.rotation = Quaternion.Euler(0f, 0f, value); }
+        }
+
+        public Vector2 velocity { get { return _velocity; } set { _velocity = value; } }
+        public float angularVelocity { get { return _angularVelocity; } set { _angularVelocity = value; } }
+        public float mass { get { return _mass; } set { _mass = Mathf.Max(value, 0.0001f); } }
+        public float drag { get { return _drag; } set { _drag = Mathf.Max(value, 0f); } }
+        public float angularDrag { get { return _angularDrag; } set { _angularDrag = Mathf.Max(value, 0f); } }
+        public float gravityScale { get { return _gravityScale; } set { _gravityScale = value; } }
+        public RigidbodyType2D bodyType { get { return _bodyType; } set { _bodyType = value; } }
+        public bool isKinematic { get { return _bodyType == RigidbodyType2D.Kinematic; } set { _bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
+        public bool simulated { get { return _simulated; } set { _simulated = value; } }
+
+        // A force acts over the next step; an impulse changes the velocity at once. Only dynamic bodies are pushed.
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
+        {
+            if (_bodyType != RigidbodyType2D.Dynamic) return;
+            if (mode == ForceMode2D.Impulse) _velocity += force / _mass;
+            else _force += force;
+        }
+
+        // Applied at the next physics step.
+        public void MovePosition(Vector2 position) { _movePosition = position; _hasMovePosition = true; }
+        public void MoveRotation(float angle) { _moveRotation = angle; _hasMoveRotation = true; }
+
+        internal bool IsLive { get { return !_destroyed && _simulated && _gameObject != null && _gameObject.activeInHierarchy; } }
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the game engine: scene loading by name, done by the engine at the end of the frame.
+using System;
+using UnityEngine.Events;
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public bool IsValid() { return !string.IsNullOrEmpty(name); }
+    }
+
+    public static class SceneManager
+    {
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveSceneName }; }
+        public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName); }
+
+        internal static void RaiseSceneLoaded(string name)
+        {
+            if (sceneLoaded != null) sceneLoaded(new Scene { name = name }, LoadSceneMode.Single);
+        }
+    }
+}

@@ -1,0 +1,142 @@
+// Stand-in for the game engine: Selectable (interactable, colours, navigation between selectables), ColorBlock and Navigation.
+using System.Collections.Generic;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public struct ColorBlock
+    {
+        public Color normalColor { get; set; }
+        public Color highlightedColor { get; set; }
+        public Color pressedColor { get; set; }
+        public Color disabledColor { get; set; }
+        public float colorMultiplier { get; set; }
+        public float fadeDuration { get; set; }
+
+        public static ColorBlock defaultColorBlock
+        {
+            get
+            {
+                return new ColorBlock
+                {
+                    normalColor = Color.white,
+                    highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
+                    pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f),
+                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
+                    colorMultiplier = 1f,
+                    fadeDuration = 0.1f
+                };
+            }
+        }
+    }
+
+    public struct Navigation
+    {
+        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
+
+        public Mode mode { get; set; }
+        public Selectable selectOnUp { get; set; }
+        public Selectable selectOnDown { get; set; }
+        public Selectable selectOnLeft { get; set; }
+        public Selectable selectOnRight { get; set; }
+
+        public static Navigation defaultNavigation { get { return new Navigation { mode = Mode.Automatic }; } }
+    }
+
+    public class Selectable : UIBehaviour, IMoveHandler, ISelectHandler, IDeselectHandler
+    {
+        private static readonly List<Selectable> _enabledSelectables = new List<Selectable>();
+
+        [SerializeField] private bool _interactable = true;
+        [SerializeField] private ColorBlock _colors = ColorBlock.defaultColorBlock;
+        [SerializeField] private Navigation _navigation = Navigation.defaultNavigation;
+
+        static Selectable() { Engine.ResetEvent += () => _enabledSelectables.Clear(); }
+
+        public bool interactable { get { return _interactable; } set { _interactable = value; } }
+        public ColorBlock colors { get { return _colors; } set { _colors = value; } }
+        /// <summary>How a move event leaves this selectable: Automatic (the nearest in that direction) or Explicit targets.</summary>
+        public Navigation navigation { get { return _navigation; } set { _navigation = value; } }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            if (!_enabledSelectables.Contains(this)) _enabledSelectables.Add(this);
+        }
+
+        protected override void OnDisable()
+        {
+            _enabledSelectables.Remove(this);
+            base.OnDisable();
+        }
+
+        /// <summary>Interactable, and no enabled CanvasGroup on this object or above it turns interaction off.</summary>
+        public virtual bool IsInteractable()
+        {
+            if (!_interactable) return false;
+            for (Transform t = transform; t != null; t = t.parent)
+                foreach (CanvasGroup group in t.gameObject.GetComponents<CanvasGroup>())
+                    if (group.enabled && !group.interactable) return false;
+            return true;
+        }
+
+        public virtual void Select()
+        {
+            EventSystem system = EventSystem.current;
+            if (system == null || system.alreadySelecting) return;
+            system.SetSelectedGameObject(gameObject);
+        }
+
+        public virtual void OnSelect(BaseEventData eventData) { }
+        public virtual void OnDeselect(BaseEventData eventData) { }
+
+        public virtual void OnMove(AxisEventData eventData)
+        {
+            Selectable next = null;
+            switch (eventData.moveDir)
+            {
+                case MoveDirection.Left: next = FindSelectableOnLeft(); break;
+                case MoveDirection.Right: next = FindSelectableOnRight(); break;
+                case MoveDirection.Up: next = FindSelectableOnUp(); break;
+                case MoveDirection.Down: next = FindSelectableOnDown(); break;
+            }
+            if (next != null && next.IsActive()) eventData.selectedObject = next.gameObject;
+        }
+
+        public virtual Selectable FindSelectableOnLeft() { return Find(_navigation.selectOnLeft, Vector3.left, Navigation.Mode.Horizontal); }
+        public virtual Selectable FindSelectableOnRight() { return Find(_navigation.selectOnRight, Vector3.right, Navigation.Mode.Horizontal); }
+        public virtual Selectable FindSelectableOnUp() { return Find(_navigation.selectOnUp, Vector3.up, Navigation.Mode.Vertical); }
+        public virtual Selectable FindSelectableOnDown() { return Find(_navigation.selectOnDown, Vector3.down, Navigation.Mode.Vertical); }
+
+        private Selectable Find(Selectable explicitTarget, Vector3 direction, Navigation.Mode axisMode)
+        {
+            Navigation.Mode mode = _navigation.mode;
+            if (mode == Navigation.Mode.Explicit) return explicitTarget;
+            if (mode == Navigation.Mode.Automatic || mode == axisMode) return FindSelectable(direction);
+            return null;
+        }
+
+        /// <summary>The active, interactable selectable nearest to this one in that world direction (closer and straighter ahead wins), or null.</summary>
+        public Selectable FindSelectable(Vector3 direction)
+        {
+            direction = direction.normalized;
+            Vector3 origin = transform.position;
+            Selectable best = null;
+            float bestScore = float.NegativeInfinity;
+            foreach (Selectable s in _enabledSelectables.ToArray())
+            {
+                if (s == this || s == null || !s.IsActive() || !s.IsInteractable() || s._navigation.mode == Navigation.Mode.None) continue;
+                Vector3 delta = s.transform.position - origin;
+                float ahead = Vector3.Dot(direction, delta);
+                if (ahead <= 0f) continue;
+                float score = ahead / delta.sqrMagnitude;
+                if (score > bestScore)
+                {
+                    bestScore = score;
+                    best = s;
+                }
+            }
+            return best;
+        }
+    }
+}
