@@ -20,6 +20,9 @@ public class GooglePlayToggle : MonoBehaviour
 	
 	private void ToggleValueHasChanged(bool value)
 	{
-
+		if (value)
+			PersistentSingleton<GooglePlayManager>.Instance.ForceAuthentication();
+		else
+			PersistentSingleton<GooglePlayManager>.Instance.ForceSignout();
 	}
 }

@@ -7,6 +7,7 @@ public class ScreenRecordingToggleController : MonoBehaviour
 	
 	void Start()
 	{
+		_screenRecordingToggle.isOn = LocalSettings.ScreenRecording;
 	}
 	
 	public void ScreenRecordingToggleValueHasChanged()

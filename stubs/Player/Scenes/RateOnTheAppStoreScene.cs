@@ -1,5 +1,6 @@
-// Scene RateOnTheAppStore.
+// Scene RateOnTheAppStore: the request with Rate, Ask later and No thanks, going on to the scene its setup names.
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -8,6 +9,16 @@ namespace Player
         public static void Build()
         {
             Kit.Camera();
+            GameObject canvas = Kit.Canvas();
+            GameObject menu = Kit.Ui("RateOnTheAppStore", canvas.transform);
+            menu.AddComponent<RateOnTheAppStoreMenuSetup>();
+            RateOnTheAppStoreMenuManager manager = menu.AddComponent<RateOnTheAppStoreMenuManager>();
+            Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
+            Kit.Set(Kit.Text("RateRequest", menu.transform).gameObject.AddComponent<LocalizedUIText>(), "_key", "RateRequest");
+            Button rate = Kit.Button("Rate", menu.transform, manager.RateButtonPressed);
+            Kit.Button("AskLater", menu.transform, manager.AskLaterButtonPressed);
+            Kit.Button("NoThanks", menu.transform, manager.NoThanksButtonPressed);
+            Kit.EventSystem(rate.gameObject);
         }
     }
 }
