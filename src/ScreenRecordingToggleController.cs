@@ -7,7 +7,6 @@ public class ScreenRecordingToggleController : MonoBehaviour
 	
 	void Start()
 	{
-		_screenRecordingToggle.isOn = LocalSettings.ScreenRecording;
 	}
 	
 	public void ScreenRecordingToggleValueHasChanged()
