@@ -1,5 +1,6 @@
-// Scene Betatest.
+// Scene Betatest: BetatestManager's four buttons, each going on to the main menu.
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -8,6 +9,14 @@ namespace Player
         public static void Build()
         {
             Kit.Camera();
+            GameObject menu = Kit.Go("Betatest", Kit.Canvas().transform);
+            BetatestManager manager = menu.AddComponent<BetatestManager>();
+            Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
+            DemoScene.Button("StartOver", "Start from the beginning", menu.transform, manager.StartFromTheBeginningButtonPressed, 0);
+            Button resume = DemoScene.Button("Continue", "Continue", menu.transform, manager.ContinueButtonPressed, 1);
+            DemoScene.Button("UnlockAll", "Unlock all", menu.transform, manager.UnlockAllButtonPressed, 2);
+            DemoScene.Button("CompleteAll", "Complete all", menu.transform, manager.CompleteAllButtonPressed, 3);
+            Kit.EventSystem(resume.gameObject);
         }
     }
 }

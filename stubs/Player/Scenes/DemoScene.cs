@@ -1,5 +1,8 @@
-// Scene Demo.
+// Scene Demo: the exhibition demo's menu (DemoMenuManager): any key starts Training; the hidden menu
+// (button HiddenMenu1) offers Training, Competition and Unlock all.
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -7,7 +10,36 @@ namespace Player
     {
         public static void Build()
         {
+            Build(DemoMenuManager.DemoTypeEnum.Desktop);
+        }
+
+        internal static void Build(DemoMenuManager.DemoTypeEnum demoType)
+        {
             Kit.Camera();
+            GameObject menu = Kit.Go("DemoMenu", Kit.Canvas().transform);
+            DemoMenuManager manager = menu.AddComponent<DemoMenuManager>();
+            GameObject hidden = Kit.Ui("HiddenMenu", menu.transform);
+            Button training = Button("Training", "Training", hidden.transform, manager.TrainingButtonPressed, 0);
+            Button("Competition", "Competition", hidden.transform, manager.CompetitionButtonPressed, 1);
+            Button("UnlockAll", "Unlock all", hidden.transform, manager.UnlockAllButtonPressed, 2);
+            hidden.SetActive(false);
+            Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
+            Kit.Set(manager, "_prevBestTimeText", Kit.Text("PrevBestTime", menu.transform));
+            Kit.Set(manager, "_hideCursor", demoType == DemoMenuManager.DemoTypeEnum.Desktop);
+            Kit.Set(manager, "_demoType", demoType);
+            Kit.Set(manager, "_hiddenMenu", hidden);
+            Kit.Set(manager, "_startNewGameButton", training.gameObject);
+            Kit.Set(manager, "_pressAnyKeyGO", Kit.Text("PressAnyKey", menu.transform, "Press any key to start").gameObject);
+            Kit.EventSystem();
+        }
+
+        /// <summary>A button in row `row` of a column (so that the D-pad moves between rows), with a label text of the same name.</summary>
+        internal static Button Button(string name, string label, Transform parent, UnityAction onClick, int row)
+        {
+            Button button = Kit.Button(name, parent, onClick);
+            button.transform.localPosition = new Vector3(0f, -100f * row, 0f);
+            Kit.Text(name, button.transform, label);
+            return button;
         }
     }
 }

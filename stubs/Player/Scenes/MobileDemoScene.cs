@@ -1,13 +1,11 @@
-// Scene MobileDemo.
-using UnityEngine;
-
+// Scene MobileDemo: the demo menu of the Demo scene for touch devices (MobileDemoManager, cursor kept).
 namespace Player
 {
     public static class MobileDemoScene
     {
         public static void Build()
         {
-            Kit.Camera();
+            DemoScene.Build(DemoMenuManager.DemoTypeEnum.Mobile);
         }
     }
 }

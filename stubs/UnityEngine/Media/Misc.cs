@@ -1,6 +1,7 @@
 // Stand-in for the game engine: Gizmos and GUI (nothing is drawn; controls return what they were
-// given), Cursor, and the Android Java bridge (plain default answers).
+// given unless the host moved or pressed them), Cursor, and the Android Java bridge (plain default answers).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -15,10 +16,22 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text) { }
-        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-        public static bool Button(Rect position, string text) { return false; }
-        public static bool RepeatButton(Rect position, string text) { return false; }
+        private static string _label;
+
+        /// <summary>Host: a user moving the slider that follows a label (by the label's text) or pressing a button (by its text); the next OnGUI sees it once.</summary>
+        public static readonly Dictionary<string, float> MovedSliders = new Dictionary<string, float>();
+        public static readonly HashSet<string> PressedButtons = new HashSet<string>();
+
+        static GUI() { Engine.ResetEvent += () => { MovedSliders.Clear(); PressedButtons.Clear(); }; }
+
+        public static void Label(Rect position, string text) { _label = text; }
+        public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
+        {
+            float moved;
+            return _label != null && MovedSliders.Remove(_label, out moved) ? Mathf.Clamp(moved, leftValue, rightValue) : value;
+        }
+        public static bool Button(Rect position, string text) { return PressedButtons.Remove(text); }
+        public static bool RepeatButton(Rect position, string text) { return PressedButtons.Remove(text); }
     }
 
     public static class Cursor
