@@ -5,15 +5,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class ControllerTests : GameTest, IDisposable
+public class ControllerTests : GameTest
 {
-    // The control scheme is static in the game: leave it as a fresh run has it.
-    public new void Dispose()
-    {
-        InputModuleSelector.scheme = InputModuleSelector.ControlScheme.Touch;
-        base.Dispose();
-    }
-
     [Fact]
     public void PadTakesTheMenuSelectionMovesSubmitsAndCancelsAndATouchHandsItBack()
     {
@@ -87,6 +80,8 @@ public class ControllerTests : GameTest, IDisposable
         Assert.True(camera.position.x > panned + 4f);
         Run("drag Editor 0 -5000", "wait 2");
         Assert.Equal(new Vector3(camera.position.x, 50f, -10f), camera.position);
+        Run("pinch Editor 1.5", "wait 0.5");
+        Assert.True(camera.position.z > -10f);
 
         Open("IconCreator");
         camera = Camera.main.transform;

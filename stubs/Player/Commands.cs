@@ -130,6 +130,7 @@ namespace Player
                 return;
             }
             Engine.RunFrame();
+            Engine.RunFrame(); // released, so that the next press is a new one
         }
 
         public static void TouchSide(string side, float seconds)
@@ -220,8 +221,11 @@ namespace Player
             const float kStartHalfDistance = 200f;
             float endHalfDistance = kStartHalfDistance * factor;
             Vector2 a = center + Vector2.left * kStartHalfDistance, b = center + Vector2.right * kStartHalfDistance;
+            var data = new PointerEventData(EventSystem.current) { position = center, pressPosition = center, button = PointerEventData.InputButton.Left };
             Input.SetTouches(MakeTouch(0, a, Vector2.zero, TouchPhase.Began), MakeTouch(1, b, Vector2.zero, TouchPhase.Began));
+            ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
             Engine.RunFrame();
+            ExecuteEvents.Execute(go, data, ExecuteEvents.beginDragHandler);
             for (int i = 1; i <= kGestureFrames; i++)
             {
                 float half = Mathf.Lerp(kStartHalfDistance, endHalfDistance, (float)i / kGestureFrames);
@@ -229,9 +233,12 @@ namespace Player
                 Input.SetTouches(MakeTouch(0, na, na - a, TouchPhase.Moved), MakeTouch(1, nb, nb - b, TouchPhase.Moved));
                 a = na;
                 b = nb;
+                ExecuteEvents.Execute(go, data, ExecuteEvents.dragHandler);
                 Engine.RunFrame();
             }
             Input.SetTouches(MakeTouch(0, a, Vector2.zero, TouchPhase.Ended), MakeTouch(1, b, Vector2.zero, TouchPhase.Ended));
+            ExecuteEvents.Execute(go, data, ExecuteEvents.endDragHandler);
+            ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
             Engine.RunFrame();
             Input.SetTouches();
         }

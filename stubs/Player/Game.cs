@@ -13,12 +13,13 @@ namespace Player
             Engine.LoadSceneNow("Intro");
         }
 
-        /// <summary>A fresh world with no scene loaded: every object gone, the data folder's PlayerPrefs read, the plug-ins cleared.</summary>
+        /// <summary>A fresh world with no scene loaded: every object gone, the data folder's PlayerPrefs read, the plug-ins and the static control scheme cleared.</summary>
         public static void Reset(string dataPath, SystemLanguage language)
         {
             Engine.Reset(dataPath, language);
             PlayGameServices.Reset();
             InputManager.Reset();
+            InputModuleSelector.scheme = InputModuleSelector.ControlScheme.Touch;
             Scenes.RegisterAll();
         }
     }

@@ -17,7 +17,14 @@ namespace Player
                 Console.WriteLine("unknown GAME_LANGUAGE " + language + ", using English");
                 systemLanguage = SystemLanguage.English;
             }
-            Game.Start(string.IsNullOrEmpty(dataPath) ? "save" : dataPath, systemLanguage);
+            string scene = Environment.GetEnvironmentVariable("GAME_SCENE");
+            Game.Reset(string.IsNullOrEmpty(dataPath) ? "save" : dataPath, systemLanguage);
+            if (!string.IsNullOrEmpty(scene) && !Engine.HasScene(scene))
+            {
+                Console.WriteLine("unknown GAME_SCENE " + scene + ", starting at Intro");
+                scene = null;
+            }
+            Engine.LoadSceneNow(string.IsNullOrEmpty(scene) ? "Intro" : scene);
             string line;
             while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
             {
