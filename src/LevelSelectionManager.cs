@@ -108,8 +108,8 @@ public class LevelSelectionManager : MonoBehaviour, ISubmitHandler, IMoveHandler
 
 		GooglePlayManager.Instance.EnsureAuthentication();
 		if (InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller) {
-			toSelect = EventSystem.current.firstSelectedGameObject;
-			EventSystem.current.firstSelectedGameObject = null;
+			toSelect = _eventSystem.GetComponent<EventSystem>().firstSelectedGameObject;
+			_eventSystem.GetComponent<EventSystem>().firstSelectedGameObject = null;
 		}
 	}
 

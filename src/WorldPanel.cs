@@ -18,7 +18,7 @@ public class WorldPanel : MonoBehaviour {
     bool _isLocked;
 
     public bool IsLocked {
-        get { return false; }
+        get { return _isLocked; }
     }
 
     void Awake() {

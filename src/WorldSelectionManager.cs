@@ -87,8 +87,8 @@ public class WorldSelectionManager : MonoBehaviour {
         // cleared, so nothing starts highlighted. Update gives it back once a controller becomes
         // the active scheme.
         if (InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller) {
-            toSelect = EventSystem.current.firstSelectedGameObject;
-            EventSystem.current.firstSelectedGameObject = null;
+            toSelect = _eventSystem.firstSelectedGameObject;
+            _eventSystem.firstSelectedGameObject = null;
         }
 	}
 

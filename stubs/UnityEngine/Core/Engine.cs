@@ -452,16 +452,16 @@ namespace UnityEngine
             {
                 _fixedAccumulator -= Time.fixedDeltaTime;
                 Time.BeginFixedStep();
-                foreach (Behaviour b in LiveBehaviours().ToList()) if (b.isActiveAndEnabled && !b._destroyed) Call(b, "FixedUpdate");
+                foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "FixedUpdate");
                 Physics2D.Step(Time.fixedDeltaTime);
                 ResumeCoroutines(co => co._waitFor is WaitForFixedUpdate);
                 Time.EndFixedStep();
             }
-            foreach (Behaviour b in LiveBehaviours().ToList()) if (b.isActiveAndEnabled && !b._destroyed) Call(b, "Update");
+            foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "Update");
             ResumeCoroutines(ReadyAfterUpdate);
             RunInvokes();
-            foreach (Behaviour b in LiveBehaviours().ToList()) if (b.isActiveAndEnabled && !b._destroyed) Call(b, "LateUpdate");
-            foreach (Behaviour b in LiveBehaviours().ToList()) if (b.isActiveAndEnabled && !b._destroyed) Call(b, "OnGUI");
+            foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "LateUpdate");
+            foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "OnGUI");
             ResumeCoroutines(co => co._waitFor is WaitForEndOfFrame);
             foreach (var pair in _delayedDestroys.Where(p => Time.time >= p.Value).ToList())
             {
