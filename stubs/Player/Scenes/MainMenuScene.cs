@@ -1,4 +1,4 @@
-// Scene MainMenu: the menu's buttons wired to MainMenuManager, and the skating chameleon.
+// Scene MainMenu: the menu's buttons wired to MainMenuManager, the red skating chameleon, the mountains and the music.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -13,11 +13,22 @@ namespace Player
             GameObject menu = Kit.Go("MainMenu", canvas.transform);
             MainMenuManager manager = menu.AddComponent<MainMenuManager>();
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
-            Button start = Kit.Button("Start", menu.transform, manager.StartButtonPressed);
-            Kit.Button("Settings", menu.transform, manager.SettingsButtonPressed);
-            Kit.Set(manager, "_gameCenterButton", Kit.Button("GooglePlay", menu.transform, manager.GameCenterButtonPressed));
+            Button start = MenuParts.Button("Start", menu.transform, manager.StartButtonPressed, "MenuStart");
+            MenuParts.Button("Settings", menu.transform, manager.SettingsButtonPressed, "MenuSettings");
+            Kit.Set(manager, "_gameCenterButton", MenuParts.Button("GooglePlay", menu.transform, manager.GameCenterButtonPressed, "MenuGooglePlay"));
             Kit.Set(manager, "_everyplayButton", Kit.Button("Everyplay", menu.transform, manager.EveryplayButtonPressed));
             Kit.EventSystem(start.gameObject);
+
+            GameObject chameleon = Kit.Go("Chameleon");
+            Animator animator = chameleon.AddComponent<Animator>();
+            animator.AddEvent("SwitchToSkating", true, 0f, null, "Skating");
+            PlayerColor color = Kit.Set(chameleon.AddComponent<PlayerColor>(), "_startColor", ChameleonColor.Red);
+            chameleon.AddComponent<MainMenuCharacterController>()._playerColor = color;
+
+            BGMountain mountain = Kit.Add<BGMountain>("Mountain");
+            mountain._meshTransform = Kit.Go("Mesh", mountain.transform).transform;
+            mountain._animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
+            MenuParts.Music();
         }
     }
 }
