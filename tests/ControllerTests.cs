@@ -11,12 +11,6 @@ public class ControllerTests : GameTest
     public void PadTakesTheMenuSelectionMovesSubmitsAndCancelsAndATouchHandsItBack()
     {
         Open("MainMenu");
-        string[] column = { "Start", "Settings", "GooglePlay" };
-        for (int i = 0; i < column.Length; i++)
-        {
-            // The menu as a column, so that the D-pad has somewhere to go.
-            Commands.Find<Button>(column[i]).transform.localPosition = new Vector3(0f, -100f * i, 0f);
-        }
         Run("wait 0.5", "pad DPadDown", "wait 0.1");
         Assert.Contains("selected: GooglePlay", Look());
         Run("pad DPadUp");

@@ -14,9 +14,10 @@ namespace Player
             MainMenuManager manager = menu.AddComponent<MainMenuManager>();
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
             Button start = MenuParts.Button("Start", menu.transform, manager.StartButtonPressed, "MenuStart");
-            MenuParts.Button("Settings", menu.transform, manager.SettingsButtonPressed, "MenuSettings");
-            Kit.Set(manager, "_gameCenterButton", MenuParts.Button("GooglePlay", menu.transform, manager.GameCenterButtonPressed, "MenuGooglePlay"));
-            Kit.Set(manager, "_everyplayButton", Kit.Button("Everyplay", menu.transform, manager.EveryplayButtonPressed));
+            MenuParts.Button("Settings", menu.transform, manager.SettingsButtonPressed, "MenuSettings").transform.localPosition = new Vector3(0f, -100f, 0f);
+            Button googlePlay = MenuParts.Button("GooglePlay", menu.transform, manager.GameCenterButtonPressed, "MenuGooglePlay");
+            googlePlay.transform.localPosition = new Vector3(0f, -200f, 0f);
+            Kit.Set(manager, "_gameCenterButton", googlePlay);
             Kit.EventSystem(start.gameObject);
 
             GameObject chameleon = Kit.Go("Chameleon");

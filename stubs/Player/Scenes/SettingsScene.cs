@@ -28,10 +28,7 @@ namespace Player
             SettingsMenuManager manager = menu.AddComponent<SettingsMenuManager>();
             Animator animator = menu.AddComponent<Animator>();
             Kit.Set(manager, "_animator", animator);
-            MusicStarter music = menu.AddComponent<MusicStarter>();
-            Kit.Set(music, "_musicAudioClips", new[] { new AudioClip("MenuMusic", 60f) });
-            Kit.Set(music, "_volume", 1f);
-            Kit.Set(music, "_startOnlyIfNotAlreadyPlaying", true);
+            MenuParts.Music();
 
             Attach<SoundToggleController>(Kit.Toggle("Sound", menu.transform, true), "_toggle");
             Attach<SoundVolumeSliderController>(Kit.Slider("SoundVolume", menu.transform), "_slider");
