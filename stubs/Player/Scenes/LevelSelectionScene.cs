@@ -38,6 +38,7 @@ namespace Player
             Kit.Set(manager, "_needChameleonsToUnlockAlert", MenuParts.Alert("NeedChameleonsAlert", canvas.transform, "MenuNeedChameleonsAlert"));
             Kit.Set(manager, "_simpleUnlockAlert", MenuParts.Alert("LockedAlert", canvas.transform, "MenuLockedAlert"));
             manager.backButton = MenuParts.Button("Back", menu.transform, manager.BackButtonPressed, "MenuBack").gameObject;
+            manager.backButton.AddComponent<BackButtonMoveHandler>().canvas = menu;
             MenuParts.Button("Left", menu.transform, manager.LeftButtonPressed, "MenuPrevious");
             MenuParts.Button("Right", menu.transform, manager.RightButtonPressed, "MenuNext");
             Kit.Set(manager, "_eventSystem", Kit.EventSystem(menu).gameObject);
