@@ -2,6 +2,7 @@
 using System;
 using Player;
 using UnityEngine;
+using Object = UnityEngine.Object;
 using UnityEngine.UI;
 using Xunit;
 
@@ -26,6 +27,19 @@ public class ControllerTests : GameTest
         Open("MainMenu");
         Run("wait 0.1", "pad Action2");
         Assert.True(Engine.QuitRequested);
+    }
+
+    [Fact]
+    public void PadPagesTheLevelSelectionAndLeftOfTheFirstPageSelectsBack()
+    {
+        LevelSelectionSetup.Setup(LevelSelectionSetup.IntroAnimationType.None, 0, 0, false);
+        Open("LevelSelection");
+        Run("wait 1.5", "pad DPadRight", "wait 0.1", "pad DPadRight", "wait 0.5");
+        Assert.Equal(1, Object.FindObjectOfType<ScrollPagination>().CurrentPage);
+        Run("pad DPadLeft", "wait 0.5", "pad DPadLeft", "wait 0.1");
+        Assert.Contains("selected: Back", Look());
+        Run("pad DPadRight", "wait 0.1", "pad Action2", "wait 1");
+        Assert.Equal("WorldSelection", Scene);
     }
 
     [Fact]
