@@ -92,14 +92,14 @@ public class AchievementsManager
         }
         // achievement: God of Tipsdom - Finish half of World 0
         achievementID = kFinishHalfOfWorld0AchievementID;
-        if (achievementsDynamicData[achievementID] < 100 && playerDynamicData.NumberOfFinishedLevels >= gameStaticData.Worlds[0].NumberOfLevels / 2)
+        if (achievementsDynamicData[achievementID] < 100 && playerDynamicData.WorldData(0).NumberOfFinishedLevels >= gameStaticData.Worlds[0].NumberOfLevels / 2)
         {
             GameCenterManager.Instance.ReportAchievement(achievementID, 100);
             achievementsDynamicData.SetAchievementProgress(achievementID, 100);
         }
         // achievement: I Cube You - Finish the World 0
         achievementID = kFinishTheWorld0AchievementID;
-        if (achievementsDynamicData[achievementID] < 100 && playerDynamicData.NumberOfFinishedLevels >= gameStaticData.Worlds[0].NumberOfLevels)
+        if (achievementsDynamicData[achievementID] < 100 && playerDynamicData.WorldData(0).NumberOfFinishedLevels >= gameStaticData.Worlds[0].NumberOfLevels)
         {
             GameCenterManager.Instance.ReportAchievement(achievementID, 100);
             achievementsDynamicData.SetAchievementProgress(achievementID, 100);
@@ -289,11 +289,12 @@ public class AchievementsManager
 
     private static AchievementsDynamicData LoadAchievementsDynamicData ()
     {
-        return null;
+        return SerializationHelpers.DeserializeData<AchievementsDynamicData>(System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString(kAchievementsDynamicDataKey, "null")));
     }
 
     private static void SaveAchievementsDynamicData (AchievementsDynamicData achievementsDynamicData)
     {
+        PlayerPrefs.SetString(kAchievementsDynamicDataKey, SerializationHelpers.SerializeObject(achievementsDynamicData));
     }
     #endregion
 }

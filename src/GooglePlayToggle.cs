@@ -20,6 +20,6 @@ public class GooglePlayToggle : MonoBehaviour
 	
 	private void ToggleValueHasChanged(bool value)
 	{
-
+		if (value) { GooglePlayManager.Instance.ForceAuthentication(); } else { GooglePlayManager.Instance.ForceSignout(); }
 	}
 }

@@ -80,6 +80,7 @@ public class LeaderboardsManager : PersistentSingleton<LeaderboardsManager>
                 {
                     completion(true, leaderboardID, null);
                 }
+                return;
             }
             
 			GPGManager.loadScoresFailedEvent += leaderboardFailHandler;
@@ -120,6 +121,7 @@ public class LeaderboardsManager : PersistentSingleton<LeaderboardsManager>
         }
 		
 		var combinedLeaderboard = new CombinedLeaderboard(socialScores, scores);
+		_leaderboards[currentLeaderboardLoading] = combinedLeaderboard;
 		
 		GPGManager.loadScoresSucceededEvent -= leaderboardSucceedPublic;
 		

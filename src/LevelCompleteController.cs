@@ -292,7 +292,7 @@ public class LevelCompleteController : MonoBehaviour
 
     public void ContinueButtonPressed()
     {
-        GoToLevelSelectionMenu();
+        if (RateOnTheAppStoreManager.ShouldShowRateRequest) { GoToRateOnTheAppStoreMenu(); } else { GoToLevelSelectionMenu(); }
     }
 
     public void ReplayThumbnailButtonPressed()

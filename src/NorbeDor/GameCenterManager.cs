@@ -98,14 +98,14 @@ namespace NorbeDor
 		
 		public void RetrieveTop3ScoresInLeaderboard(string leaderboardID, RetrieveScoresInLeaderboardDelegate completion)
 		{
-
-				return;
+			if (!retrieveTop3ScoreInLeaderboardCompletions.ContainsKey(leaderboardID)) { retrieveTop3ScoreInLeaderboardCompletions[leaderboardID] = new List<RetrieveScoresInLeaderboardDelegate>(); }
+			retrieveTop3ScoreInLeaderboardCompletions[leaderboardID].Add(completion);
 		}
 		
 		public void Retrieve3ScoresAroundCurrentPlayerInLeaderboard(string leaderboardID, RetrieveScoresInLeaderboardDelegate completion)
 		{
-	
-				return;
+			if (!retrieve3ScoresAroundCurrentPlayerInLeaderboardCompletions.ContainsKey(leaderboardID)) { retrieve3ScoresAroundCurrentPlayerInLeaderboardCompletions[leaderboardID] = new List<RetrieveScoresInLeaderboardDelegate>(); }
+			retrieve3ScoresAroundCurrentPlayerInLeaderboardCompletions[leaderboardID].Add(completion);
 		}
 		
 		/// <summary>
@@ -123,8 +123,7 @@ namespace NorbeDor
 				return;
 			}
 
-
-
+			PlayGameServices.submitScore(leaderboardID, score, string.Empty);
 
 		}
 		
@@ -197,9 +196,7 @@ namespace NorbeDor
 		
 		private static GameCenterDynamicData LoadGameCenterDynamicData()
 		{
-
-
-            return null;
+			return SerializationHelpers.DeserializeDataFromFile<GameCenterDynamicData>(Application.persistentDataPath+"/"+kGameCenterDynamicDataFileName);
 		}
 
 		#endregion

@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Google Play Games plug-in: an in-memory sign-in service and
-// leaderboard/achievement server for one fixed local player. Events are raised synchronously,
-// inside the call that causes them.
+// leaderboard/achievement server for one fixed local player and two others. Events are raised
+// on a later frame, as a real service answers, by a hidden object.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,24 +31,47 @@ namespace Prime31
 		public static event Action<List<GPGScore>> loadScoresSucceededEvent;
 		public static event Action<string, string> loadScoresFailedEvent;	// leaderboard id, error
 
+		internal static void Reset()
+		{
+			authenticationSucceededEvent = null; userSignedOutEvent = null; loadScoresSucceededEvent = null; loadScoresFailedEvent = null;
+		}
+
 		internal static void RaiseAuthenticationSucceeded(string playerId)
 		{
-			if (authenticationSucceededEvent != null) { authenticationSucceededEvent(playerId); }
+			Courier.Later(() => { if (authenticationSucceededEvent != null) { authenticationSucceededEvent(playerId); } });
 		}
 
 		internal static void RaiseUserSignedOut()
 		{
-			if (userSignedOutEvent != null) { userSignedOutEvent(); }
+			Courier.Later(() => { if (userSignedOutEvent != null) { userSignedOutEvent(); } });
 		}
 
 		internal static void RaiseLoadScoresSucceeded(List<GPGScore> scores)
 		{
-			if (loadScoresSucceededEvent != null) { loadScoresSucceededEvent(scores); }
+			Courier.Later(() => { if (loadScoresSucceededEvent != null) { loadScoresSucceededEvent(scores); } });
 		}
 
 		internal static void RaiseLoadScoresFailed(string leaderboardId, string error)
 		{
-			if (loadScoresFailedEvent != null) { loadScoresFailedEvent(leaderboardId, error); }
+			Courier.Later(() => { if (loadScoresFailedEvent != null) { loadScoresFailedEvent(leaderboardId, error); } });
+		}
+	}
+
+	// Delivers the answers queued before this frame, one frame or more after the call.
+	internal class Courier : MonoBehaviour
+	{
+		private static Courier _instance;
+		internal static Queue<Action> _answers = new Queue<Action>();
+
+		internal static void Later(Action answer)
+		{
+			if (_instance == null) { GameObject go = new GameObject("PlayGameServices"); DontDestroyOnLoad(go); _instance = go.AddComponent<Courier>(); }
+			_answers.Enqueue(answer);
+		}
+
+		private void Update()
+		{
+			for (int n = _answers.Count; n > 0; n--) { _answers.Dequeue()(); }
 		}
 	}
 
@@ -64,17 +87,22 @@ namespace Prime31
 			public long value;
 		}
 
+		// Two other players (not friends) with a score on every leaderboard.
+		private static readonly Entry[] kOthers = { new Entry { playerId = "other-1", displayName = "Ana", value = 12000 }, new Entry { playerId = "other-2", displayName = "Bo", value = 45000 } };
+
 		private static bool _signedIn;
 		// leaderboard id -> player id -> that player's best score (scores are times: lower is better)
 		private static Dictionary<string, Dictionary<string, Entry>> _bestScores = new Dictionary<string, Dictionary<string, Entry>>();
 		private static HashSet<string> _achievements = new HashSet<string>();
 
-		// For tests: signed out, no scores, no achievements. Event subscriptions are kept.
+		// For tests: signed out, no scores, no achievements, no subscribers left from destroyed objects.
 		public static void Reset()
 		{
+			GPGManager.Reset();
 			_signedIn = false;
 			_bestScores.Clear();
 			_achievements.Clear();
+			Courier._answers.Clear();
 		}
 
 		public static bool isSignedIn()
@@ -118,7 +146,7 @@ namespace Prime31
 			}
 		}
 
-		// isSocial: true = friends (only the local player's own score), false = everyone.
+		// isSocial: true = friends (only the local player's own score), false = everyone (with the other players).
 		// timeScope and forceReload change nothing here.
 		public static void loadScoresForLeaderboard(string leaderboardId, GPGLeaderboardTimeScope timeScope, bool isSocial, bool forceReload)
 		{
@@ -136,6 +164,7 @@ namespace Prime31
 					if (!isSocial || entry.playerId == kLocalPlayerId) { entries.Add(entry); }
 				}
 			}
+			if (!isSocial) { entries.AddRange(kOthers); }
 			entries.Sort((a, b) => a.value != b.value ? a.value.CompareTo(b.value) : string.CompareOrdinal(a.playerId, b.playerId));
 
 			List<GPGScore> scores = new List<GPGScore>();
@@ -159,6 +188,7 @@ namespace Prime31
 				Debug.Log("[PlayGameServices] unlockAchievement ignored, not signed in: " + achievementId);
 				return;
 			}
+			Debug.Log("[PlayGameServices] unlockAchievement: " + achievementId);
 			_achievements.Add(achievementId);
 		}
 
