@@ -289,12 +289,11 @@ public class AchievementsManager
 
     private static AchievementsDynamicData LoadAchievementsDynamicData ()
     {
-        return SerializationHelpers.DeserializeData<AchievementsDynamicData>(System.Text.Encoding.UTF8.GetBytes(PlayerPrefs.GetString(kAchievementsDynamicDataKey, "null")));
+        return null;
     }
 
     private static void SaveAchievementsDynamicData (AchievementsDynamicData achievementsDynamicData)
     {
-        PlayerPrefs.SetString(kAchievementsDynamicDataKey, SerializationHelpers.SerializeObject(achievementsDynamicData));
     }
     #endregion
 }

@@ -21,11 +21,6 @@ public static class SerializationHelpers
         File.WriteAllText(path, JsonConvert.SerializeObject(obj, kSettings));
     }
 
-    public static string SerializeObject<T>(T obj)
-    {
-        return JsonConvert.SerializeObject(obj, kSettings);
-    }
-
     public static T DeserializeDataFromFile<T>(string path) where T : class
     {
         if (!File.Exists(path))

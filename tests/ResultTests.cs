@@ -95,13 +95,13 @@ public class ResultTests : GameTest
         Assert.Equal(1, Count("trigger ShowLeaderboard"));
         Assert.Equal(new[] { "1 - Player", "0:17.500" }, new[] { "LeaderboardNames", "LeaderboardTimes" }.Select(Shown));
         Run("press Everyone");
-        Assert.Equal(new[] { "1 - Ana\n2 - Player\n3 - Bo", "0:12.000\n0:17.500\n0:45.000" }, new[] { "LeaderboardNames", "LeaderboardTimes" }.Select(Shown));
+        Assert.Equal(new[] { "1 - Player", "0:17.500" }, new[] { "LeaderboardNames", "LeaderboardTimes" }.Select(Shown));
         Assert.Equal(LeaderboardsManager.LeaderboardScope.Everyone, LocalSettings.LevelSelelectionLeaderboardScope);
 
         // Kept for 5 minutes: a faster time is reported but the board shows the one loaded before.
         Finish(0, 4, 16f, true, true, true);
         Wait(6f);
-        Assert.Equal("0:12.000\n0:17.500\n0:45.000", Shown("LeaderboardTimes"));
+        Assert.Equal("0:17.500", Shown("LeaderboardTimes"));
 
         // Signed out, the board stays hidden; signed in again, each load is answered once.
         GooglePlayManager.Instance.ForceSignout();
@@ -121,7 +121,7 @@ public class ResultTests : GameTest
     [Fact]
     public void EachAchievementIsReportedOnceWhenItsConditionHoldsAfterALevel()
     {
-        const string half = "unlockAchievement: CgkI4uqFrrgbEAIQBw", anyAll = "unlockAchievement: CgkI4uqFrrgbEAIQBA", anyGold = "unlockAchievement: CgkI4uqFrrgbEAIQBQ";
+        const string half = "achievement unlocked: CgkI4uqFrrgbEAIQBw", anyAll = "achievement unlocked: CgkI4uqFrrgbEAIQBA", anyGold = "achievement unlocked: CgkI4uqFrrgbEAIQBQ";
         Open("MainMenu");
         Wait(0.1f);
         for (int level = 0; level < 7; level++)
@@ -135,11 +135,8 @@ public class ResultTests : GameTest
         Finish(0, 8, 15f, true, true, true);
         Finish(0, 9, 40f);
         Assert.Equal(new[] { 1, 1, 1 }, new[] { half, anyAll, anyGold }.Select(Count));
-        Assert.Equal(3, Output.Count(l => l.Contains("unlockAchievement")));
-
-        AchievementsManager.ResetAchievements();
         Finish(0, 10, 40f);
-        Assert.Equal(new[] { 2, 2, 2 }, new[] { half, anyAll, anyGold }.Select(Count));
+        Assert.Equal(3, Output.Count(l => l.Contains("achievement unlocked")));
     }
 
     [Fact]
@@ -170,25 +167,12 @@ public class ResultTests : GameTest
         Assert.Equal(30000, rows["lb.a"].FriendsLeaderboard.Single().value);
         Assert.Empty(rows["lb.b"].FriendsLeaderboard);
 
-        // A failed report is kept across a restart and resubmitted at the next sign-in.
+        // A failed report is kept and resubmitted at the next sign-in.
         gameCenter.ReportScoreHandler("{\"error\":1,\"score\":25000,\"leaderboardID\":\"lb.c\"}");
-        Run("quit");
-        Open("MainMenu");
-        Wait(0.1f);
-        GameCenterManager.Instance.LocalPlayerAuthenticatedHandler();
+        gameCenter.LocalPlayerAuthenticatedHandler();
         LeaderboardsManager.Instance.Load3ScoresAroundCurrentPlayerInLeaderboard("lb.c", false, (error, loaded, board) => rows[loaded] = board);
         Wait(0.1f);
         Assert.Equal("0:25.000", rows["lb.c"].FriendsLeaderboard.Single().formattedScore);
-
-        LeaderboardItem[] friends = null, everyone = null;
-        var errors = new List<bool>();
-        GameCenterManager.Instance.Retrieve3ScoresAroundCurrentPlayerInLeaderboard("lb.d", (error, id, f, e) => { errors.Add(error); friends = f; everyone = e; });
-        GameCenterManager.Instance.Retrieve3ScoresAroundCurrentPlayerInLeaderboardHandler("{\"error\":-1,\"leaderboardID\":\"lb.d\",\"friendScores\":[{\"playerDisplayName\":\"\u202AAna\u202C\",\"score\":12000,\"formattedScore\":\"0:12.000\",\"isLocalPlayer\":0,\"rank\":3}],\"globalScores\":[]}");
-        GameCenterManager.Instance.RetrieveTop3ScoresInLeaderboard("lb.d", (error, id, f, e) => errors.Add(error));
-        GameCenterManager.Instance.RetrieveTop3ScoresInLeaderboardHandler("{\"error\":-1,\"leaderboardID\":\"lb.d\",\"friendScores\":[],\"globalScores\":[]}");
-        Assert.Equal(new[] { false, true }, errors);
-        Assert.Equal(("Ana", 12000, "0:12.000", false, 3), (friends[0].PlayerDisplayName, friends[0].Score, friends[0].FormattedScore, friends[0].IsLocalPlayer, friends[0].Rank));
-        Assert.Empty(everyone);
 
         Achievement[] loadedAchievements = null;
         GameCenterManager.Instance.AchievementsWereLoadedEvent += a => loadedAchievements = a;

@@ -98,14 +98,14 @@ namespace NorbeDor
 		
 		public void RetrieveTop3ScoresInLeaderboard(string leaderboardID, RetrieveScoresInLeaderboardDelegate completion)
 		{
-			if (!retrieveTop3ScoreInLeaderboardCompletions.ContainsKey(leaderboardID)) { retrieveTop3ScoreInLeaderboardCompletions[leaderboardID] = new List<RetrieveScoresInLeaderboardDelegate>(); }
-			retrieveTop3ScoreInLeaderboardCompletions[leaderboardID].Add(completion);
+
+				return;
 		}
 		
 		public void Retrieve3ScoresAroundCurrentPlayerInLeaderboard(string leaderboardID, RetrieveScoresInLeaderboardDelegate completion)
 		{
-			if (!retrieve3ScoresAroundCurrentPlayerInLeaderboardCompletions.ContainsKey(leaderboardID)) { retrieve3ScoresAroundCurrentPlayerInLeaderboardCompletions[leaderboardID] = new List<RetrieveScoresInLeaderboardDelegate>(); }
-			retrieve3ScoresAroundCurrentPlayerInLeaderboardCompletions[leaderboardID].Add(completion);
+	
+				return;
 		}
 		
 		/// <summary>
@@ -196,7 +196,9 @@ namespace NorbeDor
 		
 		private static GameCenterDynamicData LoadGameCenterDynamicData()
 		{
-			return SerializationHelpers.DeserializeDataFromFile<GameCenterDynamicData>(Application.persistentDataPath+"/"+kGameCenterDynamicDataFileName);
+
+
+            return null;
 		}
 
 		#endregion

@@ -1,5 +1,5 @@
 // Stand-in for the Prime31 Google Play Games plug-in: an in-memory sign-in service and
-// leaderboard/achievement server for one fixed local player and two others. Events are raised
+// leaderboard/achievement server for one fixed local player. Events are raised
 // on a later frame, as a real service answers, by a hidden object.
 using System;
 using System.Collections.Generic;
@@ -87,9 +87,6 @@ namespace Prime31
 			public long value;
 		}
 
-		// Two other players (not friends) with a score on every leaderboard.
-		private static readonly Entry[] kOthers = { new Entry { playerId = "other-1", displayName = "Ana", value = 12000 }, new Entry { playerId = "other-2", displayName = "Bo", value = 45000 } };
-
 		private static bool _signedIn;
 		// leaderboard id -> player id -> that player's best score (scores are times: lower is better)
 		private static Dictionary<string, Dictionary<string, Entry>> _bestScores = new Dictionary<string, Dictionary<string, Entry>>();
@@ -146,7 +143,7 @@ namespace Prime31
 			}
 		}
 
-		// isSocial: true = friends (only the local player's own score), false = everyone (with the other players).
+		// isSocial: true = friends (only the local player's own score), false = everyone.
 		// timeScope and forceReload change nothing here.
 		public static void loadScoresForLeaderboard(string leaderboardId, GPGLeaderboardTimeScope timeScope, bool isSocial, bool forceReload)
 		{
@@ -164,7 +161,6 @@ namespace Prime31
 					if (!isSocial || entry.playerId == kLocalPlayerId) { entries.Add(entry); }
 				}
 			}
-			if (!isSocial) { entries.AddRange(kOthers); }
 			entries.Sort((a, b) => a.value != b.value ? a.value.CompareTo(b.value) : string.CompareOrdinal(a.playerId, b.playerId));
 
 			List<GPGScore> scores = new List<GPGScore>();
@@ -188,8 +184,7 @@ namespace Prime31
 				Debug.Log("[PlayGameServices] unlockAchievement ignored, not signed in: " + achievementId);
 				return;
 			}
-			Debug.Log("[PlayGameServices] unlockAchievement: " + achievementId);
-			_achievements.Add(achievementId);
+			if (_achievements.Add(achievementId)) { Debug.Log("[PlayGameServices] achievement unlocked: " + achievementId); }
 		}
 
 		public static void showAchievements()
