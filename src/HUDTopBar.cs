@@ -34,7 +34,7 @@ public class HUDTopBar : MonoBehaviour
             }
             _stringBuilder.AppendNumber(seconds);
             _stringBuilder.Append(".");
-            int finerGrain = Mathf.Clamp(Mathf.RoundToInt((value - seconds) * 100), 0,100);
+            int finerGrain = Mathf.Clamp(Mathf.RoundToInt((value - seconds) * 100), 0,99);
             if (finerGrain < 10)
             {
                 _stringBuilder.Append("0");

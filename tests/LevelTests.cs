@@ -115,15 +115,16 @@ public class LevelTests : GameTest
     public void PauseStopsTheGameShowsTheObjectivesAndItsButtonsContinueRestartAndGoHome()
     {
         Play(0, 3);
-        Run("wait 1.5", "key Escape");
+        Run("wait 1", "key Escape");
         Assert.Equal(GameplayManager.GameStateEnum.Paused, State);
+        Assert.Equal("00.99", Shown("Time"));
         Assert.Equal(0f, Time.timeScale);
         Assert.False(GameSoundManager.Instance.GetComponentInChildren<FlyingSoundController>().enabled);
         float x = Body.position.x;
         Run("press Continue", "wait 1");
         Assert.Equal(x, Body.position.x);
         Assert.Equal(GameplayManager.GameStateEnum.Paused, State);
-        Assert.Equal("3<size=30> / 5</size>", Shown("Coins"));
+        Assert.Equal("1<size=30> / 5</size>", Shown("Coins"));
         Assert.Equal("0<size=30> / 3</size>", Shown("Crystals"));
         Assert.True(Commands.Find<Image>("NoSwitchObjective/Lock").enabled);
 
@@ -133,7 +134,7 @@ public class LevelTests : GameTest
         Assert.True(Body.position.x > x + 1f);
 
         GameplayManager played = GameplayManager.Instance;
-        Run("press Pause", "wait 0.6", "press Restart", "wait 0.5");
+        Run("press Pause", "wait 0.6", "press Continue", "wait 0.2", "press Pause", "wait 0.6", "press Restart", "wait 0.5");
         Assert.True(played == null && GameplayManager.Instance != null);
         Assert.True(Body.position.x < 1f);
         float progress = Saved(0, 3).Progress;

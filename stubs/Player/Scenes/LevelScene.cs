@@ -291,7 +291,9 @@ namespace Player
         {
             Animator animator = go.AddComponent<Animator>();
             animator.updateMode = AnimatorUpdateMode.UnscaledTime;
-            go.AddComponent<ClipActivation>()._target = target;
+            ClipActivation clips = go.AddComponent<ClipActivation>();
+            clips._target = target;
+            clips._parameter = parameter;
             animator.AddEvent(parameter, true, 0f, "ShowTarget");
             animator.AddEvent(parameter, false, 0.3f, "HideTarget");
             return animator;
@@ -358,14 +360,16 @@ namespace Player
         private static Material Mat(string name, Color color) { return new Material(Shader.Find(name)) { color = color }; }
     }
 
-    // What an animation clip does to objects that no script touches: shows or hides them.
+    // What an animation clip does to objects that no script touches: shows or hides them (a hiding clip
+    // that a new show interrupted ends without hiding).
     public class ClipActivation : MonoBehaviour
     {
         public GameObject _target;
         public GameObject _other;
+        public string _parameter;
 
         private void ShowTarget() { _target.SetActive(true); }
-        private void HideTarget() { _target.SetActive(false); }
+        private void HideTarget() { _target.SetActive(GetComponent<Animator>().GetBool(_parameter)); }
         private void HideOther() { _other.SetActive(false); }
     }
 }
