@@ -143,6 +143,8 @@ namespace Player
             topBar._timeImage = Kit.Ui("TimeIcon", topBar.transform).AddComponent<RawImage>();
             core._HUDManager = Wire(canvas.AddComponent<HUDManager>(), "_hudTopBar", topBar, "_gameplayManager", gameplay);
             Kit.Button("Pause", canvas.transform, gameplay.PauseButtonPressed);
+            GameObject start = Kit.Ui("StartEffect", canvas.transform);
+            Wire(start.AddComponent<StartEffect>(), "_top", Kit.Ui("Top", start.transform).transform, "_bottom", Kit.Ui("Bottom", start.transform).transform);
             foreach (string name in new[] { "SlowMotion", "Skating" })
             {
                 GameObject indicator = Kit.Ui(name + "Indicator", canvas.transform);
