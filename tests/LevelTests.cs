@@ -107,6 +107,7 @@ public class LevelTests : GameTest
         List<GPGScore> scores = null;
         GPGManager.loadScoresSucceededEvent += s => scores = s;
         PlayGameServices.loadScoresForLeaderboard("leaderboard.w0.l3", GPGLeaderboardTimeScope.AllTime, false, true);
+        Wait(0.05f);
         Assert.Equal(Mathf.RoundToInt(saved.Time * 1000f), scores.Single().value);
         Assert.Equal(0, Debug.ErrorCount);
     }

@@ -151,14 +151,14 @@ public class MenuTests : GameTest
         {
             Finish(0, i, false, false, false, 30f, true);
         }
-        Finish(0, 3, true, true, false, 12.5f);
+        Finish(0, 3, true, true, false, 10.5f);
         Engine.Trace = true;
         Run("press Start", "wait 1", "press World0", "wait 5");
         Engine.Trace = false;
         Assert.Contains("animator Level4: trigger FinishLevel", Output);
         Assert.Contains("animator Finished: trigger Objective1Pop", Output);
         Assert.Contains("animator Level5: trigger Unlock", Output);
-        Assert.Equal("0:12.500", Find("Level4/Finished/Time").GetComponent<Text>().text);
+        Assert.Equal("0:10.500", Find("Level4/Finished/Time").GetComponent<Text>().text);
         Assert.Equal("Gold", Find("Level4/Finished/Medal").GetComponent<Image>().sprite.name);
         Assert.Contains("Chameleons: 2", Look());
         Assert.False(IsActive("Level5/Locked"));

@@ -36,7 +36,7 @@ public class ResultTests : GameTest
         Open("MainMenu");
         Run("trace on");
         Finish(0, 4, 19.5f, coins: true);
-        Assert.Equal(new[] { "0:19.500", "", "Tide Pools", "I - 5", "Bronze", "0:19.500", "0:18.000", "Silver", "empty", "locked" },
+        Assert.Equal(new[] { "0:19.500", "", "Tide Pools", "I - 5", "Bronze", "0:19.500", "0:14.000", "Silver", "empty", "locked" },
             new[] { "Time", "Difference", "LevelName", "LevelNum", "Medal", "BestTime", "NextMedalTime", "NextMedalType", "Coins", "NoSwitch" }.Select(Shown));
         Wait(4f);
         Assert.Equal("chameleon dropped", Shown("Coins"));
@@ -45,16 +45,16 @@ public class ResultTests : GameTest
         Assert.Equal(1, Count("trigger NewBestTime"));
         Assert.Equal(1, Count("sound Fireworks"));
 
-        Finish(0, 4, 13.25f, coins: true, crystals: true);
-        Assert.Equal(new[] { "(-0:06.250)", "Gold", "0:13.250", "Gold" }, new[] { "Difference", "Medal", "BestTime", "BestMedal" }.Select(Shown));
+        Finish(0, 4, 10.25f, coins: true, crystals: true);
+        Assert.Equal(new[] { "(-0:09.250)", "Gold", "0:10.250", "Gold" }, new[] { "Difference", "Medal", "BestTime", "BestMedal" }.Select(Shown));
         Assert.DoesNotContain(Look(), l => l.StartsWith("NextMedalTime"));
         Wait(4f);
         Assert.Equal(new[] { "chameleon", "chameleon dropped", "unlocked" }, new[] { "Coins", "Crystals", "NoSwitch" }.Select(Shown));
         Assert.Equal(new[] { 1, 1, 0, 2 }, new[] { "sound Objective1", "sound UnlockLock", "sound Objective2", "trigger NewBestTime" }.Select(Count));
 
-        Finish(0, 4, 15f, true, true, true);
+        Finish(0, 4, 12f, true, true, true);
         Wait(4f);
-        Assert.Equal(new[] { "(+0:01.750)", "Silver", "0:13.250", "Gold" }, new[] { "Difference", "Medal", "BestTime", "BestMedal" }.Select(Shown));
+        Assert.Equal(new[] { "(+0:01.750)", "Silver", "0:10.250", "Gold" }, new[] { "Difference", "Medal", "BestTime", "BestMedal" }.Select(Shown));
         Assert.Equal(new[] { 1, 2 }, new[] { "sound Objective2", "trigger NewBestTime" }.Select(Count));
 
         Run("press Continue", "wait 0.5");
@@ -132,7 +132,7 @@ public class ResultTests : GameTest
         Assert.Equal(0, Count(half));
         Finish(0, 7, 40f);
         Assert.Equal(1, Count(half));
-        Finish(0, 8, 15f, true, true, true);
+        Finish(0, 8, 10f, true, true, true);
         Finish(0, 9, 40f);
         Assert.Equal(new[] { 1, 1, 1 }, new[] { half, anyAll, anyGold }.Select(Count));
         Finish(0, 10, 40f);
