@@ -106,6 +106,7 @@ namespace Player
             {
                 AudioSource source = Kit.Add<AudioSource>(name, sounds.transform);
                 source.clip = new AudioClip(name);
+                source.loop = true;
                 return Wire(source.gameObject.AddComponent<T>(), "_audioSource", source);
             }
             Wire(soundManager, "_flyingSoundController", Loop<FlyingSoundController>("Flying"), "_skatingSoundController", Loop<SkatingSoundController>("Skating"),
