@@ -13,7 +13,7 @@ namespace Player
             GameObject menu = Kit.Ui("Help", canvas.transform);
             HelpMenuManager manager = menu.AddComponent<HelpMenuManager>();
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
-            Kit.Set(Kit.Text("HelpText", menu.transform).gameObject.AddComponent<LocalizedUIText>(), "_key", "HelpText");
+            Kit.Set(Kit.Text("HelpText", menu.transform).gameObject.AddComponent<LocalizedColorUIText>(), "_key", "HelpText");
             Kit.Text("SupportID", menu.transform).gameObject.AddComponent<SupportID>();
             Button back = Kit.Button("Back", menu.transform, manager.BackButtonPressed);
             Kit.EventSystem(back.gameObject);

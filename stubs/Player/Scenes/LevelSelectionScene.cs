@@ -67,7 +67,9 @@ namespace Player
             go.AddComponent<LevelPanelParts>();
             Kit.Set(panel, "_levelStateAnimator", animator);
             Kit.Set(panel, "_backgroundCanvasGroup", Kit.CanvasGroup(Kit.Button("Play", go.transform, panel.MainButtonPressed).gameObject));
-            Kit.Set(panel, "_levelNameText", Kit.Text("Name", go.transform));
+            Text levelName = Kit.Text("Name", go.transform);
+            levelName.gameObject.AddComponent<LocalizedUITextFont>();
+            Kit.Set(panel, "_levelNameText", levelName);
             Kit.Set(panel, "_levelNumberText", Kit.Text("Number", go.transform));
             Kit.Set(panel, "_tutorialIndicatorGO", MenuParts.Label("Tutorial", go.transform, "MenuTutorial").gameObject);
 

@@ -1,4 +1,4 @@
-// Scene MainMenu: the menu's buttons wired to MainMenuManager, the red skating chameleon, the mountains and the music.
+// Scene MainMenu: the menu's buttons wired to MainMenuManager, the red skating chameleon, the mountains, the music and its observer's movers.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +6,16 @@ namespace Player
 {
     public static class MainMenuScene
     {
+        // The observer sits on the music's own source, the manager's, which is there once the scene's objects awake.
+        private class MusicObserverPlace : MonoBehaviour
+        {
+            private void Awake()
+            {
+                GameObject music = PersistentSingleton<MusicManager>.Instance.gameObject;
+                if (music.GetComponent<MusicObserver>() == null) music.AddComponent<MusicObserver>();
+            }
+        }
+
         public static void Build()
         {
             Kit.Camera();
@@ -30,6 +40,9 @@ namespace Player
             mountain._meshTransform = Kit.Go("Mesh", mountain.transform).transform;
             mountain._animationCurve = AnimationCurve.EaseInOut(0f, 0f, 1f, 1f);
             MenuParts.Music();
+            Kit.Add<MusicObserverPlace>("MusicObserver");
+            Kit.Add<SpectrumMover>("SpectrumMover");
+            Kit.Add<RMSMove>("RMSMove");
         }
     }
 }

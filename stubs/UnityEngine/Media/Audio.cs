@@ -1,5 +1,6 @@
 // Stand-in for the game engine: audio clips and sources. Nothing is heard; a source holds its state
-// and its play position, and each sound played is reported when the engine traces.
+// and its play position, and each sound played and each volume change of a playing source is
+// reported when the engine traces. A playing source's output is a plain 440 Hz tone at its volume.
 using System;
 using System.Globalization;
 
@@ -33,7 +34,16 @@ namespace UnityEngine
         private bool _isPlaying;
 
         public AudioClip clip { get { return _clip; } set { _clip = value; } }
-        public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
+        public float volume
+        {
+            get { return _volume; }
+            set
+            {
+                float v = Mathf.Clamp01(value);
+                if (_isPlaying && _clip != null && v != _volume) Engine.TraceLine($"volume {_clip.name} on {gameObject.name} {Format(v)}");
+                _volume = v;
+            }
+        }
         public float pitch { get { return _pitch; } set { _pitch = value; } }
         public bool loop { get { return _loop; } set { _loop = value; } }
         public float time { get { return _time; } set { _time = Mathf.Max(0f, value); } }
@@ -67,7 +77,10 @@ namespace UnityEngine
         }
 
         public void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
-        public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
+        public void GetOutputData(float[] samples, int channel)
+        {
+            for (int i = 0; i < samples.Length; i++) samples[i] = _isPlaying ? _volume * Mathf.Sin((_time + i / 44100f) * 2764.6f) : 0f;
+        }
 
         // Sound runs in real time, whatever Time.timeScale is.
         private void Update()
