@@ -44,12 +44,6 @@ namespace InControl
 			get { return IsPressed && ValueAt(Time.frameCount - 1) == 0f; }
 		}
 
-		// Pressed in this frame with a value other than in the frame before.
-		public bool HasChanged
-		{
-			get { return IsPressed && Value != ValueAt(Time.frameCount - 1); }
-		}
-
 		internal float ValueAt(int frame)
 		{
 			if (_pressedFrames != null)
@@ -78,16 +72,6 @@ namespace InControl
 		{
 			XAxis = new InputControl(left, right, false);
 			YAxis = new InputControl(down, up, invertY);
-		}
-
-		public float X
-		{
-			get { return XAxis.Value; }
-		}
-
-		public float Y
-		{
-			get { return YAxis.Value; }
 		}
 
 		public bool IsPressed

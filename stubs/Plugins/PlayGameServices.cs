@@ -14,8 +14,6 @@ namespace Prime31
 
 	public class GPGScore
 	{
-		public int rank;
-		public string playerId;
 		public string displayName;
 		public long value;
 		// value read as milliseconds, shown as m:ss.fff like the game's own level times.
@@ -167,8 +165,6 @@ namespace Prime31
 			for (int i = 0; i < entries.Count; i++)
 			{
 				scores.Add(new GPGScore {
-					rank = i + 1,
-					playerId = entries[i].playerId,
 					displayName = entries[i].displayName,
 					value = entries[i].value,
 					formattedScore = FormatTime(entries[i].value)

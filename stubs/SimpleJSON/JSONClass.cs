@@ -53,13 +53,6 @@ namespace SimpleJSON
                 aKey = Guid.NewGuid().ToString();
             m_Dict[aKey] = aItem ?? JSONData.CreateNull();
         }
-        public override JSONNode Remove(string aKey)
-        {
-            JSONNode node;
-            if (aKey == null || !m_Dict.Remove(aKey, out node))
-                return null;
-            return node;
-        }
         public override JSONNode Remove(int aIndex)
         {
             if (aIndex < 0 || aIndex >= m_Dict.Count)

@@ -1,6 +1,5 @@
 // Stand-in for the rest of the SimpleJSON library: JSONData, a leaf holding a string, number,
 // bool or null. Numbers and bools are kept as their JSON text and written back unquoted.
-using System.Globalization;
 using System.IO;
 
 namespace SimpleJSON
@@ -15,18 +14,6 @@ namespace SimpleJSON
         {
             m_Data = aData;
             m_Literal = aData == null;
-        }
-        public JSONData(int aData) : this(aData.ToString(CultureInfo.InvariantCulture), true)
-        {
-        }
-        public JSONData(float aData) : this(aData.ToString("R", CultureInfo.InvariantCulture), true)
-        {
-        }
-        public JSONData(double aData) : this(aData.ToString("R", CultureInfo.InvariantCulture), true)
-        {
-        }
-        public JSONData(bool aData) : this(aData ? "true" : "false", true)
-        {
         }
         internal JSONData(string aData, bool aLiteral)
         {

@@ -72,10 +72,6 @@ namespace SimpleJSON
                 Create(aKey == null ? (JSONNode)new JSONArray() : new JSONClass());
             m_Node.Add(aKey, aItem);
         }
-        public override JSONNode Remove(string aKey)
-        {
-            return m_Node is null ? null : m_Node.Remove(aKey);
-        }
         public override JSONNode Remove(int aIndex)
         {
             return m_Node is null ? null : m_Node.Remove(aIndex);

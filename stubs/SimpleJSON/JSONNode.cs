@@ -49,10 +49,6 @@ namespace SimpleJSON
         {
             Add(null, aItem);
         }
-        public virtual JSONNode Remove(string aKey)
-        {
-            return null;
-        }
         public virtual JSONNode Remove(int aIndex)
         {
             return null;
@@ -94,31 +90,12 @@ namespace SimpleJSON
                 return float.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : 0f;
             }
         }
-        public bool AsBool
-        {
-            get
-            {
-                bool b;
-                if (bool.TryParse(Value, out b))
-                    return b;
-                double d;
-                return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out d) && d != 0;
-            }
-        }
         // Null unless the node is an array; a lazy creator turns into an empty array in its parent.
         public virtual JSONArray AsArray
         {
             get { return this as JSONArray; }
         }
 
-        public static implicit operator JSONNode(string s)
-        {
-            return s == null ? JSONData.CreateNull() : new JSONData(s);
-        }
-        public static implicit operator string(JSONNode d)
-        {
-            return d == null ? null : d.Value;
-        }
         // Reference equality, except that an unassigned lazy creator compares equal to null.
         public static bool operator ==(JSONNode a, object b)
         {
@@ -139,44 +116,6 @@ namespace SimpleJSON
         public override int GetHashCode()
         {
             return IsMissing ? 0 : RuntimeHelpers.GetHashCode(this);
-        }
-
-        // Reads one node in the layout written by Serialize: a JSONBinaryTag byte, then for arrays
-        // an int count and the children, for objects an int count and key/child pairs, for values
-        // and literals their text.
-        public static JSONNode Deserialize(BinaryReader aReader)
-        {
-            JSONBinaryTag tag = (JSONBinaryTag)aReader.ReadByte();
-            switch (tag)
-            {
-                case JSONBinaryTag.Array:
-                {
-                    int count = aReader.ReadInt32();
-                    JSONArray arr = new JSONArray();
-                    for (int i = 0; i < count; i++)
-                        arr.Add(Deserialize(aReader));
-                    return arr;
-                }
-                case JSONBinaryTag.Class:
-                {
-                    int count = aReader.ReadInt32();
-                    JSONClass obj = new JSONClass();
-                    for (int i = 0; i < count; i++)
-                    {
-                        string key = aReader.ReadString();
-                        obj.Add(key, Deserialize(aReader));
-                    }
-                    return obj;
-                }
-                case JSONBinaryTag.Value:
-                    return new JSONData(aReader.ReadString());
-                case JSONBinaryTag.Literal:
-                    return new JSONData(aReader.ReadString(), true);
-                case JSONBinaryTag.Null:
-                    return JSONData.CreateNull();
-                default:
-                    throw new FormatException("Unknown JSON binary tag " + (int)tag);
-            }
         }
 
         // Quotes and escapes a string as a JSON string literal.

@@ -1,11 +1,8 @@
 // Stand-in for the game engine: the application's settings and its quit, set up by the host.
-using System;
 using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, tvOS = 31 }
-
     public enum SystemLanguage
     {
         Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
@@ -20,14 +17,7 @@ namespace UnityEngine
 
         public static string persistentDataPath { get { return _persistentDataPath; } }
         public static SystemLanguage systemLanguage { get; private set; } = SystemLanguage.English;
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0"; } }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
 
         internal static void Setup(string dataPath, SystemLanguage language)
         {

@@ -1,5 +1,4 @@
-// Stand-in for the game engine: Component, Behaviour and MonoBehaviour (coroutines, Invoke).
-using System;
+// Stand-in for the game engine: Component, Behaviour and MonoBehaviour (coroutines).
 using System.Collections;
 using System.Reflection;
 
@@ -15,22 +14,12 @@ namespace UnityEngine
         public GameObject gameObject { get { return _gameObject; } }
         public Transform transform { get { return _gameObject._transform; } }
         public override string name { get { return _gameObject != null ? _gameObject.name : base.name; } set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
-        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
 
         public bool CompareTag(string tag) { return _gameObject.CompareTag(tag); }
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return _gameObject.TryGetComponent(out component); }
         public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
-        public void BroadcastMessage(string methodName) { _gameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { _gameObject.BroadcastMessage(methodName, parameter); }
     }
 
     public class Behaviour : Component
@@ -53,10 +42,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -74,15 +59,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c._methodName == methodName); }
-        public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c._root == routine); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
-        public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.Invoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }
 
     public class YieldInstruction { }
@@ -90,7 +67,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour _owner;
-        internal IEnumerator _root;
         internal string _methodName;
         internal readonly System.Collections.Generic.Stack<IEnumerator> _stack = new System.Collections.Generic.Stack<IEnumerator>();
         internal object _waitFor;
@@ -120,19 +96,5 @@ namespace UnityEngine
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
         public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-        public WaitUntil(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting { get { return !_predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> _predicate;
-        public WaitWhile(Func<bool> predicate) { _predicate = predicate; }
-        public override bool keepWaiting { get { return _predicate(); } }
     }
 }

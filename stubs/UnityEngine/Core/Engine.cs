@@ -1,5 +1,5 @@
 // Stand-in for the game engine: the runtime that a host program drives. It keeps the live objects,
-// calls the scripts' lifecycle methods by name, runs coroutines, Invoke timers, destruction and
+// calls the scripts' lifecycle methods by name, runs coroutines, destruction and
 // scene loads, and advances time by frames of 1/60 s with fixed steps of scaled time.
 using System;
 using System.Collections;
@@ -19,14 +19,11 @@ namespace UnityEngine
         private static readonly List<Component> _pendingAwake = new List<Component>();
         private static readonly List<KeyValuePair<Object, float>> _delayedDestroys = new List<KeyValuePair<Object, float>>();
         private static readonly List<Object> _destroyQueue = new List<Object>();
-        private static readonly List<InvokeEntry> _invokes = new List<InvokeEntry>();
         private static readonly Dictionary<string, Action> _scenes = new Dictionary<string, Action>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> _methodCache = new Dictionary<(Type, string, int), MethodInfo>();
         private static bool _loading;
         private static string _pendingScene;
         private static float _fixedAccumulator;
-
-        private class InvokeEntry { public MonoBehaviour Owner; public string Method; public float At; public float Repeat; }
 
         /// <summary>Where Debug lines, traces and scene names go.</summary>
         public static Action<string> Output = Console.WriteLine;
@@ -40,7 +37,6 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action builder) { _scenes[name] = builder; }
         public static bool HasScene(string name) { return _scenes.ContainsKey(name); }
-        public static IEnumerable<string> SceneNames { get { return _scenes.Keys; } }
 
         public static void TraceLine(string line) { if (Trace) Output(line); }
 
@@ -53,7 +49,6 @@ namespace UnityEngine
             _pendingAwake.Clear();
             _delayedDestroys.Clear();
             _destroyQueue.Clear();
-            _invokes.Clear();
             _pendingScene = null;
             _loading = false;
             _fixedAccumulator = 0f;
@@ -180,7 +175,6 @@ namespace UnityEngine
                 Call(c, "OnDisable");
             }
             StopCoroutines(c as MonoBehaviour, co => true);
-            _invokes.RemoveAll(i => i.Owner == (object)c);
             if (c._awoken) Call(c, "OnDestroy");
             c._destroyed = true;
         }
@@ -293,7 +287,7 @@ namespace UnityEngine
 
         #endregion
 
-        #region coroutines and Invoke
+        #region coroutines
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
         {
@@ -303,7 +297,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { _owner = owner, _root = routine, _methodName = methodName };
+            var co = new Coroutine { _owner = owner, _methodName = methodName };
             co._stack.Push(routine);
             _coroutines.Add(co);
             Step(co);
@@ -381,29 +375,6 @@ namespace UnityEngine
             return !(w is WaitForEndOfFrame || w is WaitForFixedUpdate);
         }
 
-        internal static void Invoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            _invokes.Add(new InvokeEntry { Owner = owner, Method = method, At = Time.time + time, Repeat = repeat });
-        }
-
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            _invokes.RemoveAll(i => i.Owner == (object)owner && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return _invokes.Any(i => i.Owner == (object)owner && i.Method == method); }
-
-        private static void RunInvokes()
-        {
-            foreach (InvokeEntry entry in _invokes.ToList())
-            {
-                if (Time.time < entry.At || !_invokes.Contains(entry)) continue;
-                if (entry.Repeat > 0f) entry.At += entry.Repeat;
-                else _invokes.Remove(entry);
-                if (!entry.Owner._destroyed && entry.Owner.isActiveAndEnabled) Call(entry.Owner, entry.Method);
-            }
-        }
-
         #endregion
 
         #region frames and scenes
@@ -441,7 +412,7 @@ namespace UnityEngine
             _pendingScene = name;
         }
 
-        /// <summary>Runs one frame: fixed steps with physics, Update, coroutines, Invoke, LateUpdate, OnGUI, end of frame, destruction, a requested scene load.</summary>
+        /// <summary>Runs one frame: fixed steps with physics, Update, coroutines, LateUpdate, OnGUI, end of frame, destruction, a requested scene load.</summary>
         public static void RunFrame()
         {
             Time.BeginFrame(kFrameDuration);
@@ -459,7 +430,6 @@ namespace UnityEngine
             }
             foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "Update");
             ResumeCoroutines(ReadyAfterUpdate);
-            RunInvokes();
             foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "LateUpdate");
             foreach (Behaviour b in LiveBehaviours().ToList()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Call(b, "OnGUI");
             ResumeCoroutines(co => co._waitFor is WaitForEndOfFrame);

@@ -7,11 +7,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space, LeftArrow, RightArrow, UpArrow, DownArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        LeftShift, RightShift, LeftControl, RightControl, Mouse0, Mouse1, Mouse2,
-        JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3
+        None, Escape, Space, UpArrow, S, LeftShift
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -36,18 +32,14 @@ namespace UnityEngine
         private static Touch[] _touches = new Touch[0];
 
         public static bool multiTouchEnabled { get; set; } = true;
-        public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return _touches.Length; } }
         public static Touch[] touches { get { return _touches.ToArray(); } }
         public static Touch GetTouch(int index) { return _touches[index]; }
         public static bool anyKey { get { return _current.Count > 0 || _touches.Length > 0; } }
-        public static bool anyKeyDown { get { return _current.Any(k => !_previous.Contains(k)); } }
-        public static bool touchSupported { get { return true; } }
 
         #region host
         /// <summary>Holds or releases a key (a KeyCode name) or an input button (Cancel, Submit, ...) from the next frame on.</summary>
         public static void SetHeld(string name, bool held) { if (held) _held.Add(name); else _held.Remove(name); }
-        public static void SetAxis(string name, float value) { _axes[name] = value; }
         /// <summary>The touches that the next frame sees.</summary>
         public static void SetTouches(params Touch[] touches) { _touches = touches ?? new Touch[0]; }
 
@@ -69,19 +61,12 @@ namespace UnityEngine
 
         private static bool Held(string name) { return _current.Contains(name); }
         private static bool Down(string name) { return _current.Contains(name) && !_previous.Contains(name); }
-        private static bool Up(string name) { return !_current.Contains(name) && _previous.Contains(name); }
 
         public static bool GetKey(KeyCode key) { return Held(key.ToString()); }
         public static bool GetKeyDown(KeyCode key) { return Down(key.ToString()); }
-        public static bool GetKeyUp(KeyCode key) { return Up(key.ToString()); }
-        public static bool GetKey(string name) { return Held(name); }
-        public static bool GetKeyDown(string name) { return Down(name); }
         public static bool GetButton(string buttonName) { return Held(buttonName); }
         public static bool GetButtonDown(string buttonName) { return Down(buttonName); }
-        public static bool GetButtonUp(string buttonName) { return Up(buttonName); }
-        public static bool GetMouseButton(int button) { return Held("Mouse" + button); }
         public static bool GetMouseButtonDown(int button) { return Down("Mouse" + button); }
-        public static bool GetMouseButtonUp(int button) { return Up("Mouse" + button); }
         public static float GetAxis(string axisName) { return _axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
         public static string[] GetJoystickNames() { return new string[0]; }

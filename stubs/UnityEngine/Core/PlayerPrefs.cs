@@ -46,7 +46,5 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { return _values.TryGetValue(key, out string s) && int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : defaultValue; }
         public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return _values.TryGetValue(key, out string s) && float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v) ? v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, string.Empty); }
-        public static string GetString(string key, string defaultValue) { return _values.TryGetValue(key, out string s) ? s : defaultValue; }
     }
 }

@@ -13,11 +13,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return _unscaledDeltaTime; } }
         public static float realtimeSinceStartup { get { return _realtime; } }
         public static float timeSinceLevelLoad { get { return time - _levelLoadTime; } }
-        public static float fixedTime { get { return _fixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float smoothDeltaTime { get { return _deltaTime; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount { get; private set; }
         public static float timeScale { get { return _timeScale; } set { _timeScale = Mathf.Max(0f, value); } }
 

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
         public Transform root { get { Transform t = this; while (t._parent != null) t = t._parent; return t; } }
-        public int childCount { get { return _children.Count; } }
-        public Transform GetChild(int index) { return _children[index]; }
         public IEnumerator GetEnumerator() { return _children.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
@@ -49,8 +47,6 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 TransformPoint(Vector3 point)
@@ -67,9 +63,6 @@ namespace UnityEngine
         }
 
         private static float Divide(float a, float b) { return b == 0f ? 0f : a / b; }
-
-        public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
@@ -100,7 +93,6 @@ namespace UnityEngine
         }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public Transform Find(string path)
         {
@@ -115,17 +107,7 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t._parent) if (t == other) return true;
-            return false;
-        }
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(Vector3 translation, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(translation) : translation; }
-
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
@@ -134,15 +116,6 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
 
-        public void Rotate(Vector3 axis, float angle) { _localRotation = _localRotation * Quaternion.AngleAxis(angle, axis); }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
@@ -153,8 +126,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
+        public enum Axis { Horizontal }
 
         public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);

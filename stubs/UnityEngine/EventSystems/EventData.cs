@@ -11,8 +11,6 @@ namespace UnityEngine.EventSystems
         public BaseEventData(EventSystem eventSystem) { _eventSystem = eventSystem; }
 
         public bool used { get; private set; }
-        public void Use() { used = true; }
-        public void Reset() { used = false; }
 
         private EventSystem System { get { return _eventSystem != null ? _eventSystem : EventSystem.current; } }
 
@@ -25,23 +23,17 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
+        public enum InputButton { Left }
 
         /// <summary>Pointer data for this EventSystem (null allowed); the host fills position, delta, pointerId, ... as a touch would.</summary>
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public int pointerId { get; set; } = -1;
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public int clickCount { get; set; }
-        public float clickTime { get; set; }
-        public bool eligibleForClick { get; set; }
         public bool dragging { get; set; }
-        public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public GameObject pointerDrag { get; set; }
     }
 
     public class AxisEventData : BaseEventData

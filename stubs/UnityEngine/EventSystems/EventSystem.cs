@@ -30,8 +30,6 @@ namespace UnityEngine.EventSystems
         public GameObject currentSelectedGameObject { get { return _currentSelected; } }
         public GameObject firstSelectedGameObject { get { return _firstSelected; } set { _firstSelected = value; } }
         public bool sendNavigationEvents { get { return _sendNavigationEvents; } set { _sendNavigationEvents = value; } }
-        public bool alreadySelecting { get { return _selecting; } }
-        public BaseInputModule currentInputModule { get { return _currentInputModule; } }
 
         public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
 

@@ -49,24 +49,5 @@ namespace UnityEngine.EventSystems
             }
             return handlers.Count > 0;
         }
-
-        /// <summary>Executes on the first object from root up its parents that handles T; returns that object or null.</summary>
-        public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-        {
-            GameObject handler = GetEventHandler<T>(root);
-            if (handler == null) return null;
-            Execute(handler, eventData, callbackFunction);
-            return handler;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler { return Handlers<T>(go).Count > 0; }
-
-        /// <summary>The object from root up its parents that has a handler of T, or null.</summary>
-        public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-        {
-            for (Transform t = root != null ? root.transform : null; t != null; t = t.parent)
-                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
-            return null;
-        }
     }
 }

@@ -42,9 +42,6 @@ namespace UnityEngine.EventSystems
         [SerializeField] private string _submitButton = "Submit";
         [SerializeField] private string _cancelButton = "Cancel";
 
-        public string submitButton { get { return _submitButton; } set { _submitButton = value; } }
-        public string cancelButton { get { return _cancelButton; } set { _cancelButton = value; } }
-
         public override void ActivateModule()
         {
             base.ActivateModule();

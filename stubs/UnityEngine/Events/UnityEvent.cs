@@ -9,16 +9,12 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        public abstract int GetPersistentEventCount();
     }
 
     public class UnityEvent : UnityEventBase
     {
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { _listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { _listeners.Remove(call); }
-        public void RemoveAllListeners() { _listeners.Clear(); }
-        public override int GetPersistentEventCount() { return _listeners.Count; }
         public void Invoke() { foreach (UnityAction a in _listeners.ToArray()) a(); }
     }
 
@@ -27,8 +23,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction<T0>> _listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { _listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { _listeners.Remove(call); }
-        public void RemoveAllListeners() { _listeners.Clear(); }
-        public override int GetPersistentEventCount() { return _listeners.Count; }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in _listeners.ToArray()) a(arg0); }
     }
 }

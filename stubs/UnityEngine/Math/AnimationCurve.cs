@@ -39,10 +39,6 @@ namespace UnityEngine
             }
         }
 
-        public int length => m_Keys.Count;
-
-        public Keyframe this[int index] => m_Keys[index];
-
         void SortKeys()
         {
             // Stable insertion sort by time (lists are short).
@@ -84,67 +80,6 @@ namespace UnityEngine
             float h11 = s3 - s2;
             return h00 * k0.value + h10 * dt * k0.outTangent + h01 * k1.value + h11 * dt * k1.inTangent;
         }
-
-        public int AddKey(float time, float value)
-        {
-            int index = AddKey(new Keyframe(time, value));
-            if (index >= 0) SmoothTangents(index, 0f);
-            return index;
-        }
-
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-            if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
-            m_Keys.Insert(i, key);
-            return i;
-        }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Keys.RemoveAt(index);
-            int i = AddKey(key);
-            if (i < 0) { m_Keys.Insert(index, key); SortKeys(); i = m_Keys.IndexOf(key); }
-            return i;
-        }
-
-        public void RemoveKey(int index) => m_Keys.RemoveAt(index);
-
-        public void ClearKeys() => m_Keys.Clear();
-
-        // Sets equal in/out tangents from the neighbouring keys' slope (weight 0 = Catmull-Rom-like).
-        public void SmoothTangents(int index, float weight)
-        {
-            if (index < 0 || index >= m_Keys.Count) return;
-            Keyframe k = m_Keys[index];
-            float slope = 0f;
-            bool hasPrev = index > 0, hasNext = index < m_Keys.Count - 1;
-            if (hasPrev && hasNext)
-            {
-                Keyframe p = m_Keys[index - 1], q = m_Keys[index + 1];
-                float dp = k.time - p.time, dq = q.time - k.time;
-                float sp = dp > 0f ? (k.value - p.value) / dp : 0f;
-                float sq = dq > 0f ? (q.value - k.value) / dq : 0f;
-                slope = (sp + sq) * 0.5f * (1f - weight);
-            }
-            else if (hasPrev)
-            {
-                Keyframe p = m_Keys[index - 1];
-                slope = k.time > p.time ? (k.value - p.value) / (k.time - p.time) : 0f;
-            }
-            else if (hasNext)
-            {
-                Keyframe q = m_Keys[index + 1];
-                slope = q.time > k.time ? (q.value - k.value) / (q.time - k.time) : 0f;
-            }
-            k.inTangent = slope;
-            k.outTangent = slope;
-            m_Keys[index] = k;
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-            => Linear(timeStart, value, timeEnd, value);
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {

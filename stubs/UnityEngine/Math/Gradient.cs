@@ -35,32 +35,6 @@ namespace UnityEngine
 
         public GradientMode mode = GradientMode.Blend;
 
-        public GradientColorKey[] colorKeys
-        {
-            get => (GradientColorKey[])m_ColorKeys.Clone();
-            set
-            {
-                m_ColorKeys = value != null ? (GradientColorKey[])value.Clone() : new GradientColorKey[0];
-                Array.Sort(m_ColorKeys, (p, q) => p.time.CompareTo(q.time));
-            }
-        }
-
-        public GradientAlphaKey[] alphaKeys
-        {
-            get => (GradientAlphaKey[])m_AlphaKeys.Clone();
-            set
-            {
-                m_AlphaKeys = value != null ? (GradientAlphaKey[])value.Clone() : new GradientAlphaKey[0];
-                Array.Sort(m_AlphaKeys, (p, q) => p.time.CompareTo(q.time));
-            }
-        }
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
-        }
-
         public Color Evaluate(float time)
         {
             Color c = EvaluateColor(time);

@@ -10,21 +10,12 @@ namespace UnityEngine
         public static void InitState(int seed)
         {
             // Expand the seed into four non-zero state words with a simple LCG.
-            currentSeed = seed;
             uint v = (uint)seed;
             s0 = v;
             s1 = s0 * 1812433253u + 1u;
             s2 = s1 * 1812433253u + 1u;
             s3 = s2 * 1812433253u + 1u;
             if ((s0 | s1 | s2 | s3) == 0u) s3 = 1u;
-        }
-
-        static int currentSeed;
-
-        public static int seed
-        {
-            get => currentSeed;
-            set => InitState(value);
         }
 
         static uint NextUInt()
@@ -78,29 +69,6 @@ namespace UnityEngine
                 float r = Mathf.Sqrt(Mathf.Max(0f, 1f - z * z));
                 return new Vector3(Mathf.Cos(angle) * r, Mathf.Sin(angle) * r, z);
             }
-        }
-
-        public static Vector3 insideUnitSphere => onUnitSphere * Mathf.Pow(value, 1f / 3f);
-
-        public static Quaternion rotationUniform
-        {
-            get
-            {
-                float u1 = value, u2 = Range(0f, 2f * Mathf.PI), u3 = Range(0f, 2f * Mathf.PI);
-                float a = Mathf.Sqrt(1f - u1), b = Mathf.Sqrt(u1);
-                return new Quaternion(a * Mathf.Sin(u2), a * Mathf.Cos(u2), b * Mathf.Sin(u3), b * Mathf.Cos(u3));
-            }
-        }
-
-        public static Quaternion rotation => rotationUniform;
-
-        public static Color ColorHSV() => ColorHSV(0f, 1f, 0f, 1f, 0f, 1f, 1f, 1f);
-
-        public static Color ColorHSV(float hueMin, float hueMax, float saturationMin, float saturationMax, float valueMin, float valueMax, float alphaMin = 1f, float alphaMax = 1f)
-        {
-            Color c = Color.HSVToRGB(Range(hueMin, hueMax), Range(saturationMin, saturationMax), Range(valueMin, valueMax), true);
-            c.a = Range(alphaMin, alphaMax);
-            return c;
         }
     }
 }

@@ -14,30 +14,11 @@ namespace UnityEngine
 
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public Rect(Vector2 position, Vector2 size) { x = position.x; y = position.y; width = size.x; height = size.y; }
-        public Rect(Rect source) { x = source.x; y = source.y; width = source.width; height = source.height; }
-
-        public static Rect zero => new Rect(0f, 0f, 0f, 0f);
-
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
-
-        public void Set(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-
-        public Vector2 position
-        {
-            get => new Vector2(x, y);
-            set { x = value.x; y = value.y; }
-        }
 
         public Vector2 size
         {
             get => new Vector2(width, height);
             set { width = value.x; height = value.y; }
-        }
-
-        public Vector2 center
-        {
-            get => new Vector2(x + width / 2f, y + height / 2f);
-            set { x = value.x - width / 2f; y = value.y - height / 2f; }
         }
 
         public Vector2 min
@@ -76,42 +57,6 @@ namespace UnityEngine
             set => height = value - y;
         }
 
-        public bool Contains(Vector2 point)
-            => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-
-        public bool Contains(Vector3 point)
-            => point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
-
-        public bool Contains(Vector3 point, bool allowInverse)
-        {
-            if (!allowInverse) return Contains(point);
-            bool inX = width < 0f ? (point.x <= xMin && point.x > xMax) : (point.x >= xMin && point.x < xMax);
-            bool inY = height < 0f ? (point.y <= yMin && point.y > yMax) : (point.y >= yMin && point.y < yMax);
-            return inX && inY;
-        }
-
-        static Rect OrderMinMax(Rect r)
-        {
-            if (r.width < 0f) { r.x += r.width; r.width = -r.width; }
-            if (r.height < 0f) { r.y += r.height; r.height = -r.height; }
-            return r;
-        }
-
-        public bool Overlaps(Rect other)
-            => other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
-
-        public bool Overlaps(Rect other, bool allowInverse)
-        {
-            if (!allowInverse) return Overlaps(other);
-            return OrderMinMax(this).Overlaps(OrderMinMax(other));
-        }
-
-        public static Vector2 NormalizedToPoint(Rect rectangle, Vector2 normalizedRectCoordinates)
-            => new Vector2(Mathf.Lerp(rectangle.x, rectangle.xMax, normalizedRectCoordinates.x), Mathf.Lerp(rectangle.y, rectangle.yMax, normalizedRectCoordinates.y));
-
-        public static Vector2 PointToNormalized(Rect rectangle, Vector2 point)
-            => new Vector2(Mathf.InverseLerp(rectangle.x, rectangle.xMax, point.x), Mathf.InverseLerp(rectangle.y, rectangle.yMax, point.y));
-
         public static bool operator ==(Rect a, Rect b) => a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height;
         public static bool operator !=(Rect a, Rect b) => !(a == b);
 
@@ -120,7 +65,6 @@ namespace UnityEngine
         public override int GetHashCode() => HashCode.Combine(x, y, width, height);
 
         public override string ToString() => ToString(null, null);
-        public string ToString(string format) => ToString(format, null);
         public string ToString(string format, IFormatProvider formatProvider)
         {
             if (string.IsNullOrEmpty(format)) format = "F2";

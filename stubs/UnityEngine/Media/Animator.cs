@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     public struct AnimatorStateInfo
     {
@@ -35,7 +35,6 @@ namespace UnityEngine
         private float _speed = 1f;
         private AnimatorUpdateMode _updateMode;
 
-        public float speed { get { return _speed; } set { _speed = value; } }
         /// <summary>UnscaledTime lets the clip events run while Time.timeScale is 0 (a pause menu).</summary>
         public AnimatorUpdateMode updateMode { get { return _updateMode; } set { _updateMode = value; } }
 
@@ -111,7 +110,6 @@ namespace UnityEngine
 
         public void SetFloat(int id, float value) { SetFloat(NameOf(id), value); }
         public void SetFloat(string name, float value) { _floats[name] = value; }
-        public float GetFloat(string name) { return _floats.TryGetValue(name, out float value) ? value : 0f; }
 
         public void Play(int stateNameHash, int layer, float normalizedTime) { Play(NameOf(stateNameHash), layer, normalizedTime); }
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { EnterState(stateName, normalizedTime); }
@@ -180,13 +178,8 @@ namespace UnityEngine
     // The legacy animation component: it only holds whether it plays.
     public sealed class Animation : Behaviour
     {
-        private bool _isPlaying;
-
-        public bool isPlaying { get { return _isPlaying; } }
-
         public bool Play()
         {
-            _isPlaying = true;
             return true;
         }
     }

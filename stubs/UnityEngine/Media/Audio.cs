@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+    public enum FFTWindow { Rectangular, Triangle }
 
     public sealed class AudioClip : Object
     {

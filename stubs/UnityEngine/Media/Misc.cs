@@ -41,9 +41,7 @@ namespace UnityEngine
 
     public class AndroidJavaClass : IDisposable
     {
-        private readonly string _className;
-
-        public AndroidJavaClass(string className) { _className = className; }
+        public AndroidJavaClass(string className) { }
 
         public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }

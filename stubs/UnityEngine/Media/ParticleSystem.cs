@@ -14,14 +14,12 @@ namespace UnityEngine
             public Color32 startColor { get; set; }
         }
 
-        private bool _isPlaying;
         private int _emittedCount;
 
         /// <summary>How many particles were emitted so far.</summary>
         public int EmittedCount { get { return _emittedCount; } }
-        public bool isPlaying { get { return _isPlaying; } }
 
-        public void Play() { _isPlaying = true; }
+        public void Play() { }
         public void Emit(int count) { _emittedCount += count; }
         public void Emit(EmitParams emitParams, int count) { _emittedCount += count; }
     }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Rendering
 {
-    public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
+    public enum ShadowCastingMode { Off, On }
 }
 
 namespace UnityEngine
@@ -31,19 +31,15 @@ namespace UnityEngine
         public static void SetGlobalFloat(int nameID, float value) { _globals[nameID] = value; }
         public static void SetGlobalColor(string name, Color value) { _globals[PropertyToID(name)] = value; }
         public static void SetGlobalTexture(int nameID, Texture value) { _globals[nameID] = value; }
-        public static float GetGlobalFloat(string name) { return _globals.TryGetValue(PropertyToID(name), out object v) && v is float f ? f : 0f; }
         public static Color GetGlobalColor(string name) { return _globals.TryGetValue(PropertyToID(name), out object v) && v is Color c ? c : new Color(0f, 0f, 0f, 0f); }
     }
 
     public class Material : Object
     {
         private readonly Dictionary<int, object> _properties = new Dictionary<int, object>();
-        private Shader _shader;
 
         private Material() { }
-        public Material(Shader shader) { _shader = shader; name = shader != null ? shader.name : string.Empty; }
-
-        public Shader shader { get { return _shader; } set { _shader = value; } }
+        public Material(Shader shader) { name = shader != null ? shader.name : string.Empty; }
 
         public Color color
         {
@@ -84,24 +80,17 @@ namespace UnityEngine
 
     public sealed class Sprite : Object
     {
-        private Texture2D _texture;
-        private Rect _rect;
-
         private Sprite() { }
-
-        public Texture2D texture { get { return _texture; } }
-        public Rect rect { get { return _rect; } }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { _texture = texture, _rect = rect, name = texture != null ? texture.name : string.Empty };
+            return new Sprite { name = texture != null ? texture.name : string.Empty };
         }
     }
 
     public sealed class Font : Object
     {
         private Font() { }
-        public Font(string name) { this.name = name; }
     }
 
     public sealed class Mesh : Object

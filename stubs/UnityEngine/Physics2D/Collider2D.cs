@@ -21,17 +21,6 @@ namespace UnityEngine
             }
         }
 
-        public Bounds bounds
-        {
-            get
-            {
-                float z = transform.position.z;
-                if (!GetShape(out Shape2D s)) return new Bounds(new Vector3(transform.position.x, transform.position.y, z), Vector3.zero);
-                Vector2 e = s.Extents;
-                return new Bounds(new Vector3(s.C.x, s.C.y, z), new Vector3(e.x * 2f, e.y * 2f, 0f));
-            }
-        }
-
         // The collider's shape in world space; false for colliders that take no part.
         internal virtual bool GetShape(out Shape2D shape) { shape = default(Shape2D); return false; }
 

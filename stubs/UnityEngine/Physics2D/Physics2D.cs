@@ -102,7 +102,6 @@ namespace UnityEngine
         {
             Vector2 start = b.position, p = b._hasMovePosition ? b._movePosition : start;
             Vector2 v = b._velocity + (gravity * b._gravityScale + b._force / b._mass) * dt;
-            v *= 1f / (1f + dt * b._drag);
             float w = b._angularVelocity * (1f / (1f + dt * b._angularDrag));
             if (b._hasMoveRotation) b.rotation = b._moveRotation;
             else if (w != 0f) b.rotation += w * dt;

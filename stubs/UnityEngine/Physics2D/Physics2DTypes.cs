@@ -15,9 +15,7 @@ namespace UnityEngine
 
         public Collider2D collider { get; private set; }
         public Collider2D otherCollider { get; private set; }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
         public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
         // Empty on exit.
         public ContactPoint2D[] contacts { get; private set; }
         // The other body's velocity less the receiver's, from before the contact.
@@ -42,10 +40,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public float fraction { get; set; }
         public Collider2D collider { get; set; }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-
-        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public class Joint2D : Behaviour { }

@@ -1,7 +1,7 @@
 // Stand-in for the game engine: Rigidbody2D, a plain 2D body that Physics2D's step moves.
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum RigidbodyType2D { Dynamic, Kinematic }
     public enum ForceMode2D { Force, Impulse }
 
     public sealed class Rigidbody2D : Component
@@ -9,7 +9,6 @@ namespace UnityEngine
         internal Vector2 _velocity;
         internal float _angularVelocity;
         internal float _mass = 1f;
-        internal float _drag;
         internal float _angularDrag = 0.05f;
         internal float _gravityScale = 1f;
         internal RigidbodyType2D _bodyType = RigidbodyType2D.Dynamic;
@@ -35,14 +34,8 @@ namespace UnityEngine
         }
 
         public Vector2 velocity { get { return _velocity; } set { _velocity = value; } }
-        public float angularVelocity { get { return _angularVelocity; } set { _angularVelocity = value; } }
-        public float mass { get { return _mass; } set { _mass = Mathf.Max(value, 0.0001f); } }
-        public float drag { get { return _drag; } set { _drag = Mathf.Max(value, 0f); } }
-        public float angularDrag { get { return _angularDrag; } set { _angularDrag = Mathf.Max(value, 0f); } }
         public float gravityScale { get { return _gravityScale; } set { _gravityScale = value; } }
         public RigidbodyType2D bodyType { get { return _bodyType; } set { _bodyType = value; } }
-        public bool isKinematic { get { return _bodyType == RigidbodyType2D.Kinematic; } set { _bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; } }
-        public bool simulated { get { return _simulated; } set { _simulated = value; } }
 
         // A force acts over the next step; an impulse changes the velocity at once. Only dynamic bodies are pushed.
         public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)

@@ -4,12 +4,11 @@ using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() { return !string.IsNullOrEmpty(name); }
     }
 
     public static class SceneManager
@@ -18,7 +17,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() { return new Scene { name = Engine.ActiveSceneName }; }
         public static void LoadScene(string sceneName) { Engine.RequestScene(sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestScene(sceneName); }
 
         internal static void RaiseSceneLoaded(string name)
         {

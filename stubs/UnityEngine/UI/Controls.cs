@@ -70,28 +70,25 @@ namespace UnityEngine.UI
 
         [SerializeField] private float _minValue;
         [SerializeField] private float _maxValue = 1f;
-        [SerializeField] private bool _wholeNumbers;
         [SerializeField] private float _value;
         [SerializeField] private SliderEvent _onValueChanged = new SliderEvent();
 
         public SliderEvent onValueChanged { get { return _onValueChanged; } set { _onValueChanged = value; } }
         public float minValue { get { return _minValue; } set { _minValue = value; Set(_value); } }
         public float maxValue { get { return _maxValue; } set { _maxValue = value; Set(_value); } }
-        public bool wholeNumbers { get { return _wholeNumbers; } set { _wholeNumbers = value; Set(_value); } }
 
-        /// <summary>Clamped to minValue..maxValue (rounded with wholeNumbers); a change raises onValueChanged.</summary>
+        /// <summary>Clamped to minValue..maxValue; a change raises onValueChanged.</summary>
         public float value { get { return _value; } set { Set(value); } }
 
         private void Set(float input)
         {
             float v = Mathf.Clamp(input, Mathf.Min(_minValue, _maxValue), Mathf.Max(_minValue, _maxValue));
-            if (_wholeNumbers) v = Mathf.Round(v);
             if (v == _value) return;
             _value = v;
             _onValueChanged.Invoke(v);
         }
 
-        // Left and right step the value by a tenth of the range (1 with whole numbers); up and down navigate.
+        // Left and right step the value by a tenth of the range; up and down navigate.
         public override void OnMove(AxisEventData eventData)
         {
             bool horizontal = eventData.moveDir == MoveDirection.Left || eventData.moveDir == MoveDirection.Right;
@@ -100,7 +97,7 @@ namespace UnityEngine.UI
                 base.OnMove(eventData);
                 return;
             }
-            float step = _wholeNumbers ? 1f : (_maxValue - _minValue) * 0.1f;
+            float step = (_maxValue - _minValue) * 0.1f;
             Set(_value + (eventData.moveDir == MoveDirection.Right ? step : -step));
         }
     }

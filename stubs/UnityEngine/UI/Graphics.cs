@@ -8,7 +8,6 @@ namespace UnityEngine.UI
         [SerializeField] private Color _color = Color.white;
 
         public virtual Color color { get { return _color; } set { _color = value; } }
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class Text : Graphic

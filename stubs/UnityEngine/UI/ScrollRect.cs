@@ -6,22 +6,17 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
         [SerializeField] private RectTransform _content;
-        [SerializeField] private RectTransform _viewport;
         [SerializeField] private bool _horizontal = true;
         [SerializeField] private bool _vertical = true;
         private Vector2 _velocity;
         private bool _dragging;
 
         public RectTransform content { get { return _content; } set { _content = value; } }
-        /// <summary>The visible area; null means this object's own RectTransform.</summary>
-        public RectTransform viewport { get { return _viewport; } set { _viewport = value; } }
         public bool horizontal { get { return _horizontal; } set { _horizontal = value; } }
         public bool vertical { get { return _vertical; } set { _vertical = value; } }
         public Vector2 velocity { get { return _velocity; } set { _velocity = value; } }
 
-        public void StopMovement() { _velocity = Vector2.zero; }
-
-        private RectTransform ViewRect { get { return _viewport != null ? _viewport : transform as RectTransform; } }
+        private RectTransform ViewRect { get { return transform as RectTransform; } }
 
         // The view's rect and the content's rect, both in the view's local space.
         private bool Bounds(out Rect view, out Rect content)
@@ -62,7 +57,6 @@ namespace UnityEngine.UI
             _content.position += viewRect.TransformPoint(offset) - viewRect.TransformPoint(Vector3.zero);
         }
 
-        public float horizontalNormalizedPosition { get { return GetNormalized(0); } set { SetNormalized(0, value); } }
         public float verticalNormalizedPosition { get { return GetNormalized(1); } set { SetNormalized(1, value); } }
 
         public Vector2 normalizedPosition

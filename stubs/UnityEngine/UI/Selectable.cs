@@ -55,8 +55,6 @@ namespace UnityEngine.UI
 
         public bool interactable { get { return _interactable; } set { _interactable = value; } }
         public ColorBlock colors { get { return _colors; } set { _colors = value; } }
-        /// <summary>How a move event leaves this selectable: Automatic (the nearest in that direction) or Explicit targets.</summary>
-        public Navigation navigation { get { return _navigation; } set { _navigation = value; } }
 
         protected override void OnEnable()
         {
@@ -78,13 +76,6 @@ namespace UnityEngine.UI
                 foreach (CanvasGroup group in t.gameObject.GetComponents<CanvasGroup>())
                     if (group.enabled && !group.interactable) return false;
             return true;
-        }
-
-        public virtual void Select()
-        {
-            EventSystem system = EventSystem.current;
-            if (system == null || system.alreadySelecting) return;
-            system.SetSelectedGameObject(gameObject);
         }
 
         public virtual void OnSelect(BaseEventData eventData) { }
