@@ -1,10 +1,10 @@
 /*
  * The level's controls. Touch: a touch beginning on the left half of the screen switches colour,
  * a touch held on the right half jumps (TouchControllsManager answers these); Flip controls swaps
- * the halves. Keyboard: Space or UpArrow jumps, LeftShift or S switches. Controller: Action1
- * jumps, DPadLeft switches. Each Update raises the switch event on a switch press and the jump
- * event when the jump starts being held; JumpButtonIsHeld says whether it still is. Disabled (by
- * the gameplay manager) whenever the game is not playing, which also releases the jump.
+ * the halves. Controller: Action1 jumps, DPadLeft switches. Each Update raises the switch event
+ * on a switch press and the jump event when the jump starts being held; JumpButtonIsHeld says
+ * whether it still is. Disabled (by the gameplay manager) whenever the game is not playing, which
+ * also releases the jump.
  */
 using System;
 using UnityEngine;
@@ -48,7 +48,7 @@ public class GameControlsManager : Singleton<GameControlsManager>
 
         bool switchTouchDidBegin = _flipControls ? TouchOnSide(true, true) : _touchControllsManager.LeftTouchDidBegin;
 
-        if (switchTouchDidBegin || Input.GetKeyDown(KeyCode.LeftShift) || Input.GetKeyDown(KeyCode.S) || device.DPadLeft.WasPressed)
+        if (switchTouchDidBegin || device.DPadLeft.WasPressed)
         {
             if (SwitchButtonWasPressedEvent != null)
             {
@@ -59,7 +59,7 @@ public class GameControlsManager : Singleton<GameControlsManager>
         bool jumpTouchIsActive = _flipControls ? TouchOnSide(false, false) : _touchControllsManager.RightTouchIsActive;
         bool jumpButtonWasHeld = _jumpButtonIsHeld;
 
-        _jumpButtonIsHeld = jumpTouchIsActive || Input.GetKey(KeyCode.Space) || Input.GetKey(KeyCode.UpArrow) || device.Action1.IsPressed;
+        _jumpButtonIsHeld = jumpTouchIsActive || device.Action1.IsPressed;
 
         if (_jumpButtonIsHeld && !jumpButtonWasHeld)
         {

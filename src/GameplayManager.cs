@@ -40,6 +40,9 @@ public class GameplayManager : Singleton<GameplayManager>
     private DeathEffect _deathEffect;
 
     [SerializeField]
+    private GameObject _deathEffectOverlayCanvasGO;
+
+    [SerializeField]
     private FinishEffect _finishEffect;
 
     [SerializeField]
@@ -72,13 +75,13 @@ public class GameplayManager : Singleton<GameplayManager>
     private string _presentedTutorialScreenID;
 
     #region Properties
-    public GameStateEnum GameState
+    private GameStateEnum GameState
     {
         get
         {
             return _gameState;
         }
-        private set
+        set
         {
             _gameState = value;
             _gameControlsManager.enabled = value == GameStateEnum.Playing;
@@ -211,6 +214,7 @@ public class GameplayManager : Singleton<GameplayManager>
         _playerColor.SetColor(checkpoint != null ? checkpoint._chameleonColor : _startColor);
         _playerController.Teleport(checkpoint != null ? checkpoint.transform.position : _startPosition);
         _gameCameraFollow.ResetCameraPos();
+        _deathEffectOverlayCanvasGO.SetActive(false);
 
         GameState = GameStateEnum.Playing;
     }

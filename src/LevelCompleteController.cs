@@ -292,7 +292,14 @@ public class LevelCompleteController : MonoBehaviour
 
     public void ContinueButtonPressed()
     {
-        if (RateOnTheAppStoreManager.ShouldShowRateRequest) { GoToRateOnTheAppStoreMenu(); } else { GoToLevelSelectionMenu(); }
+        if (RateOnTheAppStoreManager.ShouldShowRateRequest)
+        {
+            GoToRateOnTheAppStoreMenu();
+        }
+        else
+        {
+            GoToLevelSelectionMenu();
+        }
     }
 
     public void ReplayThumbnailButtonPressed()

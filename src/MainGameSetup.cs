@@ -1,5 +1,3 @@
-using UnityEngine;
-
 public class MainGameSetup : Singleton<MainGameSetup>
 {
     private static int _worldNum;

@@ -7,6 +7,7 @@ public class ScreenRecordingToggleController : MonoBehaviour
 	
 	void Start()
 	{
+		this._screenRecordingToggle.isOn = LocalSettings.ScreenRecording;
 	}
 	
 	public void ScreenRecordingToggleValueHasChanged()

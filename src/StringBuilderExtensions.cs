@@ -7,11 +7,6 @@ public static class StringBuilderExtensions
     /// </summary>
     public static StringBuilder AppendNumber(this StringBuilder builder, int number)
     {
-        if (number < 0)
-        {
-            builder.Append('-');
-            number = -number;
-        }
         int divisor = 1;
         while (number / divisor >= 10)
         {

@@ -10,50 +10,9 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    private Rigidbody2D Body { get { return MainGameParts.Instance._playerRigidbody2D; } }
-    private GameplayManager.GameStateEnum State { get { return GameplayManager.Instance.GameState; } }
-
-    private void Play(int worldNum, int levelNum)
-    {
-        MainGameSetup.Setup(worldNum, levelNum);
-        Open("World" + worldNum + "Level" + levelNum);
-    }
-
-    // As a user watching the chameleon: waits until it reaches x (then jumps, and switches colour in the air).
-    private void RunTo(float x)
-    {
-        for (int i = 0; i < 3000 && Body.position.x < x; i++)
-        {
-            Engine.RunFrame();
-        }
-    }
-
-    private void JumpAt(float x, bool switchColor = false)
-    {
-        RunTo(x);
-        Run("touch right");
-        if (switchColor)
-        {
-            Run("wait 0.3", "touch left");
-        }
-    }
-
-    // The three gaps of every level's layout: the second lands on red, the third on blue again.
-    private void JumpToTheFinish(int fromGap = 0)
-    {
-        float[] takeoffs = { 8.5f, 20.5f, 25.8f };
-        for (int i = fromGap; i < 3; i++)
-        {
-            JumpAt(takeoffs[i], i > 0);
-        }
-        Run("wait 6");
-    }
-
-    private LevelDynamicData Saved(int worldNum, int levelNum)
-    {
-        GameDynamicData data = SerializationHelpers.DeserializeDataFromFile<GameDynamicData>(Path.Combine(DataPath, "GameDynamicData.dat"));
-        return data.CurrentPlayerData.WorldData(worldNum).LevelData(levelNum);
-    }
+    // What a user sees of the game's state: the death effect's overlay, the pause menu's objectives.
+    private static bool Dying { get { return GameObject.Find("DeathEffectOverlay") != null; } }
+    private bool Paused { get { return Shown("Coins") != null; } }
 
     private string Shown(string name)
     {
@@ -82,10 +41,10 @@ public class LevelTests : GameTest
         // Over the second gap without switching: blue on red ground dies, then comes back at the checkpoint.
         JumpAt(20.5f);
         Run("wait 1.2");
-        Assert.Equal(GameplayManager.GameStateEnum.Dead, State);
+        Assert.True(Dying);
         Assert.Contains(Output, l => l.StartsWith("sound Death on GameSound"));
         Run("wait 1");
-        Assert.Equal(GameplayManager.GameStateEnum.Playing, State);
+        Assert.False(Dying);
         Assert.InRange(Body.position.x, 13f, 14.5f);
         Assert.Equal(ChameleonColor.Blue, Body.GetComponent<PlayerColor>().CurrentColor);
 
@@ -117,20 +76,19 @@ public class LevelTests : GameTest
     {
         Play(0, 3);
         Run("wait 1", "key Escape");
-        Assert.Equal(GameplayManager.GameStateEnum.Paused, State);
+        Assert.True(Paused);
         Assert.Equal("00.99", Shown("Time"));
         Assert.Equal(0f, Time.timeScale);
         Assert.False(GameSoundManager.Instance.GetComponentInChildren<FlyingSoundController>().enabled);
         float x = Body.position.x;
         Run("press Continue", "wait 1");
         Assert.Equal(x, Body.position.x);
-        Assert.Equal(GameplayManager.GameStateEnum.Paused, State);
+        Assert.True(Paused);
         Assert.Equal("1<size=30> / 5</size>", Shown("Coins"));
         Assert.Equal("0<size=30> / 3</size>", Shown("Crystals"));
         Assert.True(Commands.Find<Image>("NoSwitchObjective/Lock").enabled);
 
         Run("press Continue", "wait 0.5");
-        Assert.Equal(GameplayManager.GameStateEnum.Playing, State);
         Assert.Null(Shown("Coins"));
         Assert.True(Body.position.x > x + 1f);
 
@@ -183,16 +141,14 @@ public class LevelTests : GameTest
         Assert.True(Time.timeScale > 0.3f);
         Run("wait 1");
         Assert.Equal("Jump, then switch to the colour you land on", Shown("TutorialText"));
-        Assert.Equal(GameplayManager.GameStateEnum.Playing, State);
+        Assert.False(Dying);
         Assert.Equal(ChameleonColor.Red, Body.GetComponent<PlayerColor>().CurrentColor);
 
         Play(0, 1);
         Run("wait 1");
-        Assert.Equal(GameplayManager.GameStateEnum.Paused, State);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal("Coins and crystals: pick them all up", Shown("PickupsText"));
         Run("press Close", "wait 0.5");
-        Assert.Equal(GameplayManager.GameStateEnum.Playing, State);
         Assert.Null(Shown("PickupsText"));
         Assert.True(Body.position.x > 2.5f);
         Assert.Equal(0, Debug.ErrorCount);
@@ -229,11 +185,11 @@ public class LevelTests : GameTest
         // Red on blue ground: the death shakes the camera and throws smoke and red debris; the respawn resets the trail.
         JumpAt(25.8f);
         Run("wait 1.2");
-        Assert.Equal(GameplayManager.GameStateEnum.Dead, State);
+        Assert.True(Dying);
         Assert.Equal(10, P("DeathSmokePS").EmittedCount);
         Assert.Contains(Object.FindObjectsOfType<GroundHitDebris>(), d => d.name.StartsWith("RedDebris"));
         Assert.True(MainGameParts.Instance._mainCameraScreenshake.enabled);
-        while (State != GameplayManager.GameStateEnum.Playing)
+        while (Dying)
         {
             Engine.RunFrame();
         }
@@ -247,19 +203,17 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void KeysTheControllerAndFlippedTouchesJumpAndSwitchAndSwitchingOnTheOtherColourKills()
+    public void TheControllerAndFlippedTouchesJumpAndSwitchAndSwitchingOnTheOtherColourKills()
     {
         Play(0, 3);
         PlayerJump jump = Body.GetComponent<PlayerJump>();
         PlayerColor color = Body.GetComponent<PlayerColor>();
-        Run("wait 0.5", "key Space", "key LeftShift");
+        Run("wait 0.5", "pad Action1", "pad DPadLeft");
         Assert.Equal((1, ChameleonColor.Red), (jump.NumberOfJumpsSinceGrounded, color.CurrentColor));
-        Run("key S", "pad Action1", "pad DPadLeft");
-        Assert.Equal((2, ChameleonColor.Red), (jump.NumberOfJumpsSinceGrounded, color.CurrentColor));
-        Run("key UpArrow", "pad DPadLeft", "wait 2");
-        Assert.Equal((0, ChameleonColor.Blue, GameplayManager.GameStateEnum.Playing), (jump.NumberOfJumpsSinceGrounded, color.CurrentColor, State));
+        Run("pad Action1", "pad DPadLeft", "wait 2");
+        Assert.Equal((0, ChameleonColor.Blue, false), (jump.NumberOfJumpsSinceGrounded, color.CurrentColor, Dying));
         Run("pad Action2");
-        Assert.Equal(GameplayManager.GameStateEnum.Paused, State);
+        Assert.True(Paused);
 
         LocalSettings.FlipControls = true;
         Engine.LoadSceneNow("World0Level3");
@@ -268,7 +222,7 @@ public class LevelTests : GameTest
         Run("wait 0.5", "touch left", "touch right");
         Assert.Equal((1, ChameleonColor.Red), (jump.NumberOfJumpsSinceGrounded, color.CurrentColor));
         Run("touch right", "wait 2", "touch right", "wait 0.1");
-        Assert.Equal(GameplayManager.GameStateEnum.Dead, State);
+        Assert.True(Dying);
     }
 
     [Fact]
@@ -302,9 +256,9 @@ public class LevelTests : GameTest
     {
         Play(0, 3);
         Run("wait 3.9");
-        Assert.Equal(GameplayManager.GameStateEnum.Dead, State);
+        Assert.True(Dying);
         Run("wait 1.1");
-        Assert.Equal(GameplayManager.GameStateEnum.Playing, State);
+        Assert.False(Dying);
         Assert.True(Body.position.x < 0.5f);
         Assert.InRange(Saved(0, 3).Progress, 0.2f, 0.35f);
 
@@ -315,7 +269,7 @@ public class LevelTests : GameTest
             Engine.RunFrame();
         }
         Run("touch left", "wait 0.2");
-        Assert.Equal(GameplayManager.GameStateEnum.Playing, State);
+        Assert.False(Dying);
         Assert.True(Body.velocity.x > 5f);
         Assert.True(Commands.Find<ParticleSystem>("BoostPS").EmittedCount > 0);
     }

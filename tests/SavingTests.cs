@@ -12,8 +12,6 @@ using Xunit;
 
 public class SavingTests : GameTest
 {
-    private static AudioSource Source<T>() where T : MonoBehaviour { return (AudioSource)Kit.Get(PersistentSingleton<T>.Instance, "_audioSource"); }
-
     private static float Height(string name) { return Commands.Find<Transform>(name).localPosition.y; }
 
     [Fact]

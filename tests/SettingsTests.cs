@@ -9,8 +9,6 @@ using Xunit;
 
 public class SettingsTests : GameTest
 {
-    private static AudioSource Source<T>() where T : MonoBehaviour { return (AudioSource)Kit.Get(PersistentSingleton<T>.Instance, "_audioSource"); }
-
     [Fact]
     public void SettingsStoreEachChangeApplyVolumesAtOnceAndResetAsksFirst()
     {
@@ -31,8 +29,8 @@ public class SettingsTests : GameTest
         Run("press FlipControls", "press ScreenRecording", "press GooglePlay");
         Assert.False(PlayGameServices.isSignedIn());
         Run("press Back", "wait 0.5", "press Settings", "wait 0.5");
-        Assert.Equal(new[] { "BatterySaver: off", "FlipControls: on", "GooglePlay: off", "Music: on", "MusicVolume: 0.2", "Sound: on", "SoundVolume: 0.5" },
-            Look().Where(l => (l.Contains(": o") || l.Contains("Volume:")) && !l.StartsWith("ScreenRecording")).Order());
+        Assert.Equal(new[] { "BatterySaver: off", "FlipControls: on", "GooglePlay: off", "Music: on", "MusicVolume: 0.2", "ScreenRecording: on", "Sound: on", "SoundVolume: 0.5" },
+            Look().Where(l => l.Contains(": o") || l.Contains("Volume:")).Order());
         Assert.True(LocalSettings.FlipControls && LocalSettings.ScreenRecording);
         Run("press GooglePlay");
         Assert.True(PlayGameServices.isSignedIn());

@@ -168,6 +168,7 @@ namespace Player
                 GameObject overlay = Kit.Canvas(effect.name + "Overlay");
                 overlay.SetActive(false);
                 Wire(effect, "_overlayCanvasGO", overlay, "_overlayImage", Kit.Image("Overlay", overlay.transform), "_overlayImageCurve", AnimationCurve.Linear(0f, 0f, 1f, 1f));
+                if (effect == death) Wire(gameplay, "_deathEffectOverlayCanvasGO", overlay);
             }
 
             // Pause menu: its animator (unscaled) shows the panel; its tutorial clip hides the objectives
