@@ -1,6 +1,4 @@
 // Playing a level (J6), its pause menu (J7), the tutorial levels (J8) and the in-level effects (J22).
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Player;
 using Prime31;
@@ -53,7 +51,7 @@ public class LevelTests : GameTest
         JumpToTheFinish(2);
         Assert.Equal("LevelComplete", Scene);
 
-        // The result is merged, saved and reported; LevelComplete is set up with the old result.
+        // The result is merged, saved and reported (the level panel's leaderboard shows it); LevelComplete is set up with the old result.
         LevelDynamicData saved = Saved(0, 3);
         Assert.True(saved.IsFinished);
         Assert.Equal(1f, saved.Progress);
@@ -63,11 +61,9 @@ public class LevelTests : GameTest
         Assert.False(saved.Objective(LevelDynamicData.ObjectiveEnum.Crystals));
         Assert.Equal(2, LevelCompleteSetup.PickedCrystalsCount);
         Assert.False(LevelCompleteSetup.OldLevelDynamicData.IsFinished);
-        List<GPGScore> scores = null;
-        GPGManager.loadScoresSucceededEvent += s => scores = s;
-        PlayGameServices.loadScoresForLeaderboard("leaderboard.w0.l3", GPGLeaderboardTimeScope.AllTime, false, true);
-        Wait(0.05f);
-        Assert.Equal(Mathf.RoundToInt(saved.Time * 1000f), scores.Single().value);
+        Run("wait 5", "press Continue", "wait 1", "press AskLater", "wait 3");
+        int ms = Mathf.RoundToInt(saved.Time * 1000f);
+        Assert.Equal(("1 - Player", $"0:{ms / 1000:00}.{ms % 1000:000}"), (Shown("Names"), Shown("Times")));
         Assert.Equal(0, Debug.ErrorCount);
     }
 
@@ -176,10 +172,10 @@ public class LevelTests : GameTest
         Assert.Equal(0.87f, Commands.Find<Projector>("Shadow").farClipPlane, 2);
 
         CharacterColors colors = Commands.Find<CharacterColors>("Character");
-        Assert.Equal(colors._blueMaterial.color.ColorWithValue(0.7f), colors._chameleonMaterial.color);
+        Assert.Equal("RGBA(0.070, 0.350, 0.700, 1.000)", colors._chameleonMaterial.color.ToString());
         JumpAt(20.5f, true);
         Run("wait 0.5");
-        Assert.Equal(colors._redMaterial.color.ColorWithValue(0.7f), colors._chameleonMaterial.color);
+        Assert.Equal("RGBA(0.700, 0.140, 0.280, 1.000)", colors._chameleonMaterial.color.ToString());
         Assert.True(colors.transform.eulerAngles.y > 90f);
 
         // Red on blue ground: the death shakes the camera and throws smoke and red debris; the respawn resets the trail.
