@@ -154,7 +154,7 @@ namespace Player
 
         private static Touch MakeTouch(int fingerId, Vector2 position, Vector2 delta, TouchPhase phase)
         {
-            return new Touch { fingerId = fingerId, position = position, rawPosition = position, deltaPosition = delta, phase = phase, tapCount = 1, deltaTime = Engine.kFrameDuration };
+            return new Touch { fingerId = fingerId, position = position, deltaPosition = delta, phase = phase, deltaTime = Engine.kFrameDuration };
         }
 
         private static Vector2 ScreenPoint(Transform t)

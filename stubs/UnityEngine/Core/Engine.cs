@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -31,7 +30,6 @@ namespace UnityEngine
         public static bool Trace { get; set; }
         public static bool QuitRequested { get; private set; }
         public static string ActiveSceneName { get; private set; } = string.Empty;
-        public static event Action<string> SceneLoadedEvent;
         /// <summary>Raised by Reset so that other stand-ins clear their static state.</summary>
         public static event Action ResetEvent;
 
@@ -398,8 +396,6 @@ namespace UnityEngine
                 if (c._gameObject.activeInHierarchy) Awake(c);
             foreach (Component c in pending)
                 if (c._awoken) EnableIfNeeded(c);
-            SceneLoadedEvent?.Invoke(name);
-            SceneManager.RaiseSceneLoaded(name);
         }
 
         internal static void RequestScene(string name)

@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-    public enum FFTWindow { Rectangular, Triangle }
+    public enum FFTWindow { Triangle }
 
     public sealed class AudioClip : Object
     {

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         private const float kSkin = 0.005f;
         private const float kFarDistance = 100000f;
-        private static readonly Vector2 kDefaultGravity = new Vector2(0f, -9.81f);
 
         private static readonly List<Collider2D> _colliders = new List<Collider2D>();
         private static readonly List<Rigidbody2D> _bodies = new List<Rigidbody2D>();
@@ -43,13 +42,13 @@ namespace UnityEngine
         {
             public Collider2D A, B;
             public bool Trigger;
-            public Vector2 Point, Normal, RelativeVelocity;
+            public Vector2 Point, Normal;
         }
 
         static Physics2D() { Engine.ResetEvent += Clear; }
 
-        public static Vector2 gravity { get; set; } = kDefaultGravity;
-        public static bool queriesHitTriggers { get; set; } = true;
+        public static Vector2 gravity { get; } = new Vector2(0f, -9.81f);
+        public static bool queriesHitTriggers { get; } = true;
 
         internal static void Register(Collider2D collider) { _colliders.Add(collider); }
         internal static void Register(Rigidbody2D body) { _bodies.Add(body); }
@@ -59,8 +58,6 @@ namespace UnityEngine
             _colliders.Clear();
             _bodies.Clear();
             _touching.Clear();
-            gravity = kDefaultGravity;
-            queriesHitTriggers = true;
         }
 
         #region step
@@ -90,7 +87,6 @@ namespace UnityEngine
                 if (b._hasMovePosition) b.position = b._movePosition;
                 else if (b._velocity != Vector2.zero) b.position += b._velocity * dt;
                 if (b._hasMoveRotation) b.rotation = b._moveRotation;
-                else if (b._angularVelocity != 0f) b.rotation += b._angularVelocity * dt;
             }
             b._hasMovePosition = b._hasMoveRotation = false;
             b._force = Vector2.zero;
@@ -101,11 +97,8 @@ namespace UnityEngine
         private static void MoveDynamic(Rigidbody2D b, float dt, List<Entry> entries, List<Touch> touches)
         {
             Vector2 start = b.position, p = b._hasMovePosition ? b._movePosition : start;
-            Vector2 v = b._velocity + (gravity * b._gravityScale + b._force / b._mass) * dt;
-            float w = b._angularVelocity * (1f / (1f + dt * b._angularDrag));
+            Vector2 v = b._velocity + (gravity * b._gravityScale + b._force) * dt;
             if (b._hasMoveRotation) b.rotation = b._moveRotation;
-            else if (w != 0f) b.rotation += w * dt;
-            b._angularVelocity = w;
             b._force = Vector2.zero;
             b._hasMovePosition = b._hasMoveRotation = false;
 
@@ -129,9 +122,8 @@ namespace UnityEngine
                         if (c.x + reach < solid.Min.x || c.x - reach > solid.Max.x || c.y + reach < solid.Min.y || c.y - reach > solid.Max.y) continue;
                         float sep = solid.Shape.Separation(c, circle.Shape.R, out Vector2 normal, out Vector2 point);
                         if (sep > kSkin) continue;
-                        Vector2 other = ReferenceEquals(solid.Body, null) ? Vector2.zero : solid.Body._velocity;
                         Touch t = touches.FirstOrDefault(x => ReferenceEquals(x.A, circle.Collider) && ReferenceEquals(x.B, solid.Collider));
-                        if (t == null) touches.Add(t = new Touch { A = circle.Collider, B = solid.Collider, RelativeVelocity = other - v });
+                        if (t == null) touches.Add(t = new Touch { A = circle.Collider, B = solid.Collider });
                         t.Point = point;
                         t.Normal = normal;
                         if (sep >= 0f) continue;
@@ -188,14 +180,14 @@ namespace UnityEngine
                 Send(t.B, "OnTrigger" + phase, t.A);
                 return;
             }
-            Send(t.A, "OnCollision" + phase, new Collision2D(t.B, t.A, Contacts(t, t.Normal, t.B, t.A, withContacts), t.RelativeVelocity));
-            Send(t.B, "OnCollision" + phase, new Collision2D(t.A, t.B, Contacts(t, -t.Normal, t.A, t.B, withContacts), -t.RelativeVelocity));
+            Send(t.A, "OnCollision" + phase, new Collision2D(t.B, Contacts(t, t.Normal, t.B, withContacts)));
+            Send(t.B, "OnCollision" + phase, new Collision2D(t.A, Contacts(t, -t.Normal, t.A, withContacts)));
         }
 
-        private static ContactPoint2D[] Contacts(Touch t, Vector2 normal, Collider2D collider, Collider2D own, bool any)
+        private static ContactPoint2D[] Contacts(Touch t, Vector2 normal, Collider2D collider, bool any)
         {
             if (!any) return new ContactPoint2D[0];
-            return new[] { new ContactPoint2D { point = t.Point, normal = normal, collider = collider, otherCollider = own } };
+            return new[] { new ContactPoint2D { point = t.Point, normal = normal, collider = collider } };
         }
 
         // Calls the message on every MonoBehaviour of the collider's object and of its body's object, by
@@ -246,7 +238,7 @@ namespace UnityEngine
             var hits = new List<RaycastHit2D>();
             foreach (Entry e in Entries(layerMask, queriesHitTriggers))
                 if (e.Shape.Cast(origin, dir, radius, out float t, out Vector2 normal, out Vector2 point) && t <= max)
-                    hits.Add(new RaycastHit2D { collider = e.Collider, centroid = origin + dir * t, point = point, normal = normal, distance = t, fraction = max > 0f ? t / max : 0f });
+                    hits.Add(new RaycastHit2D { collider = e.Collider, point = point, normal = normal, distance = t });
             return hits.OrderBy(h => h.distance).ToList();
         }
 

@@ -2,24 +2,19 @@
 // RaycastHit2D) and the spring joint, which only holds its values.
 namespace UnityEngine
 {
-    // Seen from the receiving object: collider is the other object's, otherCollider the receiver's own.
+    // Seen from the receiving object: collider is the other object's.
     public class Collision2D
     {
-        internal Collision2D(Collider2D collider, Collider2D otherCollider, ContactPoint2D[] contacts, Vector2 relativeVelocity)
+        internal Collision2D(Collider2D collider, ContactPoint2D[] contacts)
         {
             this.collider = collider;
-            this.otherCollider = otherCollider;
             this.contacts = contacts;
-            this.relativeVelocity = relativeVelocity;
         }
 
         public Collider2D collider { get; private set; }
-        public Collider2D otherCollider { get; private set; }
         public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
         // Empty on exit.
         public ContactPoint2D[] contacts { get; private set; }
-        // The other body's velocity less the receiver's, from before the contact.
-        public Vector2 relativeVelocity { get; private set; }
     }
 
     public struct ContactPoint2D
@@ -28,17 +23,14 @@ namespace UnityEngine
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public Collider2D collider { get; set; }
-        public Collider2D otherCollider { get; set; }
     }
 
     public struct RaycastHit2D
     {
-        // centroid: the cast circle's centre at the hit; point: on the surface hit.
-        public Vector2 centroid { get; set; }
+        // point: on the surface hit.
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public float distance { get; set; }
-        public float fraction { get; set; }
         public Collider2D collider { get; set; }
     }
 

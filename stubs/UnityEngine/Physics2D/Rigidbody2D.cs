@@ -2,14 +2,10 @@
 namespace UnityEngine
 {
     public enum RigidbodyType2D { Dynamic, Kinematic }
-    public enum ForceMode2D { Force, Impulse }
 
     public sealed class Rigidbody2D : Component
     {
         internal Vector2 _velocity;
-        internal float _angularVelocity;
-        internal float _mass = 1f;
-        internal float _angularDrag = 0.05f;
         internal float _gravityScale = 1f;
         internal RigidbodyType2D _bodyType = RigidbodyType2D.Dynamic;
         internal bool _simulated = true;
@@ -37,13 +33,8 @@ namespace UnityEngine
         public float gravityScale { get { return _gravityScale; } set { _gravityScale = value; } }
         public RigidbodyType2D bodyType { get { return _bodyType; } set { _bodyType = value; } }
 
-        // A force acts over the next step; an impulse changes the velocity at once. Only dynamic bodies are pushed.
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
-        {
-            if (_bodyType != RigidbodyType2D.Dynamic) return;
-            if (mode == ForceMode2D.Impulse) _velocity += force / _mass;
-            else _force += force;
-        }
+        // A force acts over the next step. Only dynamic bodies are pushed.
+        public void AddForce(Vector2 force) { if (_bodyType == RigidbodyType2D.Dynamic) _force += force; }
 
         // Applied at the next physics step.
         public void MovePosition(Vector2 position) { _movePosition = position; _hasMovePosition = true; }

@@ -1,4 +1,4 @@
-// Stand-in for the game engine: Selectable (interactable, colours, navigation between selectables), ColorBlock and Navigation.
+// Stand-in for the game engine: Selectable (interactable, colours, navigation between selectables) and ColorBlock.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -8,10 +8,7 @@ namespace UnityEngine.UI
     {
         public Color normalColor { get; set; }
         public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
         public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
 
         public static ColorBlock defaultColorBlock
         {
@@ -21,26 +18,10 @@ namespace UnityEngine.UI
                 {
                     normalColor = Color.white,
                     highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
-                    pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f),
-                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f
+                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f)
                 };
             }
         }
-    }
-
-    public struct Navigation
-    {
-        public enum Mode { None = 0, Horizontal = 1, Vertical = 2, Automatic = 3, Explicit = 4 }
-
-        public Mode mode { get; set; }
-        public Selectable selectOnUp { get; set; }
-        public Selectable selectOnDown { get; set; }
-        public Selectable selectOnLeft { get; set; }
-        public Selectable selectOnRight { get; set; }
-
-        public static Navigation defaultNavigation { get { return new Navigation { mode = Mode.Automatic }; } }
     }
 
     public class Selectable : UIBehaviour, IMoveHandler, ISelectHandler, IDeselectHandler
@@ -49,7 +30,6 @@ namespace UnityEngine.UI
 
         [SerializeField] private bool _interactable = true;
         [SerializeField] private ColorBlock _colors = ColorBlock.defaultColorBlock;
-        [SerializeField] private Navigation _navigation = Navigation.defaultNavigation;
 
         static Selectable() { Engine.ResetEvent += () => _enabledSelectables.Clear(); }
 
@@ -94,18 +74,10 @@ namespace UnityEngine.UI
             if (next != null && next.IsActive()) eventData.selectedObject = next.gameObject;
         }
 
-        public virtual Selectable FindSelectableOnLeft() { return Find(_navigation.selectOnLeft, Vector3.left, Navigation.Mode.Horizontal); }
-        public virtual Selectable FindSelectableOnRight() { return Find(_navigation.selectOnRight, Vector3.right, Navigation.Mode.Horizontal); }
-        public virtual Selectable FindSelectableOnUp() { return Find(_navigation.selectOnUp, Vector3.up, Navigation.Mode.Vertical); }
-        public virtual Selectable FindSelectableOnDown() { return Find(_navigation.selectOnDown, Vector3.down, Navigation.Mode.Vertical); }
-
-        private Selectable Find(Selectable explicitTarget, Vector3 direction, Navigation.Mode axisMode)
-        {
-            Navigation.Mode mode = _navigation.mode;
-            if (mode == Navigation.Mode.Explicit) return explicitTarget;
-            if (mode == Navigation.Mode.Automatic || mode == axisMode) return FindSelectable(direction);
-            return null;
-        }
+        public virtual Selectable FindSelectableOnLeft() { return FindSelectable(Vector3.left); }
+        public virtual Selectable FindSelectableOnRight() { return FindSelectable(Vector3.right); }
+        public virtual Selectable FindSelectableOnUp() { return FindSelectable(Vector3.up); }
+        public virtual Selectable FindSelectableOnDown() { return FindSelectable(Vector3.down); }
 
         /// <summary>The active, interactable selectable nearest to this one in that world direction (closer and straighter ahead wins), or null.</summary>
         public Selectable FindSelectable(Vector3 direction)
@@ -116,7 +88,7 @@ namespace UnityEngine.UI
             float bestScore = float.NegativeInfinity;
             foreach (Selectable s in _enabledSelectables.ToArray())
             {
-                if (s == this || s == null || !s.IsActive() || !s.IsInteractable() || s._navigation.mode == Navigation.Mode.None) continue;
+                if (s == this || s == null || !s.IsActive() || !s.IsInteractable()) continue;
                 Vector3 delta = s.transform.position - origin;
                 float ahead = Vector3.Dot(direction, delta);
                 if (ahead <= 0f) continue;
