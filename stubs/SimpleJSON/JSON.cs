@@ -159,7 +159,7 @@ namespace SimpleJSON
             if (string.CompareOrdinal(s, pos, aWord, 0, aWord.Length) != 0)
                 throw Error(s, pos, "unexpected word");
             pos += aWord.Length;
-            return aWord == "null" ? JSONData.CreateNull() : new JSONData(aWord, true);
+            return aWord == "null" ? JSONData.CreateNull() : new JSONData(aWord);
         }
         // Accepts -?(0|[1-9][0-9]*)(.[0-9]+)?([eE][+-]?[0-9]+)? and keeps the text as written.
         private static JSONNode ParseNumber(string s, ref int pos)
@@ -185,7 +185,7 @@ namespace SimpleJSON
                 if (!SkipDigits(s, ref pos))
                     throw Error(s, start, "bad number");
             }
-            return new JSONData(s.Substring(start, pos - start), true);
+            return new JSONData(s.Substring(start, pos - start));
         }
         private static bool SkipDigits(string s, ref int pos)
         {

@@ -1,26 +1,20 @@
 // Stand-in for the rest of the SimpleJSON library: the JSONNode base class shared by all node kinds
-// and the JSONBinaryTag values that lead each node in the binary form.
+// and the JSONBinaryTag value that leads an array in the binary form.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Runtime.CompilerServices;
-using System.Text;
 
 namespace SimpleJSON
 {
     public enum JSONBinaryTag
     {
-        Array = 1,
-        Class = 2,
-        Value = 3,
-        Literal = 4,
-        Null = 5
+        Array = 1
     }
 
     public abstract class JSONNode
     {
-        // Leaves have no members: reading one returns a detached lazy creator (== null, Value ""),
+        // Leaves have no members: reading one returns a detached lazy creator (Value ""),
         // and writing one is ignored.
         public virtual JSONNode this[int aIndex]
         {
@@ -61,14 +55,13 @@ namespace SimpleJSON
         {
             get { yield break; }
         }
-        public abstract override string ToString();
-        public abstract string ToString(string aPrefix);
-        public abstract void Serialize(BinaryWriter aWriter);
-
-        // True only for a lazy creator that has not been assigned through yet.
-        internal virtual bool IsMissing
+        // Only arrays emit text and serialize.
+        public virtual string ToString(string aPrefix)
         {
-            get { return false; }
+            return ToString();
+        }
+        public virtual void Serialize(BinaryWriter aWriter)
+        {
         }
 
         // Unparsable text reads as 0 / false; numbers in any JSON form are accepted.
@@ -94,56 +87,6 @@ namespace SimpleJSON
         public virtual JSONArray AsArray
         {
             get { return this as JSONArray; }
-        }
-
-        // Reference equality, except that an unassigned lazy creator compares equal to null.
-        public static bool operator ==(JSONNode a, object b)
-        {
-            if (ReferenceEquals(a, b))
-                return true;
-            bool aNull = a is null || a.IsMissing;
-            bool bNull = b is null || (b is JSONNode n && n.IsMissing);
-            return aNull && bNull;
-        }
-        public static bool operator !=(JSONNode a, object b)
-        {
-            return !(a == b);
-        }
-        public override bool Equals(object obj)
-        {
-            return this == obj;
-        }
-        public override int GetHashCode()
-        {
-            return IsMissing ? 0 : RuntimeHelpers.GetHashCode(this);
-        }
-
-        // Quotes and escapes a string as a JSON string literal.
-        internal static string Quote(string aText)
-        {
-            StringBuilder sb = new StringBuilder(aText.Length + 2);
-            sb.Append('"');
-            foreach (char c in aText)
-            {
-                switch (c)
-                {
-                    case '"': sb.Append("\\\""); break;
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\t': sb.Append("\\t"); break;
-                    case '\b': sb.Append("\\b"); break;
-                    case '\f': sb.Append("\\f"); break;
-                    default:
-                        if (c < ' ')
-                            sb.Append("\\u").Append(((int)c).ToString("x4"));
-                        else
-                            sb.Append(c);
-                        break;
-                }
-            }
-            sb.Append('"');
-            return sb.ToString();
         }
     }
 }
