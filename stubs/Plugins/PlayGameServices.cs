@@ -78,16 +78,9 @@ namespace Prime31
 		private const string kLocalPlayerId = "local-player";
 		private const string kLocalPlayerName = "Player";
 
-		private class Entry
-		{
-			public string playerId;
-			public string displayName;
-			public long value;
-		}
-
 		private static bool _signedIn;
-		// leaderboard id -> player id -> that player's best score (scores are times: lower is better)
-		private static Dictionary<string, Dictionary<string, Entry>> _bestScores = new Dictionary<string, Dictionary<string, Entry>>();
+		// leaderboard id -> the local player's best score (scores are times: lower is better)
+		private static Dictionary<string, long> _bestScores = new Dictionary<string, long>();
 		private static HashSet<string> _achievements = new HashSet<string>();
 
 		// For tests: signed out, no scores, no achievements, no subscribers left from destroyed objects.
@@ -124,24 +117,14 @@ namespace Prime31
 				Debug.Log("[PlayGameServices] submitScore ignored, not signed in: " + leaderboardId);
 				return;
 			}
-			Dictionary<string, Entry> board;
-			if (!_bestScores.TryGetValue(leaderboardId, out board))
+			long best;
+			if (!_bestScores.TryGetValue(leaderboardId, out best) || score < best)
 			{
-				board = new Dictionary<string, Entry>();
-				_bestScores[leaderboardId] = board;
-			}
-			Entry entry;
-			if (!board.TryGetValue(kLocalPlayerId, out entry))
-			{
-				board[kLocalPlayerId] = new Entry { playerId = kLocalPlayerId, displayName = kLocalPlayerName, value = score };
-			}
-			else if (score < entry.value)
-			{
-				entry.value = score;
+				_bestScores[leaderboardId] = score;
 			}
 		}
 
-		// isSocial: true = friends (only the local player's own score), false = everyone.
+		// The one row is the local player's own score, for friends (isSocial) and everyone alike;
 		// timeScope and forceReload change nothing here.
 		public static void loadScoresForLeaderboard(string leaderboardId, GPGLeaderboardTimeScope timeScope, bool isSocial, bool forceReload)
 		{
@@ -150,25 +133,11 @@ namespace Prime31
 				GPGManager.RaiseLoadScoresFailed(leaderboardId, "not signed in");
 				return;
 			}
-			List<Entry> entries = new List<Entry>();
-			Dictionary<string, Entry> board;
-			if (leaderboardId != null && _bestScores.TryGetValue(leaderboardId, out board))
-			{
-				foreach (Entry entry in board.Values)
-				{
-					if (!isSocial || entry.playerId == kLocalPlayerId) { entries.Add(entry); }
-				}
-			}
-			entries.Sort((a, b) => a.value != b.value ? a.value.CompareTo(b.value) : string.CompareOrdinal(a.playerId, b.playerId));
-
 			List<GPGScore> scores = new List<GPGScore>();
-			for (int i = 0; i < entries.Count; i++)
+			long best;
+			if (leaderboardId != null && _bestScores.TryGetValue(leaderboardId, out best))
 			{
-				scores.Add(new GPGScore {
-					displayName = entries[i].displayName,
-					value = entries[i].value,
-					formattedScore = FormatTime(entries[i].value)
-				});
+				scores.Add(new GPGScore { displayName = kLocalPlayerName, value = best, formattedScore = FormatTime(best) });
 			}
 			GPGManager.RaiseLoadScoresSucceeded(scores);
 		}
