@@ -514,6 +514,9 @@ public class LevelSelectionManager : MonoBehaviour, ISubmitHandler, IMoveHandler
 
 		if (EventSystem.current != null) {
 			if (InputModuleSelector.scheme == InputModuleSelector.ControlScheme.Controller && EventSystem.current.currentSelectedGameObject == null) {
+				if (toSelect != null) {
+					EventSystem.current.firstSelectedGameObject = toSelect;
+				}
 				EventSystem.current.SetSelectedGameObject (toSelect);
 			} else if (InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller && EventSystem.current.currentSelectedGameObject != null) {
 				EventSystem.current.SetSelectedGameObject (null);

@@ -1,5 +1,6 @@
 // J19 controller navigation, J20 demo and betatest menus, J21 tool scenes.
 using System;
+using System.Linq;
 using Player;
 using UnityEngine;
 using Object = UnityEngine.Object;
@@ -20,10 +21,13 @@ public class ControllerTests : GameTest
         Assert.Equal(InputModuleSelector.ControlScheme.Touch, InputModuleSelector.scheme);
         Assert.Contains("selected: none", Look());
 
-        Run("pad Action1", "wait 0.1", "pad DPadUp", "wait 0.1", "pad DPadUp");
+        Run("pad Action1", "wait 0.1", "pad DPadUp", "wait 0.1", "pad DPadUp", "wait 0.1");
         Assert.Contains("selected: Start", Look());
+        Assert.Equal(1, Commands.Find<Transform>("MainMenu/Start").GetSiblingIndex());
         Run("pad Action1", "wait 0.5");
         Assert.Equal("WorldSelection", Scene);
+        Run("wait 1", "pad DPadRight", "wait 0.1");
+        Assert.Equal((1f, 1.5f), (Commands.Find<Transform>("World0").localScale.x, Commands.Find<Transform>("World1").localScale.x));
         Open("MainMenu");
         Run("wait 0.1", "pad Action2");
         Assert.True(Engine.QuitRequested);
@@ -40,6 +44,40 @@ public class ControllerTests : GameTest
         Assert.Contains("selected: Back", Look());
         Run("pad DPadRight", "wait 0.1", "pad Action2", "wait 1");
         Assert.Equal("WorldSelection", Scene);
+
+        // Entered by touch: the leaderboard button of a finished level hands a move on to the pages.
+        InputModuleSelector.scheme = InputModuleSelector.ControlScheme.Touch;
+        GameDataManager data = GameDataManager.Instance;
+        data.SetLevelDynamicDataForCurrentPlayer(0, 3, new LevelDynamicData(true, 1f, false, false, false, 20f));
+        data.SetPresentedLevelDynamicDataForCurrentPlayer(0, 3, new LevelDynamicData(true, 1f, false, false, false, 20f));
+        LevelSelectionSetup.Setup(LevelSelectionSetup.IntroAnimationType.None, 0, 3, false);
+        Engine.LoadSceneNow("LevelSelection");
+        Run("wait 1.5", "pad DPadDown", "wait 0.1", "pad DPadDown", "wait 0.1");
+        Assert.Contains("selected: LeaderboardButton", Look());
+        Run("pad DPadRight", "wait 0.5");
+        Assert.Equal(4, Object.FindObjectOfType<ScrollPagination>().CurrentPage);
+
+        // In a level the pad has its own Continue, the pause button is for touch, a tutorial's Close is selected.
+        Play(0, 1);
+        Run("pad DPadUp", "wait 1");
+        Assert.Contains("selected: Close", Look());
+        Run("pad Action1", "wait 0.5");
+        Assert.DoesNotContain(Look(), l => l.StartsWith("PickupsText"));
+        Engine.LoadSceneNow("World0Level1");
+        Assert.Null(Commands.Find<Button>("Pause"));
+        Run("wait 1.5", "pad Action1", "wait 0.5", "pad Action2", "wait 0.6");
+        Assert.Contains("selected: ControllerContinue", Look());
+        Run("touch left", "wait 0.1", "press Continue", "wait 0.5");
+        Assert.Equal(1f, Time.timeScale);
+        Engine.LoadSceneNow("World0Level1");
+        Assert.NotNull(Commands.Find<Button>("Pause"));
+
+        // On LevelComplete the Restart input button restarts the level.
+        Run("wait 1", "press Close", "wait 0.5");
+        JumpToTheFinish();
+        Run("wait 2", "key Restart", "wait 1");
+        Assert.Equal("World0Level1", Scene);
+        Assert.Equal(0, Debug.ErrorCount);
     }
 
     [Fact]
@@ -74,6 +112,14 @@ public class ControllerTests : GameTest
         Run("press CompleteAll", "wait 0.5");
         Assert.Equal("MainMenu", Scene);
         Assert.Equal(3, GameDataManager.Instance.LevelDynamicDataForCurrentPlayer(2, 3).NumberOfCompletedObjectives);
+
+        // On touch devices a four-finger hold of 2 s goes to the mobile demo's menu.
+        Open("MobileDemo");
+        Run("key Submit", "wait 0.5", "touch left 1 4", "touch left 2.5 3");
+        Assert.Equal("World0Level0", Scene);
+        int from = Output.Count;
+        Run("touch left 2.5 4");
+        Assert.Contains("scene: MobileDemo", Output.Skip(from));
     }
 
     [Fact]

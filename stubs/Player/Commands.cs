@@ -43,7 +43,7 @@ namespace Player
                 case "press": Press(args[0]); break;
                 case "slide": Slide(args[0], Number(args[1])); break;
                 case "key": Key(args[0]); break;
-                case "touch": TouchSide(args[0], args.Length > 1 ? Number(args[1]) : 0f); break;
+                case "touch": TouchSide(args[0], args.Length > 1 ? Number(args[1]) : 0f, args.Length > 2 ? (int)Number(args[2]) : 1); break;
                 case "pad": Pad(args[0]); break;
                 case "drag": Drag(args[0], Number(args[1]), Number(args[2])); break;
                 case "pinch": Pinch(args[0], Number(args[1])); break;
@@ -123,6 +123,7 @@ namespace Player
             try
             {
                 InputManager.ActiveDevice.Press(name);
+                Input.SetJoystickNames("Controller");
             }
             catch (ArgumentException)
             {
@@ -133,7 +134,7 @@ namespace Player
             Engine.RunFrame(); // released, so that the next press is a new one
         }
 
-        public static void TouchSide(string side, float seconds)
+        public static void TouchSide(string side, float seconds, int fingers)
         {
             if (side != "left" && side != "right")
             {
@@ -144,12 +145,23 @@ namespace Player
             int frames = Mathf.Max(1, Mathf.RoundToInt(seconds / Engine.kFrameDuration));
             for (int i = 0; i < frames; i++)
             {
-                Input.SetTouches(MakeTouch(0, position, Vector2.zero, i == 0 ? TouchPhase.Began : TouchPhase.Stationary));
+                Input.SetTouches(Fingers(fingers, position, i == 0 ? TouchPhase.Began : TouchPhase.Stationary));
                 Engine.RunFrame();
             }
-            Input.SetTouches(MakeTouch(0, position, Vector2.zero, TouchPhase.Ended));
+            Input.SetTouches(Fingers(fingers, position, TouchPhase.Ended));
             Engine.RunFrame();
             Input.SetTouches();
+        }
+
+        // N fingers side by side on that half, in the same phase.
+        private static Touch[] Fingers(int count, Vector2 position, TouchPhase phase)
+        {
+            var touches = new Touch[count];
+            for (int i = 0; i < count; i++)
+            {
+                touches[i] = MakeTouch(i, position + new Vector2(i * 20f, 0f), Vector2.zero, phase);
+            }
+            return touches;
         }
 
         private static Touch MakeTouch(int fingerId, Vector2 position, Vector2 delta, TouchPhase phase)

@@ -1,6 +1,7 @@
 // Scene LevelComplete: the result of a finished level (LevelCompleteController), its objective circles, medals and leaderboard.
 using System;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace Player
@@ -61,6 +62,9 @@ namespace Player
             Kit.Set(controller, "_levelCompleteLeaderboard", leaderboard);
 
             Kit.Button("Restart", screen.transform, controller.RestartButtonPressed);
+            UnityEvent restart = new UnityEvent();
+            restart.AddListener(controller.RestartButtonPressed);
+            Kit.Set(Kit.Set(screen.AddComponent<OnButtonDown>(), "_buttonName", "Restart"), "_action", restart);
             Button continueButton = Kit.Button("Continue", screen.transform, controller.ContinueButtonPressed);
             Kit.EventSystem(continueButton.gameObject);
         }

@@ -143,7 +143,9 @@ namespace Player
             topBar._timeText = Kit.Text("Time", topBar.transform);
             topBar._timeImage = Kit.Ui("TimeIcon", topBar.transform).AddComponent<RawImage>();
             core._HUDManager = Wire(canvas.AddComponent<HUDManager>(), "_hudTopBar", topBar, "_gameplayManager", gameplay);
-            Kit.Button("Pause", canvas.transform, gameplay.PauseButtonPressed);
+            Button pauseButton = Kit.Button("Pause", canvas.transform, gameplay.PauseButtonPressed);
+            pauseButton.gameObject.AddComponent<DeactivateOnTouchDevices>();
+            Wire(canvas.AddComponent<ActivateOnTouchDevices>(), "_gameObject", pauseButton.gameObject);
             GameObject start = Kit.Ui("StartEffect", canvas.transform);
             Wire(start.AddComponent<StartEffect>(), "_top", Kit.Ui("Top", start.transform).transform, "_bottom", Kit.Ui("Bottom", start.transform).transform);
             foreach (string name in new[] { "SlowMotion", "Skating" })
@@ -194,7 +196,11 @@ namespace Player
             }
             Kit.Button("Home", panel.transform, pause.HomeButtonPressed);
             Kit.Button("Restart", panel.transform, pause.RestartButtonPressed);
-            Button resume = Kit.Button("Continue", panel.transform, pause.ContinueButtonPressed);
+            Kit.Button("Continue", panel.transform, pause.ContinueButtonPressed);
+            Button resume = Kit.Button("ControllerContinue", panel.transform, pause.ContinueButtonPressed);
+            resume.gameObject.AddComponent<DeactivateOnNonTouchDevices>();
+            resume.gameObject.SetActive(false);
+            Wire(pause.gameObject.AddComponent<ActivateOnNonTouchDevices>(), "_gameObject", resume.gameObject);
             Wire(pause, "_nonTouchContinueButton", resume.gameObject);
             panel.SetActive(false);
             Wire(gameplay, "_pauseMenuManager", pause, "_deathEffect", death, "_finishEffect", finish, "_playerColor", color);
@@ -281,7 +287,7 @@ namespace Player
             GameObject ui = Kit.Ui(id + "Tutorial", canvas.transform);
             screen._tutorialUIAnimation = ShowHide(ui);
             Wire(Kit.Text(id + "Text", ui.transform).gameObject.AddComponent<LocalizedUIText>(), "_key", "TutorialScreen" + id);
-            Kit.Button("Close", ui.transform, screens.CloseButtonPressed);
+            Kit.Button("Close", ui.transform, screens.CloseButtonPressed).gameObject.AddComponent<SelectOnEnable>();
             screens._tutorialScreens = new[] { screen };
         }
 

@@ -24,6 +24,11 @@ namespace Player
             MainMenuManager manager = menu.AddComponent<MainMenuManager>();
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
             Button start = MenuParts.Button("Start", menu.transform, manager.StartButtonPressed, "MenuStart");
+            start.transition = Selectable.Transition.Animation;
+            Animator startAnimator = start.gameObject.AddComponent<Animator>();
+            startAnimator.AddEvent("Highlighted", true, 0f, null);
+            startAnimator.AddEvent("Normal", true, 0f, null);
+            start.gameObject.AddComponent<BringHighlightToFront>();
             MenuParts.Button("Settings", menu.transform, manager.SettingsButtonPressed, "MenuSettings").transform.localPosition = new Vector3(0f, -100f, 0f);
             Button googlePlay = MenuParts.Button("GooglePlay", menu.transform, manager.GameCenterButtonPressed, "MenuGooglePlay");
             googlePlay.transform.localPosition = new Vector3(0f, -200f, 0f);

@@ -36,7 +36,9 @@ namespace Player
             {
                 int worldNum = i;
                 Button button = MenuParts.Button("World" + i, menu.transform, () => manager.WorldButtonPressed(worldNum), "MenuWorld" + i);
+                button.transform.localPosition = new Vector3(400f * i, 0f, 0f);
                 panels[i] = button.gameObject.AddComponent<WorldPanel>();
+                button.gameObject.AddComponent<PulsingSelectableHighlight>();
                 Kit.Set(panels[i], "_worldLockPrefab", lockPrefab);
                 Kit.Set(panels[i], "_imageTransform", Kit.Image("Image", button.transform).transform);
             }

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Escape, Space, UpArrow, S, LeftShift
+        None, Escape
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -28,6 +28,7 @@ namespace UnityEngine
         private static HashSet<string> _current = new HashSet<string>();
         private static readonly Dictionary<string, float> _axes = new Dictionary<string, float>();
         private static Touch[] _touches = new Touch[0];
+        private static string[] _joystickNames = new string[0];
 
         public static bool multiTouchEnabled { get; set; } = true;
         public static int touchCount { get { return _touches.Length; } }
@@ -40,6 +41,8 @@ namespace UnityEngine
         public static void SetHeld(string name, bool held) { if (held) _held.Add(name); else _held.Remove(name); }
         /// <summary>The touches that the next frame sees.</summary>
         public static void SetTouches(params Touch[] touches) { _touches = touches ?? new Touch[0]; }
+        /// <summary>The controllers that GetJoystickNames lists (a controller is listed once it has been used).</summary>
+        public static void SetJoystickNames(params string[] names) { _joystickNames = names; }
 
         internal static void Reset()
         {
@@ -48,6 +51,7 @@ namespace UnityEngine
             _current.Clear();
             _axes.Clear();
             _touches = new Touch[0];
+            _joystickNames = new string[0];
         }
 
         internal static void BeginFrame()
@@ -67,6 +71,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return Down("Mouse" + button); }
         public static float GetAxis(string axisName) { return _axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static string[] GetJoystickNames() { return new string[0]; }
+        public static string[] GetJoystickNames() { return _joystickNames.ToArray(); }
     }
 }

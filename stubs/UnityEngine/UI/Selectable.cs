@@ -1,4 +1,5 @@
-// Stand-in for the game engine: Selectable (interactable, colours, navigation between selectables) and ColorBlock.
+// Stand-in for the game engine: Selectable (interactable, colours, the animation transition's triggers,
+// navigation between selectables) and ColorBlock.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -30,11 +31,15 @@ namespace UnityEngine.UI
 
         [SerializeField] private bool _interactable = true;
         [SerializeField] private ColorBlock _colors = ColorBlock.defaultColorBlock;
+        [SerializeField] private Transition _transition = Transition.ColorTint;
+
+        public enum Transition { None, ColorTint, SpriteSwap, Animation }
 
         static Selectable() { Engine.ResetEvent += () => _enabledSelectables.Clear(); }
 
         public bool interactable { get { return _interactable; } set { _interactable = value; } }
         public ColorBlock colors { get { return _colors; } set { _colors = value; } }
+        public Transition transition { get { return _transition; } set { _transition = value; } }
 
         protected override void OnEnable()
         {
@@ -58,8 +63,15 @@ namespace UnityEngine.UI
             return true;
         }
 
-        public virtual void OnSelect(BaseEventData eventData) { }
-        public virtual void OnDeselect(BaseEventData eventData) { }
+        // Under the animation transition, selecting sets the animator's Highlighted trigger and leaving it Normal.
+        public virtual void OnSelect(BaseEventData eventData) { SetAnimationTrigger("Highlighted"); }
+        public virtual void OnDeselect(BaseEventData eventData) { SetAnimationTrigger("Normal"); }
+
+        private void SetAnimationTrigger(string trigger)
+        {
+            Animator animator = GetComponent<Animator>();
+            if (_transition == Transition.Animation && animator != null) animator.SetTrigger(trigger);
+        }
 
         public virtual void OnMove(AxisEventData eventData)
         {
