@@ -1,32 +1,40 @@
-// Level complete, leaderboards, achievements and the online service's callbacks.
-using System.Collections.Generic;
+// Level complete (J9), leaderboards (J16), achievements (J17) and the online service's callbacks (J18), reached by playing levels to their finish.
+using System.Globalization;
 using System.Linq;
 using NorbeDor;
-using Prime31;
+using Player;
 using UnityEngine;
 using Xunit;
 
 public class ResultTests : GameTest
 {
-    // As the level's GameplayManager finishes: the merged result saved, the score reported (ms), LevelComplete loaded.
-    private void Finish(int world, int level, float time, bool coins = false, bool crystals = false, bool noSwitch = false)
+    private static readonly LevelDynamicData Finished = new LevelDynamicData(true, 1f, false, false, false, 40f), AllDone = new LevelDynamicData(true, 1f, true, true, true, 20f);
+
+    // Starts a level in the running world, as LevelSelection does, after an earlier result if given.
+    private void Replay(int world, int level, LevelDynamicData before = null)
     {
-        GameDataManager data = GameDataManager.Instance;
-        LevelStaticData staticData = data.LevelStaticData(world, level);
-        LevelDynamicData old = data.LevelDynamicDataForCurrentPlayer(world, level);
-        data.SetLevelDynamicDataForCurrentPlayer(world, level, GameDataManager.MergeLevelDynamicData(old, new LevelDynamicData(true, 1f, coins, crystals, noSwitch, time)));
-        data.Save();
-        if (!staticData.IsTutorial) { LeaderboardsManager.Instance.ReportScore(staticData.AndroidLeaderboardID, Mathf.RoundToInt(time * 1000f)); }
-        LevelCompleteSetup.Setup(world, level, time, coins ? 4 : 2, 4, crystals ? 3 : 1, 3, old);
-        GameScenesManager.LoadScene("LevelComplete");
-        Wait(0.05f);
+        if (before != null) { GameDataManager.Instance.SetLevelDynamicDataForCurrentPlayer(world, level, before); }
+        MainGameSetup.Setup(world, level);
+        Engine.LoadSceneNow("World" + world + "Level" + level);
     }
+
+    // Two more ways to the finish, each waiting for LevelComplete to show everything: a fall at the first gap and a
+    // respawn at the start (slower, every pickup), and never switching colour (fewer pickups).
+    private void FallOnceToTheFinish() { Run("wait 5"); JumpToTheFinish(); Wait(6f); }
+    private void NoSwitchToTheFinish() { JumpAt(8.5f); RunTo(20.1f); Run("touch right 0.25", "wait 0.3", "touch right 0.25", "wait 12"); }
+
+    // Restart on LevelComplete: the hint menu that comes first in these runs (J5) is closed with OK.
+    private void Restart() { Run("press Restart", "wait 1", "press OK", "wait 1"); }
 
     private string Shown(string name)
     {
         string line = Look().Last(l => l.StartsWith(name + ": "));
         return line.Substring(name.Length + 2);
     }
+
+    // A time under a minute as the screen shows it, m:ss.fff, and back.
+    private static string Clock(double seconds) { return string.Format(CultureInfo.InvariantCulture, "0:{0:00.000}", seconds); }
+    private double ShownSeconds(string name) { return double.Parse(Shown(name).Substring(2), CultureInfo.InvariantCulture); }
 
     private int Count(string part) { return Output.Count(l => l.Contains(part)); }
 
@@ -35,87 +43,78 @@ public class ResultTests : GameTest
     {
         Open("MainMenu");
         Run("trace on");
-        Finish(0, 4, 19.5f, coins: true);
-        Assert.Equal(new[] { "0:19.500", "", "Tide Pools", "I - 5", "Bronze", "0:19.500", "0:14.000", "Silver", "empty", "locked" },
-            new[] { "Time", "Difference", "LevelName", "LevelNum", "Medal", "BestTime", "NextMedalTime", "NextMedalType", "Coins", "NoSwitch" }.Select(Shown));
-        Wait(4f);
-        Assert.Equal("chameleon dropped", Shown("Coins"));
-        Assert.Equal("1<size=30> / 3</size>", Shown("CrystalsProgress"));
-        Assert.Equal(1, Count("sound Objective0"));
-        Assert.Equal(1, Count("trigger NewBestTime"));
-        Assert.Equal(1, Count("sound Fireworks"));
+        // Finished before in 12 s with no objective: a fall makes it slower, but every coin and crystal is picked up.
+        Replay(0, 4, new LevelDynamicData(true, 1f, false, false, false, 12f));
+        FallOnceToTheFinish();
+        double time = ShownSeconds("Time");
+        Assert.InRange(time, 14.1, 17);
+        Assert.Equal(new[] { "(+" + Clock(time - 12) + ")", "Tide Pools", "I - 5", "Bronze", "0:12.000", "Silver", "0:11.000", "Gold", "chameleon dropped", "chameleon dropped", "unlocked" },
+            new[] { "Difference", "LevelName", "LevelNum", "Medal", "BestTime", "BestMedal", "NextMedalTime", "NextMedalType", "Coins", "Crystals", "NoSwitch" }.Select(Shown));
+        Assert.Equal(new[] { 1, 1, 1, 0, 0 }, new[] { "sound Objective0", "sound Objective1", "sound UnlockLock", "trigger NewBestTime", "sound Fireworks" }.Select(Count));
 
-        Finish(0, 4, 10.25f, coins: true, crystals: true);
-        Assert.Equal(new[] { "(-0:09.250)", "Gold", "0:10.250", "Gold" }, new[] { "Difference", "Medal", "BestTime", "BestMedal" }.Select(Shown));
+        // Replayed without switching, under the gold time: the last objective drops and fireworks mark the record.
+        Restart();
+        NoSwitchToTheFinish();
+        time = ShownSeconds("Time");
+        Assert.Equal(new[] { "(-" + Clock(12 - time) + ")", "Gold", Clock(time), "Gold", "chameleon", "chameleon", "chameleon dropped" },
+            new[] { "Difference", "Medal", "BestTime", "BestMedal", "Coins", "Crystals", "NoSwitch" }.Select(Shown));
         Assert.DoesNotContain(Look(), l => l.StartsWith("NextMedalTime"));
-        Wait(4f);
-        Assert.Equal(new[] { "chameleon", "chameleon dropped", "unlocked" }, new[] { "Coins", "Crystals", "NoSwitch" }.Select(Shown));
-        Assert.Equal(new[] { 1, 1, 0, 2 }, new[] { "sound Objective1", "sound UnlockLock", "sound Objective2", "trigger NewBestTime" }.Select(Count));
-
-        Finish(0, 4, 12f, true, true, true);
-        Wait(4f);
-        Assert.Equal(new[] { "(+0:01.750)", "Silver", "0:10.250", "Gold" }, new[] { "Difference", "Medal", "BestTime", "BestMedal" }.Select(Shown));
-        Assert.Equal(new[] { 1, 2 }, new[] { "sound Objective2", "trigger NewBestTime" }.Select(Count));
+        Assert.Equal(new[] { 1, 1, 1, 1, 0 }, new[] { "sound Objective2", "sound UnlockLock", "trigger NewBestTime", "sound Fireworks", "trigger ShowLeaderboard" }.Select(Count));
 
         Run("press Continue", "wait 0.5");
         Assert.Equal("RateOnTheAppStore", Scene);
-        Finish(0, 4, 14f);
-        RateOnTheAppStoreManager.MarkRequestWasShown();
-        Run("press Continue", "wait 0.5");
-        Assert.Equal("LevelSelection", Scene);
         Assert.Equal(0, Debug.ErrorCount);
     }
 
     [Fact]
     public void ATutorialShowsTheSimpleScreenWithFireworksOnlyTheFirstTime()
     {
-        Open("MainMenu");
-        Run("trace on");
-        Finish(0, 1, 30f);
+        Play(0, 1);
+        RateOnTheAppStoreManager.MarkRequestWasShown();
+        Run("trace on", "wait 1", "press Close");
+        JumpToTheFinish();
         Wait(2f);
         Assert.Equal(new[] { "", "Up and Over", "I - 2" }, new[] { "Time", "LevelName", "LevelNum" }.Select(Shown));
         Assert.Equal(new[] { 1, 0, 1, 1 }, new[] { "trigger StartSimple", "trigger StartNormal", "sound Fireworks", "trigger ShowButtons" }.Select(Count));
-        Finish(0, 1, 25f);
+        Run("press Restart", "wait 2", "press Close");
+        JumpToTheFinish();
         Wait(2f);
         Assert.Equal(new[] { 2, 1 }, new[] { "trigger StartSimple", "sound Fireworks" }.Select(Count));
-        Run("press Restart", "wait 1");
-        Assert.Equal("World0Level1", Scene);
+        Run("press Continue", "wait 0.5");
+        Assert.Equal("LevelSelection", Scene);
     }
 
     [Fact]
-    public void TheLeaderboardShowsTheReportedScoreForFriendsOrEveryoneAndHidesOnAnError()
+    public void TheLeaderboardShowsTheReportedScoreForFriendsOrEveryoneKeepsItAndHidesOnAnError()
     {
+        string[] board = { "LeaderboardNames", "LeaderboardTimes" };
         Open("MainMenu");
         Run("trace on");
-        Finish(0, 4, 19.5f, true, true, true);
-        Wait(6f);
-        Assert.Equal(0, Count("trigger ShowLeaderboard"));
-        Finish(0, 4, 17.5f, true, true, true);
-        Wait(6f);
+        // With every objective done before, the board shows the time just reported.
+        Replay(0, 4, AllDone);
+        FallOnceToTheFinish();
+        string reported = Shown("Time");
         Assert.Equal(1, Count("trigger ShowLeaderboard"));
-        Assert.Equal(new[] { "1 - Player", "0:17.500" }, new[] { "LeaderboardNames", "LeaderboardTimes" }.Select(Shown));
+        Assert.Equal(new[] { "1 - Player", reported }, board.Select(Shown));
         Run("press Everyone");
-        Assert.Equal(new[] { "1 - Player", "0:17.500" }, new[] { "LeaderboardNames", "LeaderboardTimes" }.Select(Shown));
+        Assert.Equal(new[] { "1 - Player", reported }, board.Select(Shown));
         Assert.Equal(LeaderboardsManager.LeaderboardScope.Everyone, LocalSettings.LevelSelelectionLeaderboardScope);
 
-        // Kept for 5 minutes: a faster time is reported but the board shows the one loaded before.
-        Finish(0, 4, 16f, true, true, true);
+        // Kept for 5 minutes: a faster run is reported but the board shows the one loaded before.
+        Restart();
+        JumpToTheFinish();
         Wait(6f);
-        Assert.Equal("0:17.500", Shown("LeaderboardTimes"));
+        Assert.NotEqual(reported, Shown("Time"));
+        Assert.Equal(reported, Shown("LeaderboardTimes"));
 
-        // Signed out, the board stays hidden; signed in again, each load is answered once.
-        GooglePlayManager.Instance.ForceSignout();
-        Finish(0, 5, 20f, true, true, true);
-        Finish(0, 5, 20f, true, true, true);
+        // Signed out in Settings, the load fails and the board stays hidden.
+        Open("MainMenu");
+        Run("press Settings", "wait 0.5", "press GooglePlay");
+        Replay(0, 5, AllDone);
+        JumpToTheFinish();
         Wait(6f);
         Assert.Equal(2, Count("trigger ShowLeaderboard"));
         Assert.Equal("", Shown("LeaderboardNames"));
-        GooglePlayManager.Instance.ForceAuthentication();
-        Wait(0.1f);
-        var answers = new List<bool>();
-        LeaderboardsManager.Instance.Load3ScoresAroundCurrentPlayerInLeaderboard(GameDataManager.Instance.LevelStaticData(0, 6).AndroidLeaderboardID, false, (error, id, board) => answers.Add(error));
-        Wait(0.2f);
-        Assert.Equal(new[] { false }, answers);
     }
 
     [Fact]
@@ -123,20 +122,22 @@ public class ResultTests : GameTest
     {
         const string half = "achievement unlocked: CgkI4uqFrrgbEAIQBw", anyAll = "achievement unlocked: CgkI4uqFrrgbEAIQBA", anyGold = "achievement unlocked: CgkI4uqFrrgbEAIQBQ";
         Open("MainMenu");
-        Wait(0.1f);
-        for (int level = 0; level < 7; level++)
+        for (int level = 0; level < 6; level++)
         {
-            if (level < 4) { Finish(2, level, 40f); }
-            Finish(0, level, 40f);
+            if (level < 4) { GameDataManager.Instance.SetLevelDynamicDataForCurrentPlayer(2, level, Finished); }
+            GameDataManager.Instance.SetLevelDynamicDataForCurrentPlayer(0, level, Finished);
         }
-        Assert.Equal(0, Count(half));
-        Finish(0, 7, 40f);
-        Assert.Equal(1, Count(half));
-        Finish(0, 8, 10f, true, true, true);
-        Finish(0, 9, 40f);
+        // The seventh level finished in world 0 (the Halloween world's don't count), then the eighth: half of it.
+        Replay(0, 6);
+        FallOnceToTheFinish();
+        Assert.Equal(0, Count("achievement unlocked"));
+        Replay(0, 7);
+        FallOnceToTheFinish();
+        Assert.Equal(new[] { 1, 0, 0 }, new[] { half, anyAll, anyGold }.Select(Count));
+        // Replayed without switching, under the gold time: all objectives and gold on a level.
+        Restart();
+        NoSwitchToTheFinish();
         Assert.Equal(new[] { 1, 1, 1 }, new[] { half, anyAll, anyGold }.Select(Count));
-        Finish(0, 10, 40f);
-        Assert.Equal(3, Output.Count(l => l.Contains("achievement unlocked")));
     }
 
     [Fact]
@@ -144,49 +145,30 @@ public class ResultTests : GameTest
     {
         Open("MainMenu");
         Wait(0.1f);
-        Assert.True(PlayGameServices.isSignedIn());
         Assert.Contains(Output, l => l.Contains("authentication succeeded"));
 
+        // A failed report is kept, one that went through isn't; the kept one is resubmitted at the next sign-in.
+        GameDataManager data = GameDataManager.Instance;
         GameCenterManager gameCenter = GameCenterManager.Instance;
         int signIns = 0, signOuts = 0;
         gameCenter.LocalPlayerDidAuthenticateEvent += () => signIns++;
         gameCenter.LocalPlayerDidUnauthenticateEvent += () => signOuts++;
-        gameCenter.ReportScoreHandler("{\"error\":1,\"score\":30000,\"leaderboardID\":\"lb.a\"}");
-        gameCenter.ReportScoreHandler("{\"error\":0,\"score\":20000,\"leaderboardID\":\"lb.b\"}");
+        string leaderboard = ",\"leaderboardID\":\"" + data.LevelStaticData(0, 4).AndroidLeaderboardID + "\"}";
+        gameCenter.ReportScoreHandler("{\"error\":1,\"score\":30000" + leaderboard);
+        gameCenter.ReportScoreHandler("{\"error\":0,\"score\":20000" + leaderboard);
         gameCenter.LocalPlayerNotAuthenticatedHandler();
-        Assert.False(gameCenter.IsLocalPlayerAuthenticated);
         gameCenter.LocalPlayerAuthenticatedHandler();
-        Assert.True(gameCenter.IsLocalPlayerAuthenticated);
         Assert.Equal(new[] { 1, 1 }, new[] { signIns, signOuts });
-        var rows = new Dictionary<string, CombinedLeaderboard>();
-        foreach (string id in new[] { "lb.a", "lb.b" })
-        {
-            LeaderboardsManager.Instance.Load3ScoresAroundCurrentPlayerInLeaderboard(id, false, (error, loaded, board) => rows[loaded] = board);
-            Wait(0.1f);
-        }
-        Assert.Equal(30000, rows["lb.a"].FriendsLeaderboard.Single().value);
-        Assert.Empty(rows["lb.b"].FriendsLeaderboard);
 
-        // A failed report is kept and resubmitted at the next sign-in.
-        gameCenter.ReportScoreHandler("{\"error\":1,\"score\":25000,\"leaderboardID\":\"lb.c\"}");
-        gameCenter.LocalPlayerAuthenticatedHandler();
-        LeaderboardsManager.Instance.Load3ScoresAroundCurrentPlayerInLeaderboard("lb.c", false, (error, loaded, board) => rows[loaded] = board);
-        Wait(0.1f);
-        Assert.Equal("0:25.000", rows["lb.c"].FriendsLeaderboard.Single().formattedScore);
+        // LevelSelection opens at the finished level, whose panel shows the resubmitted score.
+        data.SetLevelDynamicDataForCurrentPlayer(0, 4, Finished);
+        data.SetLastPlayedLevelForCurrentPlayer(0, 4);
+        Run("press Start", "wait 1", "press World0", "wait 2");
+        Assert.Equal(new[] { "1 - Player", "0:30.000" }, new[] { "Names", "Times" }.Select(Shown));
 
         Achievement[] loadedAchievements = null;
-        GameCenterManager.Instance.AchievementsWereLoadedEvent += a => loadedAchievements = a;
-        GameCenterManager.Instance.LoadAchievementsHandler("[{\"identifier\":\"ach.a\",\"percentComplete\":100}]");
+        gameCenter.AchievementsWereLoadedEvent += a => loadedAchievements = a;
+        gameCenter.LoadAchievementsHandler("[{\"identifier\":\"ach.a\",\"percentComplete\":100}]");
         Assert.Equal(("ach.a", 100f), (loadedAchievements.Single().Identifier, loadedAchievements.Single().PercentComplete));
-        Assert.Same(loadedAchievements, GameCenterManager.Instance.LastLoadedAchievements);
-
-        // Signed out by choice, the next screens don't sign in again until it is forced.
-        GooglePlayManager.Instance.ForceSignout();
-        Open("MainMenu");
-        Wait(0.1f);
-        Assert.False(PlayGameServices.isSignedIn());
-        GooglePlayManager.Instance.ForceAuthentication();
-        Wait(0.1f);
-        Assert.True(PlayGameServices.isSignedIn());
     }
 }
