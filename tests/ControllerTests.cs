@@ -34,7 +34,7 @@ public class ControllerTests : GameTest
     }
 
     [Fact]
-    public void PadPagesTheLevelSelectionAndLeftOfTheFirstPageSelectsBack()
+    public void PadPagesTheLevelSelectionItsLeaderboardButtonAndTheLevelsControllerPartsWork()
     {
         LevelSelectionSetup.Setup(LevelSelectionSetup.IntroAnimationType.None, 0, 0, false);
         Open("LevelSelection");
