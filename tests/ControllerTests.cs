@@ -9,6 +9,12 @@ using Xunit;
 
 public class ControllerTests : GameTest
 {
+    // The pad control pressed that many times, a frame's pause after each.
+    private static string[] Pad(string control, int times = 1)
+    {
+        return Enumerable.Repeat(new[] { "pad " + control, "wait 0.1" }, times).SelectMany(c => c).ToArray();
+    }
+
     [Fact]
     public void PadTakesTheMenuSelectionMovesSubmitsAndCancelsAndATouchHandsItBack()
     {
@@ -28,7 +34,23 @@ public class ControllerTests : GameTest
         Assert.Equal("WorldSelection", Scene);
         Run("wait 1", "pad DPadRight", "wait 0.1");
         Assert.Equal((1f, 1.5f), (Commands.Find<Transform>("World0").localScale.x, Commands.Find<Transform>("World1").localScale.x));
-        Open("MainMenu");
+        Run(Pad("DPadLeft"));
+        Assert.Contains("selected: World0", Look());
+        Run(Pad("DPadDown"));
+        Assert.Contains("selected: Back", Look());
+
+        // Settings stand one a row: the first press selects ResetProgress, then up from it Left lowers the selected slider, Action1 switches a toggle, Back leaves.
+        Open("Settings");
+        Run("wait 0.5");
+        Run(Pad("DPadUp", 6));
+        Run(Pad("DPadLeft"));
+        Assert.Contains("MusicVolume: 0.3", Look());
+        Run(Pad("DPadUp"));
+        Run(Pad("Action1"));
+        Assert.Contains("Music: off", Look());
+        Run(Pad("DPadDown", 10));
+        Run("pad Action1", "wait 1");
+        Assert.Equal("MainMenu", Scene);
         Run("wait 0.1", "pad Action2");
         Assert.True(Engine.QuitRequested);
     }
@@ -57,7 +79,7 @@ public class ControllerTests : GameTest
         Run("pad DPadRight", "wait 0.5");
         Assert.Equal(4, Object.FindObjectOfType<ScrollPagination>().CurrentPage);
 
-        // In a level the pad has its own Continue, the pause button is for touch, a tutorial's Close is selected.
+        // In a level the pad has its own Continue, the pause button is for touch, a tutorial's Close is selected, Home is reached.
         Play(0, 1);
         Run("pad DPadUp", "wait 1");
         Assert.Contains("selected: Close", Look());
@@ -67,16 +89,30 @@ public class ControllerTests : GameTest
         Assert.Null(Commands.Find<Button>("Pause"));
         Run("wait 1.5", "pad Action1", "wait 0.5", "pad Action2", "wait 0.6");
         Assert.Contains("selected: ControllerContinue", Look());
-        Run("touch left", "wait 0.1", "press Continue", "wait 0.5");
-        Assert.Equal(1f, Time.timeScale);
+        Run(Pad("DPadUp", 3));
+        Run("pad Action1", "wait 1");
+        Assert.Equal("LevelSelection", Scene);
+        Run("touch left", "wait 0.1");
         Engine.LoadSceneNow("World0Level1");
         Assert.NotNull(Commands.Find<Button>("Pause"));
 
-        // On LevelComplete the Restart input button restarts the level.
+        // On LevelComplete the leaderboard's buttons stand below Restart and Continue; the Restart input button restarts the level.
         Run("wait 1", "press Close", "wait 0.5");
         JumpToTheFinish();
-        Run("wait 2", "key Restart", "wait 1");
+        Run("wait 2");
+        Run(Pad("DPadDown"));
+        Run(Pad("DPadLeft"));
+        Run(Pad("DPadDown"));
+        Assert.Contains("selected: Friends", Look());
+        Run("key Restart", "wait 1");
         Assert.Equal("World0Level1", Scene);
+
+        // The rate request: Down from Rate to AskLater, which goes on.
+        RateOnTheAppStoreMenuSetup.Setup("LevelSelection");
+        Engine.LoadSceneNow("RateOnTheAppStore");
+        Run(Pad("DPadDown"));
+        Run("pad Action1", "wait 1");
+        Assert.Equal("LevelSelection", Scene);
         Assert.Equal(0, Debug.ErrorCount);
     }
 

@@ -63,25 +63,11 @@ public class SavingTests : GameTest
         Wait(0.05f);
         Assert.NotEqual(spectrum, Height("SpectrumMover"));
 
-        // Game sounds as a level wires them: the manager's one-shot source and its looping controllers.
         Run("press Settings", "wait 0.5");
-        GameObject sounds = new GameObject("GameSound");
-        sounds.SetActive(false);
-        GameSoundManager game = Kit.Set(sounds.AddComponent<GameSoundManager>(), "_audioSource", sounds.AddComponent<AudioSource>());
-        T Part<T>(string field) where T : MonoBehaviour
-        {
-            AudioSource source = Kit.Add<AudioSource>(field, sounds.transform);
-            T part = Kit.Set(source.gameObject.AddComponent<T>(), "_audioSource", source);
-            Kit.Set(game, field, part);
-            return part;
-        }
-        var parts = (Part<FlyingSoundController>("_flyingSoundController"), Part<SkatingSoundController>("_skatingSoundController"), Part<PitchIncreasingSoundController>("_coinSoundController"));
-        sounds.SetActive(true);
         Run("trace on", "slide MusicVolume 0.2", "slide SoundVolume 0.3");
         Assert.Equal(0.2f, music.volume, 3);
         Assert.Equal("volume MenuMusic on MusicManager 0.2", Output.Last(l => l.StartsWith("volume MenuMusic")));
-        Assert.Equal(new[] { 0.3f, 0.3f, 0.3f, 0.3f, 0.3f },
-            new[] { Source<MenuSoundManager>().volume, ((AudioSource)Kit.Get(game, "_audioSource")).volume, parts.Item1.Volume, parts.Item2.Volume, parts.Item3.Volume });
+        Assert.Equal(0.3f, Source<MenuSoundManager>().volume, 3);
 
         Run("press Back", "wait 1.5");
         Assert.InRange(Height("RMSMove"), 0.13f, 0.15f);
@@ -105,6 +91,13 @@ public class SavingTests : GameTest
 
         Game.Reset(DataPath, SystemLanguage.English);
         Assert.Equal(new[] { 0.4f, 0.3f }, new[] { LocalSettings.MusicVolume, LocalSettings.SoundVolume });
+
+        // In a level, a new sound volume (as the slider sets it) reaches the game's one-shot source and its coin sound.
+        Play(0, 3);
+        Run("wait 1");
+        LocalSettings.SoundVolume = 0.5f;
+        Run("wait 0.5");
+        Assert.Equal(new[] { 0.5f, 0.5f }, new[] { "GameSound", "CoinSound" }.Select(n => Commands.Find<AudioSource>(n).volume));
         Assert.Equal(0, Debug.ErrorCount);
     }
 

@@ -61,11 +61,15 @@ namespace Player
             Kit.Set(leaderboard, "_everyoneButton", everyone);
             Kit.Set(controller, "_levelCompleteLeaderboard", leaderboard);
 
-            Kit.Button("Restart", screen.transform, controller.RestartButtonPressed);
+            Button restartButton = Kit.Button("Restart", screen.transform, controller.RestartButtonPressed);
             UnityEvent restart = new UnityEvent();
             restart.AddListener(controller.RestartButtonPressed);
             Kit.Set(Kit.Set(screen.AddComponent<OnButtonDown>(), "_buttonName", "Restart"), "_action", restart);
             Button continueButton = Kit.Button("Continue", screen.transform, controller.ContinueButtonPressed);
+            // Restart and Continue side by side, the leaderboard's buttons below them (their own moves lead back up).
+            board.transform.localPosition = new Vector3(0f, -200f, 0f);
+            friends.transform.localPosition = restartButton.transform.localPosition = new Vector3(-200f, 0f, 0f);
+            everyone.transform.localPosition = continueButton.transform.localPosition = new Vector3(200f, 0f, 0f);
             Kit.EventSystem(continueButton.gameObject);
         }
 

@@ -202,6 +202,7 @@ namespace Player
             resume.gameObject.SetActive(false);
             Wire(pause.gameObject.AddComponent<ActivateOnNonTouchDevices>(), "_gameObject", resume.gameObject);
             Wire(pause, "_nonTouchContinueButton", resume.gameObject);
+            Kit.Column(panel);
             panel.SetActive(false);
             Wire(gameplay, "_pauseMenuManager", pause, "_deathEffect", death, "_finishEffect", finish, "_playerColor", color);
             Kit.EventSystem(resume.gameObject);

@@ -18,6 +18,7 @@ namespace Player
             Button rate = Kit.Button("Rate", menu.transform, manager.RateButtonPressed);
             Kit.Button("AskLater", menu.transform, manager.AskLaterButtonPressed);
             Kit.Button("NoThanks", menu.transform, manager.NoThanksButtonPressed);
+            Kit.Column(menu);
             Kit.EventSystem(rate.gameObject);
         }
     }

@@ -49,11 +49,14 @@ namespace Player
             Kit.Button("Help", menu.transform, manager.HelpButtonPressed);
             Kit.Button("MoreGames", menu.transform, manager.MoreGamesButtonPressed);
             Kit.Button("Back", menu.transform, manager.BackButtonPressed);
+            Kit.Column(menu);
 
             GameObject dialogue = Kit.Ui("ResetDialogue", canvas.transform);
             Kit.Set(Kit.Text("ResetQuestion", dialogue.transform).gameObject.AddComponent<LocalizedUIText>(), "_key", "SettingsResetProgressQuestion");
             Kit.Button("Yes", dialogue.transform, () => manager.ResetDialogueButtonPressed(true));
             manager.resetCancelButton = Kit.Button("No", dialogue.transform, () => manager.ResetDialogueButtonPressed(false));
+            dialogue.transform.localPosition = new Vector3(1000f, 0f, 0f);
+            Kit.Column(dialogue);
             dialogue.SetActive(false);
             menu.AddComponent<ResetDialogueClip>()._dialogue = dialogue;
             animator.AddEvent("ShowResetDialogue", true, 0f, "ResetDialogueShown");

@@ -15,7 +15,9 @@ namespace Player
             GameObject menu = Kit.Go("WorldSelection", canvas.transform);
             WorldSelectionManager manager = menu.AddComponent<WorldSelectionManager>();
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
-            Kit.Set(manager, "_chameleonCountController", MenuParts.ChameleonCount(menu.transform));
+            ChameleonCountController count = MenuParts.ChameleonCount(menu.transform);
+            count.transform.localPosition = new Vector3(0f, 200f, 0f);
+            Kit.Set(manager, "_chameleonCountController", count);
             Kit.Set(manager, "_chameleonsCountAlert", MenuParts.Alert("ChameleonsAlert", canvas.transform, "MenuChameleonsAlert"));
             Kit.Set(manager, "_RecommendPlayingWorld1BeforeHalloweenAlert", MenuParts.Alert("HalloweenAlert", canvas.transform, "MenuHalloweenAlert"));
 
@@ -43,7 +45,7 @@ namespace Player
                 Kit.Set(panels[i], "_imageTransform", Kit.Image("Image", button.transform).transform);
             }
             Kit.Set(manager, "_worldPanels", panels);
-            MenuParts.Button("Back", menu.transform, manager.BackButtonPressed, "MenuBack");
+            MenuParts.Button("Back", menu.transform, manager.BackButtonPressed, "MenuBack").transform.localPosition = new Vector3(0f, -300f, 0f);
             Kit.Set(manager, "_eventSystem", Kit.EventSystem(panels[0].gameObject));
             MenuParts.Music();
         }
