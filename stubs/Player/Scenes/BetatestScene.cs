@@ -12,10 +12,11 @@ namespace Player
             GameObject menu = Kit.Go("Betatest", Kit.Canvas().transform);
             BetatestManager manager = menu.AddComponent<BetatestManager>();
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
-            DemoScene.Button("StartOver", "Start from the beginning", menu.transform, manager.StartFromTheBeginningButtonPressed, 0);
-            Button resume = DemoScene.Button("Continue", "Continue", menu.transform, manager.ContinueButtonPressed, 1);
-            DemoScene.Button("UnlockAll", "Unlock all", menu.transform, manager.UnlockAllButtonPressed, 2);
-            DemoScene.Button("CompleteAll", "Complete all", menu.transform, manager.CompleteAllButtonPressed, 3);
+            DemoScene.Button("StartOver", "Start from the beginning", menu.transform, manager.StartFromTheBeginningButtonPressed);
+            Button resume = DemoScene.Button("Continue", "Continue", menu.transform, manager.ContinueButtonPressed);
+            DemoScene.Button("UnlockAll", "Unlock all", menu.transform, manager.UnlockAllButtonPressed);
+            DemoScene.Button("CompleteAll", "Complete all", menu.transform, manager.CompleteAllButtonPressed);
+            Kit.Column(menu);
             Kit.EventSystem(resume.gameObject);
         }
     }

@@ -19,9 +19,10 @@ namespace Player
             GameObject menu = Kit.Go("DemoMenu", Kit.Canvas().transform);
             DemoMenuManager manager = menu.AddComponent<DemoMenuManager>();
             GameObject hidden = Kit.Ui("HiddenMenu", menu.transform);
-            Button training = Button("Training", "Training", hidden.transform, manager.TrainingButtonPressed, 0);
-            Button("Competition", "Competition", hidden.transform, manager.CompetitionButtonPressed, 1);
-            Button("UnlockAll", "Unlock all", hidden.transform, manager.UnlockAllButtonPressed, 2);
+            Button training = Button("Training", "Training", hidden.transform, manager.TrainingButtonPressed);
+            Button("Competition", "Competition", hidden.transform, manager.CompetitionButtonPressed);
+            Button("UnlockAll", "Unlock all", hidden.transform, manager.UnlockAllButtonPressed);
+            Kit.Column(hidden);
             hidden.SetActive(false);
             Kit.Set(manager, "_animator", menu.AddComponent<Animator>());
             Kit.Set(manager, "_prevBestTimeText", Kit.Text("PrevBestTime", menu.transform));
@@ -33,11 +34,10 @@ namespace Player
             Kit.EventSystem();
         }
 
-        /// <summary>A button in row `row` of a column (so that the D-pad moves between rows), with a label text of the same name.</summary>
-        internal static Button Button(string name, string label, Transform parent, UnityAction onClick, int row)
+        /// <summary>A button with a label text of the same name.</summary>
+        internal static Button Button(string name, string label, Transform parent, UnityAction onClick)
         {
             Button button = Kit.Button(name, parent, onClick);
-            button.transform.localPosition = new Vector3(0f, -100f * row, 0f);
             Kit.Text(name, button.transform, label);
             return button;
         }
