@@ -84,6 +84,10 @@ public class LevelCompleteController : MonoBehaviour
         if (InputModuleSelector.scheme == InputModuleSelector.ControlScheme.Controller && 
             EventSystem.current.currentSelectedGameObject == null)
         {
+            if (toSelect != null)
+            {
+                EventSystem.current.firstSelectedGameObject = toSelect;
+            }
             EventSystem.current.SetSelectedGameObject(toSelect);
         }
         if (InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller &&

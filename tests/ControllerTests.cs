@@ -96,7 +96,7 @@ public class ControllerTests : GameTest
         Engine.LoadSceneNow("World0Level1");
         Assert.NotNull(Commands.Find<Button>("Pause"));
 
-        // On LevelComplete the leaderboard's buttons stand below Restart and Continue; the Restart input button restarts the level.
+        // On LevelComplete, entered by touch, the leaderboard's buttons stand below Restart and Continue and Left hands on to Restart; the Restart input button restarts the level.
         Run("wait 1", "press Close", "wait 0.5");
         JumpToTheFinish();
         Run("wait 2");
@@ -104,6 +104,8 @@ public class ControllerTests : GameTest
         Run(Pad("DPadLeft"));
         Run(Pad("DPadDown"));
         Assert.Contains("selected: Friends", Look());
+        Run(Pad("DPadLeft"));
+        Assert.Contains("selected: Restart", Look());
         Run("key Restart", "wait 1");
         Assert.Equal("World0Level1", Scene);
 
