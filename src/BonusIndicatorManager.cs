@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class BonusIndicatorManager : MonoBehaviour
 {
@@ -14,6 +15,9 @@ public class BonusIndicatorManager : MonoBehaviour
     {
         GameObject goBonusIndicator = _bonusIndicatorPrefab.Spawn();
         goBonusIndicator.transform.SetParent(transform, false);
+        Text bonusText = goBonusIndicator.GetComponentInChildren<Text>();
+        bonusText.text = text;
+        bonusText.color = color;
         goBonusIndicator.transform.localEulerAngles = new Vector3(0f, 0f, _sideSwitch ? Random.Range(-4f, 0f) : Random.Range(0f, 4f));
         _sideSwitch = !_sideSwitch;
     }

@@ -25,6 +25,10 @@ public class DitheringPostProcess : MonoBehaviour {
         }
     }
 
+    private void OnDestroy() {
+        Destroy(_material);
+    }
+
     /// <summary>
     /// The first two parameters are noise tiles per screen: 1920x1080 over a 64-pixel noise texture
     /// gives (30, 16.875). A fresh random value each frame varies the noise over time.

@@ -127,6 +127,11 @@ public class GroundedCheck : MonoBehaviour
 		CastHitInfo2D castInfo = null;
 		var collGO = coll.gameObject;
 
+		if (!_groundLayerMask.ContainsLayer(collGO.layer))
+		{
+			return;
+		}
+
 		for (var i = 0; i < _numberOfTouchingGrounds; i++)
 		{
 			if (_castHitInfo2D[i].gameObject == collGO)

@@ -92,6 +92,11 @@ public class MainEffect : MonoBehaviour {
         }
     }
     
+    private void OnDestroy() {
+        Destroy(_simpleDOFMaterial);
+        Destroy(_kawaseDOFMaterial);
+    }
+    
     /// <summary>
     /// Runs after opaque geometry and before transparent objects, so transparent objects are drawn
     /// over the blurred image.

@@ -24,8 +24,8 @@ public class RenderTextureCamera : MonoBehaviour
     void OnPreRender()
     {
         UnityEngine.Graphics.SetRenderTarget(_myTargetTexture);
-        bool shouldClearColor = (_camera.clearFlags & CameraClearFlags.Color) != 0;
-        bool shouldClearDepth = (_camera.clearFlags & CameraClearFlags.Depth) != 0;
-        GL.Clear(shouldClearColor, shouldClearDepth, _camera.backgroundColor);
+        bool shouldClearColor = _camera.clearFlags == CameraClearFlags.Color;
+        bool shouldClearDepth = _camera.clearFlags != CameraClearFlags.Nothing;
+        GL.Clear(shouldClearDepth, shouldClearColor, _camera.backgroundColor);
     }
 }

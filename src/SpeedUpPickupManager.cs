@@ -16,6 +16,7 @@ public class SpeedUpPickupManager : Singleton<SpeedUpPickupManager>
 
 			if (_speedUpPickups != null)
 			{
+				_speedUpPickups.RemoveAll(speedUpPickup => speedUpPickup == null);
 				foreach (var speedUpPickup in _speedUpPickups)
 				{
 					speedUpPickup.gameObject.SetActive(speedUpPickup.NumberOfObjectivesToUnlockThis <= _numberOfFinishedObjectives);

@@ -62,9 +62,9 @@ public class SpeedUpPickupPlayerBoost : MonoBehaviour {
 				SkatingDidStartEvent();
 			}
 
-			// Every skate pickup starts its own independent timer. With overlapping pickups, the
-			// earliest timer to expire turns skating off.
-			StartCoroutine(DisableSkateFrictionAfterDelay(_skatingDuration));
+			// A new skate pickup restarts the timer, so skating lasts the full duration from the
+			// latest pickup.
+			this.StartUniqueCoroutine(DisableSkateFrictionAfterDelay, _skatingDuration);
 		}
 		else if(speedUpPickupType == SpeedUpPickup.SpeedUpPickupTypeEnum.SlowTime) {
 			_slowMotion = true;
@@ -76,7 +76,7 @@ public class SpeedUpPickupPlayerBoost : MonoBehaviour {
 				SlowMotionDidStartEvent();
 			}
 
-			StartCoroutine(DisableSlowMotionAfterDelay(_slowTimeDuration));
+			this.StartUniqueCoroutine(DisableSlowMotionAfterDelay, _slowTimeDuration);
 		}
 	}
 

@@ -199,7 +199,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void TheControllerAndFlippedTouchesJumpAndSwitchAndSwitchingOnTheOtherColourKills()
+    public void TheControllerAndFlippedTouchesJumpAndSwitchAndSwitchingOnTheOtherColourKillsButAWallDoesNot()
     {
         Play(0, 3);
         PlayerJump jump = Body.GetComponent<PlayerJump>();
@@ -219,6 +219,15 @@ public class LevelTests : GameTest
         Assert.Equal((1, ChameleonColor.Red), (jump.NumberOfJumpsSinceGrounded, color.CurrentColor));
         Run("touch right", "wait 2", "touch right", "wait 0.1");
         Assert.True(Dying);
+
+        // A wall is no ground: running into it on blue ground stops the chameleon and doesn't kill it.
+        Engine.LoadSceneNow("World0Level3");
+        BoxCollider2D wall = new GameObject("Wall").AddComponent<BoxCollider2D>();
+        wall.transform.position = new Vector3(3f, 0.5f, 0f);
+        wall.size = new Vector2(0.2f, 1f);
+        Run("wait 3.5");
+        Assert.False(Dying);
+        Assert.True(Body.position.x < 3f);
     }
 
     [Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3 }
+    public enum CameraClearFlags { Skybox = 1, Color = 2, Depth = 3, Nothing = 4 }
 
     public sealed class Camera : Behaviour
     {
