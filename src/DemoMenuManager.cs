@@ -70,14 +70,14 @@ public class DemoMenuManager : MonoBehaviour
     {
         if (!_hiddenMenuShown)
         {
-            if (Input.GetButton("HiddenMenu1") && Input.GetButton("HiddenMenu1"))
+            if (Input.GetButton("HiddenMenu1") && Input.GetButton("HiddenMenu2"))
             {
                 _hiddenMenuShown = true;
                 _hiddenMenu.SetActive(true);
                 _pressAnyKeyGO.SetActive(false);
                 EventSystem.current.SetSelectedGameObject(_startNewGameButton);
             }
-            else if (!Input.GetButton("HiddenMenu1") && !Input.GetButton("HiddenMenu1") && Input.anyKey)
+            else if (!Input.GetButton("HiddenMenu1") && !Input.GetButton("HiddenMenu2") && Input.anyKey)
                 TrainingButtonPressed();
         }
     }

@@ -71,9 +71,9 @@ public class LevelCompleteController : MonoBehaviour
         }
 
         // Disable EventSystem for mouse input and keep track of it
+        toSelect = EventSystem.current.firstSelectedGameObject;
         if(InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller)
         {
-            toSelect = EventSystem.current.firstSelectedGameObject;
             EventSystem.current.firstSelectedGameObject = null;
         }
     }
@@ -247,7 +247,7 @@ public class LevelCompleteController : MonoBehaviour
 
     private string TimeStringFromTime(float time, bool showPlusSign = false)
     {
-        float interimTime = Mathf.Abs(time);
+        float interimTime = Mathf.RoundToInt(Mathf.Abs(time) * 1000f) / 1000f;
         int mins = Mathf.FloorToInt(interimTime) / 60;
         int secs = Mathf.FloorToInt(interimTime) % 60;
         int hundrets = Mathf.RoundToInt((interimTime - Mathf.Floor(interimTime)) * 1000);

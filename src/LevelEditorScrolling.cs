@@ -223,5 +223,7 @@ public class LevelEditorScrolling : MonoBehaviour, IPointerDownHandler, IDragHan
 
 			yield return yieldInstruction;
 		}
+
+		_decelerating = false;
 	}
 }

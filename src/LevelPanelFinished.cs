@@ -12,7 +12,7 @@ public class LevelPanelFinished : MonoBehaviour
         {   
             _levelTime = value;
 
-            float timeForDisplay = Mathf.Abs(_levelTime);
+            float timeForDisplay = Mathf.RoundToInt(Mathf.Abs(_levelTime) * 1000f) / 1000f;
             int minutes = Mathf.FloorToInt(timeForDisplay) / 60;
             int seconds = Mathf.FloorToInt(timeForDisplay) % 60;
             int milliseconds = Mathf.RoundToInt((timeForDisplay - Mathf.Floor(timeForDisplay)) * 1000);

@@ -107,8 +107,8 @@ public class LevelSelectionManager : MonoBehaviour, ISubmitHandler, IMoveHandler
 		});
 
 		GooglePlayManager.Instance.EnsureAuthentication();
+		toSelect = _eventSystem.GetComponent<EventSystem>().firstSelectedGameObject;
 		if (InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller) {
-			toSelect = _eventSystem.GetComponent<EventSystem>().firstSelectedGameObject;
 			_eventSystem.GetComponent<EventSystem>().firstSelectedGameObject = null;
 		}
 	}

@@ -90,9 +90,10 @@ public class LocalSettings
             {
                 #if UNITY_IOS
                 GraphicsQualityEnum defaultValue = GraphicsQualityEnum.Good;
-                #endif
-                #if UNITY_ANDROID
+                #elif UNITY_ANDROID
                 GraphicsQualityEnum defaultValue = GraphicsQualityEnum.Poor;
+                #else
+                GraphicsQualityEnum defaultValue = GraphicsQualityEnum.Good;
                 #endif
                 return defaultValue;
             }

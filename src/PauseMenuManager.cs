@@ -64,11 +64,11 @@ public class PauseMenuManager : MonoBehaviour
 			this._animator.SetTrigger("Tutorial");
 		}
 		
+		_prevSelectedGameObject = EventSystem.current.currentSelectedGameObject;
+
 		StartCoroutine(this.highlightBtn());
 
 		_animator.Update(0.01f);
-
-		_prevSelectedGameObject = EventSystem.current.currentSelectedGameObject;
 
 		EventSystem.current.SetSelectedGameObject(_nonTouchContinueButton);
 	}

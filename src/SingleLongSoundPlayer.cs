@@ -32,12 +32,12 @@ public class SingleLongSoundPlayer : MonoBehaviour
     {
         _audioSource.clip = _audioClip;
         _audioSource.Play();
-        StartCoroutine(FadeTo(LocalSettings.SoundVolume * _volume));
+        this.StartUniqueCoroutine(FadeTo, LocalSettings.SoundVolume * _volume);
     }
 
     public void StopSound()
     {
-        StartCoroutine(FadeTo(0f));
+        this.StartUniqueCoroutine(FadeTo, 0f);
     }
     #endregion
 

@@ -42,6 +42,7 @@ public class WorldPanel : MonoBehaviour {
 
     public void Unlock(System.Action completion) {
         if (!_isLocked) {
+            if (completion != null) completion();
             return;
         }
         _isLocked = false;

@@ -83,11 +83,11 @@ public class WorldSelectionManager : MonoBehaviour {
         UnlockWorldIfNeeded(() => {
             _eventSystem.enabled = true;
         });
-        // For non-controller schemes, the default selection is stored in toSelect and then
-        // cleared, so nothing starts highlighted. Update gives it back once a controller becomes
-        // the active scheme.
+        // The default selection is stored in toSelect; for non-controller schemes it is then
+        // cleared, so nothing starts highlighted. Update gives it back whenever a controller is
+        // the active scheme and nothing is selected.
+        toSelect = _eventSystem.firstSelectedGameObject;
         if (InputModuleSelector.scheme != InputModuleSelector.ControlScheme.Controller) {
-            toSelect = _eventSystem.firstSelectedGameObject;
             _eventSystem.firstSelectedGameObject = null;
         }
 	}

@@ -137,10 +137,13 @@ public class ControllerTests : GameTest
         Assert.Equal("Demo", Scene);
         Assert.Contains(kBest, Output);
 
-        Run("key HiddenMenu1", "press Competition", "wait 0.5");
+        // The hidden menu takes both of its buttons together: one alone opens nothing.
+        Run("key HiddenMenu1", "wait 0.1");
+        Assert.DoesNotContain(Look(), l => l.StartsWith("Competition"));
+        Run("key HiddenMenu1 HiddenMenu2", "press Competition", "wait 0.5");
         Assert.Equal("HintMenu", Scene);
         Assert.Equal(3, data.LevelDynamicDataForCurrentPlayer(1, 15).NumberOfCompletedObjectives);
-        Run("key Restart", "wait 0.1", "key HiddenMenu1", "press UnlockAll", "wait 0.5");
+        Run("key Restart", "wait 0.1", "key HiddenMenu1 HiddenMenu2", "press UnlockAll", "wait 0.5");
         Assert.Equal("WorldSelection", Scene);
         LevelDynamicData unlocked = data.LevelDynamicDataForCurrentPlayer(2, 3);
         Assert.True(unlocked.IsFinished);

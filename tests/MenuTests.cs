@@ -111,6 +111,11 @@ public class MenuTests : GameTest
         Assert.Null(Object.FindObjectOfType<WorldLock>());
         Run("wait 0.4", "press World1", "wait 0.5");
         Assert.Equal(4, LevelSelectionSetup.Instance.LevelNum);
+
+        // World 1's last level finished: the Halloween world, never locked, has no unlock to play, and the worlds take touches.
+        Finish(1, 15, false, false, false, presented: true);
+        Run("wait 1", "key Escape", "wait 0.9", "press World1", "wait 0.5");
+        Assert.Equal(15, LevelSelectionSetup.Instance.LevelNum);
         Assert.Equal(0, Debug.ErrorCount);
     }
 

@@ -82,6 +82,11 @@ public class ResultTests : GameTest
         Assert.Equal(new[] { 2, 1 }, new[] { "trigger StartSimple", "sound Fireworks" }.Select(Count));
         Run("press Continue", "wait 0.5");
         Assert.Equal("LevelSelection", Scene);
+
+        // Restarted at once, while the jingle still fades in: it fades out and stops before the level loads.
+        Engine.LoadSceneNow("LevelComplete");
+        Run("key Restart", "wait 0.5");
+        Assert.False(Commands.Find<AudioSource>("JingleSound").isPlaying);
     }
 
     [Fact]

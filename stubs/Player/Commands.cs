@@ -42,7 +42,7 @@ namespace Player
                 case "wait": Engine.RunSeconds(Number(args[0])); break;
                 case "press": Press(args[0]); break;
                 case "slide": Slide(args[0], Number(args[1])); break;
-                case "key": Key(args[0]); break;
+                case "key": Key(args[0], args.Skip(1).ToArray()); break;
                 case "touch": TouchSide(args[0], args.Length > 1 ? Number(args[1]) : 0f, args.Length > 2 ? (int)Number(args[2]) : 1); break;
                 case "pad": Pad(args[0]); break;
                 case "drag": Drag(args[0], Number(args[1]), Number(args[2])); break;
@@ -111,11 +111,13 @@ namespace Player
             Engine.RunFrame();
         }
 
-        public static void Key(string name)
+        /// <summary>Holds the key or input button NAME, and any others given with it, for one frame.</summary>
+        public static void Key(string name, params string[] others)
         {
-            Input.SetHeld(name, true);
+            string[] names = others.Prepend(name).ToArray();
+            Array.ForEach(names, n => Input.SetHeld(n, true));
             Engine.RunFrame();
-            Input.SetHeld(name, false);
+            Array.ForEach(names, n => Input.SetHeld(n, false));
         }
 
         public static void Pad(string name)

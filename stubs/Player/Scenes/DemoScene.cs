@@ -1,5 +1,5 @@
 // Scene Demo: the exhibition demo's menu (DemoMenuManager): any key starts Training; the hidden menu
-// (button HiddenMenu1) offers Training, Competition and Unlock all.
+// (buttons HiddenMenu1 and HiddenMenu2 together) offers Training, Competition and Unlock all.
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
