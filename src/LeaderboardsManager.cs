@@ -95,6 +95,13 @@ public class LeaderboardsManager : PersistentSingleton<LeaderboardsManager>
 	public void leaderboardFailHandler( string leaderboardID, string error)
 	{
 		GPGManager.loadScoresFailedEvent -= leaderboardFailHandler;
+		GPGManager.loadScoresSucceededEvent -= leaderboardSucceedSocial;
+		GPGManager.loadScoresSucceededEvent -= leaderboardSucceedPublic;
+		
+		if (completionCallback != null)
+		{
+			completionCallback(true, leaderboardID, null);
+		}
 	}
 	
 	public void leaderboardSucceedSocial(List<GPGScore> scores )
@@ -110,6 +117,9 @@ public class LeaderboardsManager : PersistentSingleton<LeaderboardsManager>
 	
 	public void leaderboardSucceedPublic( List<GPGScore> scores )
 	{
+		GPGManager.loadScoresFailedEvent -= leaderboardFailHandler;
+		GPGManager.loadScoresSucceededEvent -= leaderboardSucceedPublic;
+		
 		if ((socialScores == null || scores == null) && completionCallback != null)
 		{
 			completionCallback(true, currentLeaderboardLoading, null);
@@ -122,8 +132,6 @@ public class LeaderboardsManager : PersistentSingleton<LeaderboardsManager>
 		
 		var combinedLeaderboard = new CombinedLeaderboard(socialScores, scores);
 		_leaderboards[currentLeaderboardLoading] = combinedLeaderboard;
-		
-		GPGManager.loadScoresSucceededEvent -= leaderboardSucceedPublic;
 		
 		if (completionCallback != null)
 		{

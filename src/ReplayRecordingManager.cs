@@ -1,8 +1,8 @@
 /*
  * Persistent singleton that tracks replay recording state: whether recording is ready and
  * supported, and whether a thumbnail has been taken since the last recording started. The
- * thumbnail handler marks the thumbnail as taken and raises NewRecordingTextureReadyEvent, so
- * listeners can display the texture.
+ * thumbnail handler keeps the texture, marks the thumbnail as taken and raises
+ * NewRecordingTextureReadyEvent, so listeners can display the texture.
  */
 using System;
 using UnityEngine;
@@ -43,6 +43,7 @@ public class ReplayRecordingManager : PersistentSingleton<ReplayRecordingManager
 
     void HandleThumbnailTextureReady(Texture2D texture, bool portrait)
     {
+        _lastThumbnailTexture = texture;
         _thumbnailWasTaken = true;
 
         if (NewRecordingTextureReadyEvent != null)

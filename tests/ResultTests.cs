@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using NorbeDor;
 using Player;
+using Prime31;
 using UnityEngine;
 using Xunit;
 
@@ -120,6 +121,22 @@ public class ResultTests : GameTest
         Wait(6f);
         Assert.Equal(2, Count("trigger ShowLeaderboard"));
         Assert.Equal("", Shown("LeaderboardNames"));
+
+        // A sign-out while a board loads fails that load: its caller hears of it once, after a load that went through, and before one that goes through again.
+        int answers = 0;
+        bool failed = false;
+        System.Action<int> load = level => LeaderboardsManager.Instance.Load3ScoresAroundCurrentPlayerInLeaderboard(GameDataManager.Instance.LevelStaticData(0, level).AndroidLeaderboardID, false, (error, id, loaded) => { answers++; failed = error; });
+        PlayGameServices.authenticate();
+        load(6);
+        Wait(0.2f);
+        load(7);
+        PlayGameServices.signOut();
+        Wait(0.2f);
+        Assert.Equal((2, true), (answers, failed));
+        PlayGameServices.authenticate();
+        load(8);
+        Wait(0.2f);
+        Assert.Equal((3, false), (answers, failed));
     }
 
     [Fact]
@@ -175,5 +192,9 @@ public class ResultTests : GameTest
         gameCenter.AchievementsWereLoadedEvent += a => loadedAchievements = a;
         gameCenter.LoadAchievementsHandler("[{\"identifier\":\"ach.a\",\"percentComplete\":100}]");
         Assert.Equal(("ach.a", 100f), (loadedAchievements.Single().Identifier, loadedAchievements.Single().PercentComplete));
+
+        // Progress short of 100 percent unlocks nothing.
+        gameCenter.ReportAchievement("ach.b", 10f);
+        Assert.DoesNotContain(Output, l => l.Contains("achievement unlocked: ach.b"));
     }
 }

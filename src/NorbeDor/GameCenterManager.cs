@@ -142,8 +142,11 @@ namespace NorbeDor
 				return;
 			}
 
-			// Any non-empty ID is passed straight to Play Game Services' unlock call.
-			PlayGameServices.unlockAchievement(achievementID, true);
+			// Only a full percent unlocks the achievement through Play Game Services.
+			if(percent >= 100f)
+			{
+				PlayGameServices.unlockAchievement(achievementID, true);
+			}
 
 
 		}
