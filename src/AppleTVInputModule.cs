@@ -58,6 +58,8 @@ public class AppleTVInputModule : BaseInputModule {
 	public override void ActivateModule()
 	{
 		base.ActivateModule();
+		// The stick mapping below reads up as negative, as the menus set InControl to report it.
+		InputManager.InvertYAxis = true;
 
 		GameObject gameObject = EventSystem.current.currentSelectedGameObject;
 		if (gameObject == null)
@@ -223,7 +225,8 @@ public class AppleTVInputModule : BaseInputModule {
 		{
 			if (_verticalAxisWasZero)
 			{
-				// Here a positive stick value gives y = -1 and a negative one gives +1.
+				// Here a positive stick value gives y = -1 and a negative one gives +1: with
+				// InvertYAxis on, a stick pushed up reads negative.
 				_verticalAxisWasZero = false;
 				vector.y = -1f;
 			}

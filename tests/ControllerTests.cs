@@ -23,6 +23,9 @@ public class ControllerTests : GameTest
         Assert.Contains("selected: GooglePlay", Look());
         Run("pad DPadUp");
         Assert.Contains("selected: Settings", Look());
+        Run("pad LeftStickDown", "wait 0.1");
+        Assert.Contains("selected: GooglePlay", Look());
+        Run("pad LeftStickUp", "wait 0.1");
         Run("touch left", "wait 0.1");
         Assert.Equal(InputModuleSelector.ControlScheme.Touch, InputModuleSelector.scheme);
         Assert.Contains("selected: none", Look());
