@@ -45,9 +45,7 @@ public class GroundedCheck : MonoBehaviour
 	{
 		get
 		{
-            var normal = _circleCastNormal;
-
-            if (normal != null)
+            if (_circleCastNormal != null)
             {
                 return _circleCastNormal.Value;
             }
