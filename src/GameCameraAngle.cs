@@ -29,8 +29,8 @@ public class GameCameraAngle : MonoBehaviour
 		var target = _playerTransform.position;
 		var dir = target - pos;
 
-		var a = Mathf.Clamp(Mathf.Atan2(dir.y, dir.z) * Mathf.Rad2Deg + _offset, -_maxAngle, -_minAngle);
-        _angle = Mathf.Lerp(_angle, a, Time.deltaTime * _smooth);
+		var targetAngle = Mathf.Clamp(Mathf.Atan2(dir.y, dir.z) * Mathf.Rad2Deg + _offset, -_maxAngle, -_minAngle);
+        _angle = Mathf.Lerp(_angle, targetAngle, Time.deltaTime * _smooth);
         var angles = _transform.localEulerAngles;
         angles.x = -_angle;
         _transform.localEulerAngles = angles;
