@@ -277,17 +277,17 @@ public class HMTrail : MonoBehaviour
         _segments[_lastSegmentNum].Active = true;
         _segments[_lastSegmentNum].ShouldDeactivate = false;
 
-        int index = segmentNum * 6;
+        int triangleIndex = segmentNum * 6;
 
-        int index2 = segmentNum * 2;
+        int vertexIndex = segmentNum * 2;
 
-        _triangles[index + 0] = index2 + 0;
-        _triangles[index + 1] = index2 + 1;
-        _triangles[index + 2] = (index2 + 3) % (_maxSegments * 2);
+        _triangles[triangleIndex + 0] = vertexIndex + 0;
+        _triangles[triangleIndex + 1] = vertexIndex + 1;
+        _triangles[triangleIndex + 2] = (vertexIndex + 3) % (_maxSegments * 2);
 
-        _triangles[index + 3] = index2 + 0;
-        _triangles[index + 4] = (index2 + 3) % (_maxSegments * 2);
-        _triangles[index + 5] = (index2 + 2) % (_maxSegments * 2);
+        _triangles[triangleIndex + 3] = vertexIndex + 0;
+        _triangles[triangleIndex + 4] = (vertexIndex + 3) % (_maxSegments * 2);
+        _triangles[triangleIndex + 5] = (vertexIndex + 2) % (_maxSegments * 2);
     }
 
     public void ResetTrail()
