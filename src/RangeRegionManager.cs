@@ -16,10 +16,10 @@ public class RangeRegionManager : MonoBehaviour
         // Iterating a Transform visits direct children only, in hierarchy order.
         foreach (Transform child in transform)
         {
-            TutorialRegion trigger = child.GetComponent<TutorialRegion>();
-            if (trigger)
+            TutorialRegion region = child.GetComponent<TutorialRegion>();
+            if (region)
             {
-                _regions.Add(trigger);
+                _regions.Add(region);
             }
         }
     }
