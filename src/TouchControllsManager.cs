@@ -5,7 +5,7 @@
 using UnityEngine;
 
 public class TouchControllsManager : MonoBehaviour {
-	private bool? _leftTouchIsActive;
+	private bool? _leftTouchDidBegin;
 	private bool? _rightTouchIsActive;
 
     private void Start()
@@ -15,7 +15,7 @@ public class TouchControllsManager : MonoBehaviour {
 
     private void LateUpdate()
     {
-		_leftTouchIsActive = null;
+		_leftTouchDidBegin = null;
 		_rightTouchIsActive = null;
     }
 
@@ -23,14 +23,14 @@ public class TouchControllsManager : MonoBehaviour {
 	{
 		get
 		{
-			if (_leftTouchIsActive != null)
+			if (_leftTouchDidBegin != null)
 			{
-				return (bool)_leftTouchIsActive;
+				return (bool)_leftTouchDidBegin;
 			}
 
 			float middleX = Screen.width * 0.5f;
 
-			_leftTouchIsActive = false;
+			_leftTouchDidBegin = false;
 			foreach (Touch touch in Input.touches)
 			{
 				if (touch.phase == TouchPhase.Began)
@@ -39,12 +39,12 @@ public class TouchControllsManager : MonoBehaviour {
 					// are strict.
 					if (touch.position.x < middleX)
 					{
-						_leftTouchIsActive = true;
+						_leftTouchDidBegin = true;
 					}
 				}
 			}
 
-			return (bool)_leftTouchIsActive;
+			return (bool)_leftTouchDidBegin;
 		}
 	}
 
