@@ -99,7 +99,7 @@ public class SpeedUpPickupPlayerBoost : MonoBehaviour {
 
 		_slowMotion = false;
 
-		Singleton<TimeManager>.Instance.TweenToTimeScale(1f);
+		Singleton<TimeManager>.Instance.TweenToTimeScale(TimeManager.kDefaultTimeScale);
 
 		if(null != SlowMotionDidFinishEvent) {
 			SlowMotionDidFinishEvent();

@@ -68,7 +68,7 @@ public class Tutorial : MonoBehaviour
 		}
         else
         {
-            _timeManager.TweenToTimeScale(1.0f);
+            _timeManager.TweenToTimeScale(TimeManager.kDefaultTimeScale);
         }
 
         // The cast yields null for plain regions and for null, which clears the text.
