@@ -154,9 +154,7 @@ public class PlayerSkateEffect : MonoBehaviour {
                 _flyingPSEmitParams.startSize = Random.Range(0.3f, 0.4f);
                 _flyingPSEmitParams.rotation = Random.Range(-90f, 90f);
                 
-                Vector3 newPosition = (Vector3)Vector2.Lerp(_prevPlayerRigidbody2DPos, currPlayerRigidbody2DPos, _flyingPSTimeAccumulator / deltaTime) + anchorCorrection;
-                
-                _flyingPSEmitParams.position = newPosition;
+                _flyingPSEmitParams.position = (Vector3)Vector2.Lerp(_prevPlayerRigidbody2DPos, currPlayerRigidbody2DPos, _flyingPSTimeAccumulator / deltaTime) + anchorCorrection;
                 
                 _flyingParticleSystem.Emit(_flyingPSEmitParams, 1);
                 
@@ -184,9 +182,7 @@ public class PlayerSkateEffect : MonoBehaviour {
                     _groundPSEmitParams.rotation = Random.Range(-90f, 90f);
                     _groundPSEmitParams.velocity = new Vector3(playerVelocity.x * 0.3f * newSpeedMul, newSpeedMul * 1.1f);
                     
-                    Vector3 newPosition = (Vector3)Vector2.Lerp(_prevPlayerRigidbody2DPos, currPlayerRigidbody2DPos, _groundPSTimeAccumulator / deltaTime) + anchorCorrection;
-                    
-                    _groundPSEmitParams.position = newPosition;
+                    _groundPSEmitParams.position = (Vector3)Vector2.Lerp(_prevPlayerRigidbody2DPos, currPlayerRigidbody2DPos, _groundPSTimeAccumulator / deltaTime) + anchorCorrection;
                 
                     _groundParticleSystem.Emit(_groundPSEmitParams, 1);
                     

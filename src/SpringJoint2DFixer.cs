@@ -10,9 +10,7 @@ public class SpringJoint2DFixer : MonoBehaviour
 
     private void Awake()
     {
-        SpringJoint2D[] springJointArray = GetComponents<SpringJoint2D>();
-
-        foreach(var springJoint in springJointArray)
+        foreach(var springJoint in GetComponents<SpringJoint2D>())
         {
             springJoint.connectedAnchor = (Vector2)transform.TransformPoint(springJoint.anchor) + _offset;
 
