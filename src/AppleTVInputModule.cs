@@ -61,15 +61,15 @@ public class AppleTVInputModule : BaseInputModule {
 		// The stick mapping below reads up as negative, as the menus set InControl to report it.
 		InputManager.InvertYAxis = true;
 
-		GameObject gameObject = EventSystem.current.currentSelectedGameObject;
-		if (gameObject == null)
+		GameObject toSelect = EventSystem.current.currentSelectedGameObject;
+		if (toSelect == null)
 		{
-			gameObject = EventSystem.current.firstSelectedGameObject;
+			toSelect = EventSystem.current.firstSelectedGameObject;
 		}
 		// Clearing the selection first makes the re-selection send select events, even when the
 		// same object was already selected.
 		EventSystem.current.SetSelectedGameObject(null, GetBaseEventData());
-		EventSystem.current.SetSelectedGameObject(gameObject, GetBaseEventData());
+		EventSystem.current.SetSelectedGameObject(toSelect, GetBaseEventData());
 	}
 
 	public override void DeactivateModule()
@@ -171,32 +171,32 @@ public class AppleTVInputModule : BaseInputModule {
 
 	private Vector2 GetDPadMovement()
 	{
-		Vector2 vector = Vector2.zero;
+		Vector2 movement = Vector2.zero;
 
 		// Left wins over right, and down overrides up because it is checked last.
 		if (InputManager.ActiveDevice.DPadLeft.WasPressed)
 		{
-			vector.x = -1f;
+			movement.x = -1f;
 		}
 		else if (InputManager.ActiveDevice.DPadRight.WasPressed)
 		{
-			vector.x = 1f;
+			movement.x = 1f;
 		}
 		if (InputManager.ActiveDevice.DPadUp.WasPressed)
 		{
-			vector.y = 1f;
+			movement.y = 1f;
 		}
 		if (InputManager.ActiveDevice.DPadDown.WasPressed)
 		{
-			vector.y = -1f;
+			movement.y = -1f;
 		}
 
-		return vector;
+		return movement;
 	}
 
 	private Vector2 GetLeftStickMovement()
 	{
-		Vector2 vector = Vector2.zero;
+		Vector2 movement = Vector2.zero;
 
 		float horizontalValue = InputManager.ActiveDevice.LeftStickX.Value;
 		if (horizontalValue > 0.9f)
@@ -204,7 +204,7 @@ public class AppleTVInputModule : BaseInputModule {
 			if (_horizontalAxisWasZero)
 			{
 				_horizontalAxisWasZero = false;
-				vector.x = 1f;
+				movement.x = 1f;
 			}
 		}
 		else if (horizontalValue < -0.9f)
@@ -212,7 +212,7 @@ public class AppleTVInputModule : BaseInputModule {
 			if (_horizontalAxisWasZero)
 			{
 				_horizontalAxisWasZero = false;
-				vector.x = -1f;
+				movement.x = -1f;
 			}
 		}
 		else
@@ -228,7 +228,7 @@ public class AppleTVInputModule : BaseInputModule {
 				// Here a positive stick value gives y = -1 and a negative one gives +1: with
 				// InvertYAxis on, a stick pushed up reads negative.
 				_verticalAxisWasZero = false;
-				vector.y = -1f;
+				movement.y = -1f;
 			}
 		}
 		else if (verticalValue < -0.9f)
@@ -236,7 +236,7 @@ public class AppleTVInputModule : BaseInputModule {
 			if (_verticalAxisWasZero)
 			{
 				_verticalAxisWasZero = false;
-				vector.y = 1f;
+				movement.y = 1f;
 			}
 		}
 		else
@@ -244,7 +244,7 @@ public class AppleTVInputModule : BaseInputModule {
 			_verticalAxisWasZero = true;
 		}
 
-		return vector;
+		return movement;
 	}
 
 	private Vector2 GetTouchMovement()
