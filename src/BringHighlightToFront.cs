@@ -12,11 +12,11 @@ public class BringHighlightToFront : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        AnimatorStateInfo st = animator.GetCurrentAnimatorStateInfo(0);
+        AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);
 
         if (!wasHighlighted)
         {
-            if (st.IsName("Highlighted") || st.IsName("Pressed"))
+            if (stateInfo.IsName("Highlighted") || stateInfo.IsName("Pressed"))
             {
                 wasHighlighted = true;
                 int sibling = transform.GetSiblingIndex();
@@ -24,7 +24,7 @@ public class BringHighlightToFront : MonoBehaviour {
             }
         }
 
-        if (wasHighlighted && !st.IsName("Highlighted") && !st.IsName("Pressed"))
+        if (wasHighlighted && !stateInfo.IsName("Highlighted") && !stateInfo.IsName("Pressed"))
         {
             wasHighlighted = false;
         }
