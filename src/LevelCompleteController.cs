@@ -250,9 +250,9 @@ public class LevelCompleteController : MonoBehaviour
         float interimTime = Mathf.RoundToInt(Mathf.Abs(time) * 1000f) / 1000f;
         int mins = Mathf.FloorToInt(interimTime) / 60;
         int secs = Mathf.FloorToInt(interimTime) % 60;
-        int hundrets = Mathf.RoundToInt((interimTime - Mathf.Floor(interimTime)) * 1000);
+        int milliseconds = Mathf.RoundToInt((interimTime - Mathf.Floor(interimTime)) * 1000);
 
-        return (time < 0) ? string.Format("-{0}:{1:00}.{2:000}", mins, secs, hundrets) : string.Format("{0}{1}:{2:00}.{3:000}", showPlusSign ? "+" : string.Empty, mins, secs, hundrets);
+        return (time < 0) ? string.Format("-{0}:{1:00}.{2:000}", mins, secs, milliseconds) : string.Format("{0}{1}:{2:00}.{3:000}", showPlusSign ? "+" : string.Empty, mins, secs, milliseconds);
     }
 
     private void StartLastPlayedLevel()
