@@ -19,8 +19,7 @@ public class BringHighlightToFront : MonoBehaviour {
             if (stateInfo.IsName("Highlighted") || stateInfo.IsName("Pressed"))
             {
                 wasHighlighted = true;
-                int sibling = transform.GetSiblingIndex();
-                transform.SetSiblingIndex(sibling + 1);
+                transform.SetSiblingIndex(transform.GetSiblingIndex() + 1);
             }
         }
 

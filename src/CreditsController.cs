@@ -25,8 +25,7 @@ public class CreditsController : MonoBehaviour, IPointerDownHandler, IPointerUpH
         _scrollRect = GetComponent<ScrollRect>();
 
         _rectTransform = (RectTransform)transform;
-        var contentHeight = _scrollRect.content.rect.height;
-        _scrollHeight = contentHeight - _rectTransform.rect.size.y;
+        _scrollHeight = _scrollRect.content.rect.height - _rectTransform.rect.size.y;
         if (_scrollHeight < 0)
         {
             _scrollHeight = 0;

@@ -11,8 +11,7 @@ public class CreditsID : MonoBehaviour
 		}
 
 		identifier = NoodleNewsClient.GetSupportIdentifier();
-		Text textField = GetComponent<Text>();
-		textField.text = identifier;
+		GetComponent<Text>().text = identifier;
 	}
 
 	private string identifier = string.Empty;
