@@ -12,19 +12,18 @@ public class BringHighlightToFront : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        AnimatorStateInfo st = animator.GetCurrentAnimatorStateInfo(0);
+        AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);
 
         if (!wasHighlighted)
         {
-            if (st.IsName("Highlighted") || st.IsName("Pressed"))
+            if (stateInfo.IsName("Highlighted") || stateInfo.IsName("Pressed"))
             {
                 wasHighlighted = true;
-                int sibling = transform.GetSiblingIndex();
-                transform.SetSiblingIndex(sibling + 1);
+                transform.SetSiblingIndex(transform.GetSiblingIndex() + 1);
             }
         }
 
-        if (wasHighlighted && !st.IsName("Highlighted") && !st.IsName("Pressed"))
+        if (wasHighlighted && !stateInfo.IsName("Highlighted") && !stateInfo.IsName("Pressed"))
         {
             wasHighlighted = false;
         }
