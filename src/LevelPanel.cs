@@ -281,10 +281,10 @@ public class LevelPanel : MonoBehaviour
     {
         if (_levelPanelLeaderboard == null)
         {
-            GameObject go = Instantiate(_leaderboardPrefab);
-            go.name = go.name.Replace("(Clone)", string.Empty);
-            go.transform.SetParent(transform, false);
-            _levelPanelLeaderboard = go.GetComponent<LevelPanelLeaderboard>();
+            GameObject leaderboardGO = Instantiate(_leaderboardPrefab);
+            leaderboardGO.name = leaderboardGO.name.Replace("(Clone)", string.Empty);
+            leaderboardGO.transform.SetParent(transform, false);
+            _levelPanelLeaderboard = leaderboardGO.GetComponent<LevelPanelLeaderboard>();
             ForceRefreshPositionBasedVisuals();
 
             _levelPanelLeaderboard.LeaderboardButtonPressedEvent += () =>
@@ -374,9 +374,9 @@ public class LevelPanel : MonoBehaviour
 
     void AddFinishedTutorialGO()
     {
-        GameObject lockedGO = Instantiate(_finishedTutorialPrefab);
-        lockedGO.name = lockedGO.name.Replace("(Clone)", string.Empty);
-        lockedGO.transform.SetParent(transform, false);
+        GameObject finishedTutorialGO = Instantiate(_finishedTutorialPrefab);
+        finishedTutorialGO.name = finishedTutorialGO.name.Replace("(Clone)", string.Empty);
+        finishedTutorialGO.transform.SetParent(transform, false);
     }
 
 
