@@ -163,23 +163,23 @@ public class LevelEditorScrolling : MonoBehaviour, IPointerDownHandler, IDragHan
 		if (Input.touchCount > 0)
 		{
 			// The cast to Vector2 drops z, so panning only moves x and y.
-			Vector2 touchWorldPos = TouchWorldPos - CameraPos;
+			Vector2 cameraOffset = TouchWorldPos - CameraPos;
 			// Adding or lifting a finger shifts the average; rebasing here stops that jump from
 			// panning the camera.
 			if (_prevNumberOfTouches != Input.touchCount)
 			{
-				_prevCameraOffset = touchWorldPos;
+				_prevCameraOffset = cameraOffset;
 			}
 
 			if (dragTime > _prevDragTime)
 			{
 				// Blends 70% toward the newest per-second sample to smooth jitter between drag
 				// events.
-				_draggingVelocity = Vector2.Lerp(_draggingVelocity, (touchWorldPos - _prevCameraOffset) / (dragTime - _prevDragTime), 0.7f);
+				_draggingVelocity = Vector2.Lerp(_draggingVelocity, (cameraOffset - _prevCameraOffset) / (dragTime - _prevDragTime), 0.7f);
 			}
-			CameraPos += (Vector3)(touchWorldPos - _prevCameraOffset);
+			CameraPos += (Vector3)(cameraOffset - _prevCameraOffset);
 
-			_prevCameraOffset = touchWorldPos;
+			_prevCameraOffset = cameraOffset;
 			_prevDragTime = dragTime;
 		}
 
