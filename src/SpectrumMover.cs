@@ -23,7 +23,7 @@ public class SpectrumMover : MonoBehaviour
         
         if (_randomSampleNumber)
         {
-            _sampleNumber = Random.Range(0, 1024);
+            _sampleNumber = Random.Range(0, MusicObserver.kNumberOfSamples);
         }
     }
 
