@@ -39,7 +39,7 @@ public class SpectrumMover : MonoBehaviour
 
     private void Update()
     {
-        float val = _musicObserver.Samples[_sampleNumber];
-        _transform.localPosition = _startPos + new Vector3(0, val*_strength, 0);
+        float sample = _musicObserver.Samples[_sampleNumber];
+        _transform.localPosition = _startPos + new Vector3(0, sample*_strength, 0);
     }
 }
