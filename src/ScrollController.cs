@@ -99,7 +99,7 @@ public class ScrollController : MonoBehaviour, IEndDragHandler, IBeginDragHandle
         float elapsedTime = 0;
         Vector2 deltaPos = pos - startPos;
 
-        YieldInstruction yi = new WaitForEndOfFrame();
+        YieldInstruction yieldInstruction = new WaitForEndOfFrame();
 
         while (elapsedTime < duration)
         {
@@ -115,7 +115,7 @@ public class ScrollController : MonoBehaviour, IEndDragHandler, IBeginDragHandle
 
             elapsedTime += Time.deltaTime;
 
-            yield return yi;
+            yield return yieldInstruction;
         }
 
         _scrollRect.normalizedPosition = pos;

@@ -45,11 +45,11 @@ public class SingleLongSoundPlayer : MonoBehaviour
     #region Internal
     IEnumerator FadeTo(float destinationVolume)
     {
-        YieldInstruction waitTimeout = new WaitForEndOfFrame();
+        YieldInstruction yieldInstruction = new WaitForEndOfFrame();
         while (Mathf.Abs(_audioSource.volume - destinationVolume) > 0.01f)
         {
             _audioSource.volume = Mathf.Lerp(_audioSource.volume, destinationVolume, Time.deltaTime * 8f);
-            yield return waitTimeout;
+            yield return yieldInstruction;
         }
         _audioSource.volume = destinationVolume;
         if (destinationVolume == 0f)
