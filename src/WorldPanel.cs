@@ -28,7 +28,7 @@ public class WorldPanel : MonoBehaviour {
     /// Must run before Unlock, because it sets both _worldLock and _isLocked.
     /// </summary>
     public void Lock() { 
-        GameObject worldLockGo = GameObject.Instantiate(_worldLockPrefab, _imageTransform.position, Quaternion.identity) as GameObject;
+        GameObject worldLockGo = GameObject.Instantiate(_worldLockPrefab, _imageTransform.position, Quaternion.identity);
         worldLockGo.transform.SetParent(_imageTransform);
         // The position and scale are reset after parenting, so the lock sits at the image's local
         // origin at unit scale.
