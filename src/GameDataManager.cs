@@ -166,8 +166,7 @@ public class GameDataManager : PersistentSingleton<GameDataManager>
 
     private static GameDynamicData LoadGameDynamicData()
     {
-        GameDynamicData result = SerializationHelpers.DeserializeDataFromFile<GameDynamicData>(Application.persistentDataPath + "/" + kGameDynamicDataFileName);
-        return result;
+        return SerializationHelpers.DeserializeDataFromFile<GameDynamicData>(Application.persistentDataPath + "/" + kGameDynamicDataFileName);
     }
 
     #endregion
