@@ -26,8 +26,7 @@ public class GooglePlayManager : PersistentSingleton<GooglePlayManager> {
 		Debug.Log("[Zalmevel] Ensuring Authentication!");
 
 		ensureFlurryStarted ();
-		int value = PlayerPrefs.GetInt("USE_GOOGLE_PLAY", 1);
-		if(value == 1 && !PlayGameServices.isSignedIn()) {
+		if(PlayerPrefs.GetInt("USE_GOOGLE_PLAY", 1) == 1 && !PlayGameServices.isSignedIn()) {
 			PlayGameServices.authenticate();
 		}
 	}

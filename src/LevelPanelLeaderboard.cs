@@ -120,8 +120,7 @@ public class LevelPanelLeaderboard : MonoBehaviour
         
         _leaderboardID = leaderboardID;
 
-        LeaderboardsManager leaderboardsManager = PersistentSingleton<LeaderboardsManager>.Instance;
-        leaderboardsManager.Load3ScoresAroundCurrentPlayerInLeaderboard(leaderboardID, onlyFromCache, (error, loadedLeaderboardID, combinedLeaderboard) =>
+        PersistentSingleton<LeaderboardsManager>.Instance.Load3ScoresAroundCurrentPlayerInLeaderboard(leaderboardID, onlyFromCache, (error, loadedLeaderboardID, combinedLeaderboard) =>
         {
             if (this != null && loadedLeaderboardID == leaderboardID)
             {

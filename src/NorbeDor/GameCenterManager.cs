@@ -380,8 +380,7 @@ namespace NorbeDor
 
             // Expects the whole message to be a JSON array of objects with identifier and
             // percentComplete fields.
-            JSONNode achievementsArray = JSON.Parse(message);
-            JSONArray achievementsArrayJSON = achievementsArray.AsArray;
+            JSONArray achievementsArrayJSON = JSON.Parse(message).AsArray;
             Achievement[] achievements = new Achievement[achievementsArrayJSON.Count];
 
             for (int i = 0; i < achievementsArrayJSON.Count; i++)
