@@ -182,7 +182,7 @@ namespace Player
             pause.GetComponent<ClipActivation>()._other = objectives;
             Wire(pause, "_animator", pauseAnimator);
             string[] objectiveNames = { "Coins", "Crystals", "NoSwitch" };
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < LevelDynamicData.kNumberOfObjectives; i++)
             {
                 PauseObjective objective = Kit.Ui(objectiveNames[i] + "Objective", objectives.transform).AddComponent<PauseObjective>();
                 objective._checkmarkImage = Kit.Image("Done", objective.transform);

@@ -87,7 +87,7 @@ namespace Player
             GameObject finished = Kit.Ui("Finished", prefabs);
             LevelPanelFinished finishedPart = finished.AddComponent<LevelPanelFinished>();
             Animator objectives = finished.AddComponent<Animator>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < LevelDynamicData.kNumberOfObjectives; i++)
             {
                 objectives.AddEvent("Objective" + i + "Pop", true, 0.1f, "Objective" + i + "Sound");
                 objectives.AddEvent("Objective" + i + "Pop", true, 0.4f, "TransitionDidFinish");
