@@ -324,7 +324,6 @@ namespace UnityEngine
                 catch (Exception e)
                 {
                     Debug.LogException(e);
-                    more = false;
                     co._stack.Clear();
                     break;
                 }

@@ -92,7 +92,7 @@ namespace UnityEngine
             b._force = Vector2.zero;
         }
 
-        // Integrates gravity, forces and drag, then moves in sub-steps short enough not to pass through
+        // Integrates gravity and forces, then moves in sub-steps short enough not to pass through
         // thin shapes, pushing the body's circles out of solid shapes along the least separation.
         private static void MoveDynamic(Rigidbody2D b, float dt, List<Entry> entries, List<Touch> touches)
         {
