@@ -30,7 +30,7 @@ public class IntroTutorial : Tutorial
         {
             if (_insideTapToSwitchRegion)
             {
-                _timeManager.TweenToTimeScale(1.0f);
+                _timeManager.TweenToTimeScale(TimeManager.kDefaultTimeScale);
                 _tutorialHUDManager.PresentText(string.Empty);
                 _tutorialHUDManager.ShowIdleTutorialControls();
             }
